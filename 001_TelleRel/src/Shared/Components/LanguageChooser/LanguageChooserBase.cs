@@ -1,0 +1,46 @@
+using Fluxor;
+using Fluxor.Blazor.Web.Components;
+using Microsoft.AspNetCore.Components;
+using NavSmartLib.Shared.Localization;
+using TelleRel.Common;
+using TelleRel.Common.Models;
+using TelleRel.Store.AppUseCase;
+using System.Collections.Generic;
+namespace TelleRel.Shared.Components.LanguageChooser
+{
+    public class LanguageChooserBase : FluxorComponent
+    {
+        protected Culture SelectedCulture;
+        protected List<Culture> Cultures;
+        [Inject]
+        public IState<AppState> AppState { get; set; }
+        [Inject]
+        public AppFacade AppFacade { get; set; }
+        [Inject]
+        public INavLocalizer L { get; set; }
+        protected override void OnInitialized()
+        {
+            Cultures = WebConstants.SupportedCultures;
+            // SelectedCulture is set only here, so it stays null and the combo box shows NullText
+            // until AppState first changes.
+            AppState.StateChanged += OnAppStateChanged;
+            base.OnInitialized();
+        }
+        private void OnAppStateChanged(object? sender, AppState e)
+        {
+            SelectedCulture = e.CurrentCulture;
+        }
+        protected void OnCultureValueChanged(Culture culture)
+        {
+            // The choice takes effect through the shared state, and SelectedCulture is updated
+            // when the state change comes back.
+            AppFacade.SetCurrentCulture(culture);
+        }
+        protected override void Dispose(bool disposing)
+        {
+            base.Dispose(disposing);
+            // Unsubscribes from the shared state after base disposal.
+            AppState.StateChanged -= OnAppStateChanged;
+        }
+    }
+}

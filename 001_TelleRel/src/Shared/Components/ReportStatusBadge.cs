@@ -1,0 +1,58 @@
+using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Rendering;
+using NavSmartLib.Shared.Extensions;
+using NavSmartLib.Shared.Localization;
+
+namespace TelleRel.Shared.Components
+{
+    /// <summary>
+    /// Coloured badge showing a report's data status text.
+    /// </summary>
+    public class ReportStatusBadge : ComponentBase
+    {
+
+        [Inject]
+        public INavLocalizer _localizer { get; set; }
+        [Parameter]
+        public string Status { get; set; }
+        protected string Tooltip { get; set; }
+        protected string CssClass { get; set; }
+
+        /// <summary>
+        /// Classes are set only at initialisation, so a later change of Status keeps the old
+        /// colour. A status matching none of these gets no badge class.
+        /// </summary>
+        protected override void OnInitialized()
+        {
+            if (Status == _localizer["Report.DataStatus.Updated"])
+            {
+                CssClass = "badge badge-success";
+            }
+            if (Status.In(_localizer["Report.DataStatus.Updating"], _localizer["Report.DataStatus.Creating"]))
+            {
+                CssClass = "badge badge-warning";
+            }
+            if (Status.In(_localizer["Report.DataStatus.NotCreated"], _localizer["Report.DataStatus.NotUpdated"]))
+            {
+                CssClass = "badge badge-danger";
+            }
+
+            // Only the not-created status carries a tooltip.
+            if (Status == _localizer["Report.DataStatus.NotCreated"])
+            {
+                Tooltip = _localizer["Report.DataStatus.NotCreatedTooltip"];
+            }
+
+            base.OnInitialized();
+        }
+
+        protected override void BuildRenderTree(RenderTreeBuilder __builder)
+        {
+            __builder.OpenElement(0, "span");
+            __builder.AddAttribute(1, "class", CssClass);
+            __builder.AddAttribute(2, "title", Tooltip);
+            __builder.AddContent(3, Status);
+            __builder.CloseElement();
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace TelleRel.Store.SideMenuUseCase.FetchMenuTree
+{
+	public class FetchMenuTreeAction
+	{
+		
+	}
+}

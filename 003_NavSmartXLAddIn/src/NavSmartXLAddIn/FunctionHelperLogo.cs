@@ -1,0 +1,9 @@
+namespace NavSmartXLAddIn
+{
+    /// <summary>
+    /// Holds no members.
+    /// </summary>
+    public class FunctionHelperLogo
+    {
+    }
+}

@@ -1,0 +1,63 @@
+using DevExpress.Spreadsheet.Functions;
+using PelveTixLib.Shared.HttpClients;
+using System;
+using System.Collections.Generic;
+
+namespace MiriTec.Shared.ExcelFunctions.Dorlevel
+{
+    /// <summary>
+    /// Spreadsheet function MUH_BAKIYEMIK: same ten filters as MUH_BAKIYE, sent to "Nmuhtopmik"
+    /// instead of "Nmuhtop".
+    /// </summary>
+    public class MuhBakiyemikFunction : FunctionBase
+    {
+        public override string FunctionName
+        {
+            get { return "MUH_BAKIYEMIK"; }
+        }
+
+        public override ParameterInfo[] FunctionParameters
+        {
+            get
+            {
+                // Ten entries, matched one to one with the indexes read below.
+                return new ParameterInfo[] {
+					new ParameterInfo( ParameterType.Array, ParameterAttributes.Required ),
+					new ParameterInfo( ParameterType.Array, ParameterAttributes.Required ),
+					new ParameterInfo( ParameterType.Array, ParameterAttributes.Required ),
+					new ParameterInfo( ParameterType.Array, ParameterAttributes.Required ),
+					new ParameterInfo( ParameterType.Array, ParameterAttributes.Required ),
+					new ParameterInfo( ParameterType.Array, ParameterAttributes.Required ),
+					new ParameterInfo( ParameterType.Array, ParameterAttributes.Required ),
+					new ParameterInfo( ParameterType.Array, ParameterAttributes.Required ),
+					new ParameterInfo( ParameterType.Array, ParameterAttributes.Required ),
+					new ParameterInfo( ParameterType.Array, ParameterAttributes.Required )
+				};
+            }
+        }
+
+        public MuhBakiyemikFunction(IBridgeServiceClient bridgeServiceClient, string sessionId, string instanceName) : base(bridgeServiceClient, sessionId, instanceName)
+        {
+        }
+
+        public override ParameterValue EvaluateFunction(IList<ParameterValue> parameters, EvaluationContext context)
+        {
+            var cari = GetParameterValue(parameters[0]);
+            var cariisim = GetParameterValue(parameters[1]);
+            var gelirgider = GetParameterValue(parameters[2]);
+            var muhkod = GetParameterValue(parameters[3]);
+            var ozelkod1 = GetParameterValue(parameters[4]);
+            var ozelkod2 = GetParameterValue(parameters[5]);
+            var ozelkod3 = GetParameterValue(parameters[6]);
+            var proje = GetParameterValue(parameters[7]);
+            // Month and year stay as read, with no integer conversion.
+            var ay = GetParameterValue(parameters[8]);
+            var yil = GetParameterValue(parameters[9]);
+
+            // Same selector 3 and argument order as MUH_BAKIYE; only the remote formula name
+            // differs.
+            var result = GetFormulaResult("Nmuhtopmik", new object[] { 3, cari, cariisim, gelirgider, muhkod, ozelkod1, ozelkod2, ozelkod3, proje, ay, yil });
+            return result;
+        }
+    }
+}

@@ -1,0 +1,47 @@
+using DevExpress.Spreadsheet;
+using DevExpress.Spreadsheet.Functions;
+using NavSmartLib.Shared.HttpClients;
+using System.Collections.Generic;
+
+namespace MiriTec.Shared.ExcelFunctions.Tiger
+{
+    /// <summary>
+    /// Spreadsheet function _BNACNUM with four arguments, the last being a business unit filter.
+    /// </summary>
+    public class BnAcNumFunction : FunctionBase
+    {
+        public override string FunctionName => "_BNACNUM";
+
+        public override ParameterInfo[] FunctionParameters
+        {
+            get
+            {
+                // Four required arguments; the order matches the index reads below.
+                return new ParameterInfo[] {
+                    new ParameterInfo(ParameterType.Value, ParameterAttributes.Required),
+                    new ParameterInfo(ParameterType.Value, ParameterAttributes.Required),
+                    new ParameterInfo(ParameterType.Value, ParameterAttributes.Required),
+                    new ParameterInfo(ParameterType.Value, ParameterAttributes.Required)
+                };
+            }
+        }
+
+        public BnAcNumFunction(IBridgeFunctionsMap functionsMap, IBridgeServiceClient navBridge, string sessionId, string instanceName)
+            : base(functionsMap, navBridge, sessionId, instanceName)
+        {
+        }
+
+        public override ParameterValue EvaluateFunction(IList<ParameterValue> parameters, EvaluationContext context)
+        {
+            int functionCode = this.GetIntParameterValue(parameters[0]);
+            // Company id is converted to an integer; the filter is left as the raw cell value.
+            int companyId = this.GetIntParameterValue(parameters[1]);
+            object accountNo = this.GetParameterValue(parameters[2]);
+            object businessUnitFilter = this.GetParameterValue(parameters[3]);
+
+            // Values are passed in formula order; reordering this array changes what is requested.
+            var res = this.GetFormulaResult(new object[] { functionCode, companyId, accountNo, businessUnitFilter });
+            return res;
+        }
+    }
+}

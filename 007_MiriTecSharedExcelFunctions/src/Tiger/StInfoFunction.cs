@@ -1,0 +1,53 @@
+using System.Collections.Generic;
+using DevExpress.Spreadsheet.Functions;
+using NavSmartLib.Shared.HttpClients;
+using ParameterInfo = DevExpress.Spreadsheet.Functions.ParameterInfo;
+
+namespace MiriTec.Shared.ExcelFunctions.Tiger
+{
+  /// <summary>
+  /// Empresa - Código de la Empresa
+  /// Fecha - Fecha de Cálculo
+  /// Est- Código de Estado
+  /// </summary>
+  public class StInfoFunction : FunctionBase
+  {
+    /// <summary>
+    /// Formula name used in sheets.
+    /// </summary>
+    public override string FunctionName { get { return "_STINFO"; } }
+    /// <summary>
+    /// Three arguments, read by index in EvaluateFunction.
+    /// </summary>
+    public override ParameterInfo[] FunctionParameters
+    {
+      get
+      {
+        return new[]
+        {
+          new ParameterInfo(ParameterType.Value),
+          new ParameterInfo(ParameterType.Value),
+          new ParameterInfo(ParameterType.Value)
+        };
+      }
+    }
+    public StInfoFunction(IBridgeFunctionsMap functionsMap, IBridgeServiceClient navBridge, string sessionId, string instanceName) 
+      : base(functionsMap, navBridge, sessionId, instanceName)
+    {
+    }
+
+    /// <summary>
+    /// Company and state use the integer reader, while the date is passed as a plain value.
+    /// </summary>
+    public override ParameterValue EvaluateFunction(IList<ParameterValue> parameters, EvaluationContext context)
+    {
+      var company = GetIntParameterValue(parameters[0]);
+      var date = GetParameterValue(parameters[1]);
+      var dateTime = GetIntParameterValue(parameters[2]);
+
+      // Three values forwarded by position.
+      var parameterValue = GetFormulaResult(company, date, dateTime);
+      return parameterValue;
+    }
+  }
+}
