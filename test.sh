@@ -1,0 +1,38 @@
+#!/usr/bin/env bash
+# Builds BackEnd.sln, starts the stand-ins the tests talk to, and runs every test project under
+# tests/: net10.0 ones with `dotnet test`, net48 ones with Mono's xunit console under Xvfb.
+# Prints the totals of all runners as "N passed, N failed"; exits non-zero on any failure.
+set -u
+cd "$(dirname "$0")"
+export MONO_IOMAP=all
+RUN="$PWD/.run"
+mkdir -p "$RUN"
+
+dotnet build BackEnd.sln -nologo -v q || { echo "0 passed, 1 failed"; exit 1; }
+
+pids=()
+stop_standins() { for p in "${pids[@]:-}"; do [ -n "$p" ] && kill "$p" 2>/dev/null; done; }
+trap stop_standins EXIT
+
+runner=$(ls -d "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
+passed=0; failed=0
+for proj in tests/*/*.csproj; do
+  name=$(basename "$proj" .csproj); dir=$(dirname "$proj")
+  if grep -q '<TargetFramework>net48' "$proj"; then
+    out=$(xvfb-run -a mono "$runner" "$dir/bin/Debug/net48/$name.dll" -noshadow 2>&1)
+    echo "$out" | grep -vE '^\s*$' | tail -n 40
+    line=$(echo "$out" | grep -E "Total: [0-9]+, Errors: [0-9]+, Failed: [0-9]+, Skipped: [0-9]+" | tail -n 1)
+    if [ -z "$line" ]; then failed=$((failed + 1)); continue; fi
+    read -r t e f s <<<"$(echo "$line" | sed -E 's/.*Total: ([0-9]+), Errors: ([0-9]+), Failed: ([0-9]+), Skipped: ([0-9]+).*/\1 \2 \3 \4/')"
+    passed=$((passed + t - f - s)); failed=$((failed + f + e))
+  else
+    out=$(dotnet test "$proj" --no-build -nologo 2>&1)
+    echo "$out" | grep -vE '^\s*$' | tail -n 40
+    line=$(echo "$out" | grep -E "Failed: +[0-9]+, Passed: +[0-9]+" | tail -n 1)
+    if [ -z "$line" ]; then failed=$((failed + 1)); continue; fi
+    read -r f p <<<"$(echo "$line" | sed -E 's/.*Failed: +([0-9]+), Passed: +([0-9]+).*/\1 \2/')"
+    passed=$((passed + p)); failed=$((failed + f))
+  fi
+done
+echo "$passed passed, $failed failed"
+[ "$failed" -eq 0 ]
