@@ -1,5 +1,5 @@
 using System.Threading;
-using PelveTixLib.Shared.Exceptions;
+using NavSmartLib.Shared.Exceptions;
 
 namespace MiriTec.Shared.ExcelFunctions;
 

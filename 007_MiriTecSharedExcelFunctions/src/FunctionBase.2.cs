@@ -1,8 +1,8 @@
 using System;
 using DevExpress.Spreadsheet.Functions;
-using PelveTixLib.Shared.Helpers;
-using PelveTixLib.Shared.HttpClients;
-using PelveTixLib.Shared.Models.BridgeService;
+using NavSmartLib.Shared.Helpers;
+using NavSmartLib.Shared.HttpClients;
+using NavSmartLib.Shared.Models.BridgeService;
 
 namespace MiriTec.Shared.ExcelFunctions
 {
@@ -30,7 +30,7 @@ namespace MiriTec.Shared.ExcelFunctions
         /// Unlike the base version, this override does not check cancellation before calling the
         /// bridge.
         /// </summary>
-        protected override ParameterValue GetFormulaResult(object[] parameters)
+        protected override ParameterValue GetFormulaResult(params object[] parameters)
         {
             var bridgeMethodResponseResult = AsyncHelper.RunSync(() => _bridgeServiceClient.GetFormulaResultAsync(new BridgeFunctionRequest { MethodName = MethodName, Parameters = parameters, InstanceName = _instanceName, SessionId = _sessionId }));
             if (!bridgeMethodResponseResult.Succeeded)

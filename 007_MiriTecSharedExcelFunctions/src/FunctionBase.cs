@@ -3,10 +3,10 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using DevExpress.Spreadsheet.Functions;
-using PelveTixLib.Shared.Exceptions;
-using PelveTixLib.Shared.Helpers;
-using PelveTixLib.Shared.HttpClients;
-using PelveTixLib.Shared.Models.BridgeService;
+using NavSmartLib.Shared.Exceptions;
+using NavSmartLib.Shared.Helpers;
+using NavSmartLib.Shared.HttpClients;
+using NavSmartLib.Shared.Models.BridgeService;
 
 namespace MiriTec.Shared.ExcelFunctions
 {
@@ -82,7 +82,7 @@ namespace MiriTec.Shared.ExcelFunctions
         /// Checks cancellation before the blocking bridge call; a failed response becomes a
         /// not-available error, and success is always returned as text.
         /// </summary>
-        protected ParameterValue GetFormulaResult(string methodName, object[] parameters)
+        protected ParameterValue GetFormulaResult(string methodName, params object[] parameters)
         {
             CheckCancelation();
             var bridgeMethodResponseResult = AsyncHelper.RunSync(() => _bridgeServiceClient.GetFormulaResultAsync(new BridgeFunctionRequest { MethodName = methodName, Parameters = parameters, InstanceName = _instanceName, SessionId = _sessionId }));
@@ -91,7 +91,7 @@ namespace MiriTec.Shared.ExcelFunctions
                 : ParameterValue.ErrorValueNotAvailable;
         }
 
-        protected virtual ParameterValue GetFormulaResult(object[] parameters)
+        protected virtual ParameterValue GetFormulaResult(params object[] parameters)
         {
             return GetFormulaResult(MethodName, parameters);
         }

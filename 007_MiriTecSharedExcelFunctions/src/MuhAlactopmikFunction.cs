@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using NavSmartLib.Shared.Cortex;
 using NavSmartLib.Shared.HttpClients;
 
 namespace MiriTec.Shared.ExcelFunctions

@@ -1,6 +1,6 @@
 using DevExpress.Spreadsheet.Functions;
 using Newtonsoft.Json.Linq;
-using PelveTixLib.Shared.HttpClients;
+using NavSmartLib.Shared.HttpClients;
 using System.Collections.Generic;
 using System.Net.Http.Headers;
 

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using DevExpress.Spreadsheet.Functions;
-using PelveTixLib.Shared.HttpClients;
+using NavSmartLib.Shared.HttpClients;
 
 namespace MiriTec.Shared.ExcelFunctions.Dorlevel
 {

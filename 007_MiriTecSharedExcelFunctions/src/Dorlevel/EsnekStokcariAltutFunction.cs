@@ -1,7 +1,5 @@
 using DevExpress.Spreadsheet.Functions;
 using NavSmartLib.Shared.HttpClients;
-using MiriTec.Shared.ServiceInfoClasses;
-using MiriTec.Shared.VirtualWorkbook.Services;
 using System.Collections.Generic;
 
 namespace MiriTec.Shared.ExcelFunctions.Dorlevel

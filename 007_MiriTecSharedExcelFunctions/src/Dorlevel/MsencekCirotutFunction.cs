@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using NavSmartLib.Shared.HttpClients;
-using NavSmartLib.Shared.Models.ComponentModels;
-using NavSmartLib.Shared.Cortex;
 using NavSmartLib.Shared.Helpers;
 using DevExpress.Spreadsheet.Functions;
 

@@ -2,8 +2,6 @@ using System;
 using System.Linq;
 using System.Collections.Generic;
 using NavSmartLib.Shared.HttpClients;
-using NavSmartLib.Shared.Models.ComponentModels;
-using NavSmartLib.Shared.Cortex;
 using NavSmartLib.Shared.Helpers;
 using DevExpress.Spreadsheet.Functions; 
 

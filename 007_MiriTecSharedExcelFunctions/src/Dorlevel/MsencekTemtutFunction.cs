@@ -1,4 +1,3 @@
-using NavSmartLib.Shared.Cortex;
 using NavSmartLib.Shared.HttpClients;
 using System.Collections.Generic;
 

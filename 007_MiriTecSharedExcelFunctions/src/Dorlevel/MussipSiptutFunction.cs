@@ -1,5 +1,5 @@
 using DevExpress.Spreadsheet.Functions;
-using PelveTixLib.Shared.HttpClients;
+using NavSmartLib.Shared.HttpClients;
 using System.Collections.Generic;
 
 namespace MiriTec.Shared.ExcelFunctions.Dorlevel

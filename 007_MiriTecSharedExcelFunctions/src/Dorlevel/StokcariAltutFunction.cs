@@ -1,7 +1,5 @@
 using DevExpress.Spreadsheet.Functions;
 using NavSmartLib.Shared.HttpClients;
-using MiriTec.Services;
-using MiriTec.Shared.DorlevelService;
 using System.Collections.Generic;
 
 namespace MiriTec.Shared.ExcelFunctions.Dorlevel

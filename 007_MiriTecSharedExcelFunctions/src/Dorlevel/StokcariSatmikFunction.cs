@@ -1,6 +1,6 @@
 using DevExpress.Spreadsheet;
 using DevExpress.Spreadsheet.Functions;
-using PelveTixLib.Shared.HttpClients;
+using NavSmartLib.Shared.HttpClients;
 using MiriTec.Shared.Util;
 using System.Collections.Generic;
 

@@ -1,8 +1,6 @@
 using DevExpress.Spreadsheet.Functions;
 using NavSmartLib.Shared;
 using NavSmartLib.Shared.HttpClients;
-using MiriTec.Shared.Helpers;
-using MiriTec.Shared.SSAPI;
 using System.Collections.Generic;
 
 namespace MiriTec.Shared.ExcelFunctions.Tiger

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using DevExpress.Spreadsheet;
 using DevExpress.Spreadsheet.Functions;
-using DevExpress.XtraSpreadsheet.Utils;
 using NavSmartLib.Shared.HttpClients;
 
 namespace MiriTec.Shared.ExcelFunctions.Tiger

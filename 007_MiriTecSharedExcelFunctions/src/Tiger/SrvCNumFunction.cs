@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using DevExpress.Family.Docs.ApiCore;
 using DevExpress.Spreadsheet;
 using DevExpress.Spreadsheet.Functions;
 using NavSmartLib.Shared.HttpClients;

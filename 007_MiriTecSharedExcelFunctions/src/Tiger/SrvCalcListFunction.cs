@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using DevExpress.Family.Docs.ApiCore;
 using DevExpress.Spreadsheet;
 using DevExpress.Spreadsheet.Functions;
 using NavSmartLib.Shared.HttpClients;

@@ -1,9 +1,9 @@
 using Microsoft.Extensions.Caching.SqlServer;
 using Microsoft.Extensions.DependencyInjection;
-using PelveTixLib.Shared.Cryptography;
-using PelveTixLib.Shared.Cryptography.Contracts;
-using PelveTixLib.Shared.Helpers;
-using PelveTixLib.Shared.Helpers.Contracts;
+using NavSmartLib.Shared.Cryptography;
+using NavSmartLib.Shared.Cryptography.Contracts;
+using NavSmartLib.Shared.Helpers;
+using NavSmartLib.Shared.Helpers.Contracts;
 using MiriTec.Shared.Cache;
 using MiriTec.Shared.Configuration;
 

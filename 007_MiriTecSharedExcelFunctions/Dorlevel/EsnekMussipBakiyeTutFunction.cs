@@ -1,0 +1,84 @@
+using DevExpress.Spreadsheet.Functions;
+using NavSmartLib.Shared.HttpClients;
+using System.Collections.Generic;
+
+namespace MiriTec.Shared.ExcelFunctions.Dorlevel
+{
+    /// <summary>
+    /// Spreadsheet formula ESNEK_MUSSIP_BAKIYE_TUT, which sends its 27 arguments in order
+    /// to the bridge "Nesneksipbaktut" call for received orders ("6").
+    /// </summary>
+    public class EsnekMussipBakiyeTutFunction : FunctionBase
+    {
+        public override string FunctionName => "ESNEK_MUSSIP_BAKIYE_TUT";
+
+        public override ParameterInfo[] FunctionParameters =>
+            new ParameterInfo[]
+            {
+                new ParameterInfo(ParameterType.Variant, 0),
+                new ParameterInfo(ParameterType.Variant, 0),
+                new ParameterInfo(ParameterType.Variant, 0),
+                new ParameterInfo(ParameterType.Variant, 0),
+                new ParameterInfo(ParameterType.Variant, 0),
+                new ParameterInfo(ParameterType.Variant, 0),
+                new ParameterInfo(ParameterType.Variant, 0),
+                new ParameterInfo(ParameterType.Variant, 0),
+                new ParameterInfo(ParameterType.Variant, 0),
+                new ParameterInfo(ParameterType.Variant, 0),
+                new ParameterInfo(ParameterType.Variant, 0),
+                new ParameterInfo(ParameterType.Variant, 0),
+                new ParameterInfo(ParameterType.Variant, 0),
+                new ParameterInfo(ParameterType.Variant, 0),
+                new ParameterInfo(ParameterType.Variant, 0),
+                new ParameterInfo(ParameterType.Variant, 0),
+                new ParameterInfo(ParameterType.Variant, 0),
+                new ParameterInfo(ParameterType.Variant, 0),
+                new ParameterInfo(ParameterType.Variant, 0),
+                new ParameterInfo(ParameterType.Variant, 0),
+                new ParameterInfo(ParameterType.Variant, 0),
+                new ParameterInfo(ParameterType.Variant, 0),
+                new ParameterInfo(ParameterType.Variant, 0),
+                new ParameterInfo(ParameterType.Variant, 0),
+                new ParameterInfo(ParameterType.Variant, 0),
+                new ParameterInfo(ParameterType.Variant, 0),
+                new ParameterInfo(ParameterType.Variant, 0)
+            };
+
+        public EsnekMussipBakiyeTutFunction(IBridgeServiceClient bridgeServiceClient, string sessionId, string instanceName)
+            : base(bridgeServiceClient, sessionId, instanceName)
+        {
+        }
+
+        public override ParameterValue EvaluateFunction(IList<ParameterValue> parameters, EvaluationContext context)
+        {
+            var tarihbas = GetParameterValue(parameters[0]);
+            var tarihson = GetParameterValue(parameters[1]);
+            var crkodbas = GetParameterValue(parameters[2]);
+            var crkodson = GetParameterValue(parameters[3]);
+            var vadebas = GetParameterValue(parameters[4]);
+            var vadeson = GetParameterValue(parameters[5]);
+            var testarbas = GetParameterValue(parameters[6]);
+            var testarson = GetParameterValue(parameters[7]);
+            var crgrkod = GetParameterValue(parameters[8]);
+            var crkod1 = GetParameterValue(parameters[9]);
+            var crkod2 = GetParameterValue(parameters[10]);
+            var crtip = GetParameterValue(parameters[11]);
+            var stkodbas = GetParameterValue(parameters[12]);
+            var stkodson = GetParameterValue(parameters[13]);
+            var yapkodbas = GetParameterValue(parameters[14]);
+            var yapkodson = GetParameterValue(parameters[15]);
+            var stgrkod = GetParameterValue(parameters[16]);
+            var stkod1 = GetParameterValue(parameters[17]);
+            var stkod2 = GetParameterValue(parameters[18]);
+            var stkod3 = GetParameterValue(parameters[19]);
+            var stkod4 = GetParameterValue(parameters[20]);
+            var stkod5 = GetParameterValue(parameters[21]);
+            var net_brut = GetParameterValue(parameters[22]);
+            var sube = GetParameterValue(parameters[23]);
+            var dovtur = GetIntParameterValue(parameters[24]);
+            var projekodu = GetParameterValue(parameters[25]);
+            var sirket = GetParameterValue(parameters[26]);
+            return GetFormulaResult("Nesneksipbaktut", "6", tarihbas, tarihson, crkodbas, crkodson, vadebas, vadeson, testarbas, testarson, crgrkod, crkod1, crkod2, crtip, stkodbas, stkodson, yapkodbas, yapkodson, stgrkod, stkod1, stkod2, stkod3, stkod4, stkod5, net_brut, sube, dovtur, projekodu, sirket);
+        }
+    }
+}
