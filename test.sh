@@ -14,6 +14,36 @@ pids=()
 stop_standins() { for p in "${pids[@]:-}"; do [ -n "$p" ] && kill "$p" 2>/dev/null; done; }
 trap stop_standins EXIT
 
+# start_standin NAME COMMAND...: runs a stand-in that prints "listening on 127.0.0.1:PORT" (port 0
+# on its command line picks a free one), logs to .run/NAME.log and sets PORT to the port it took.
+start_standin() {
+  local name=$1; shift
+  "$@" > "$RUN/$name.log" 2>&1 &
+  pids+=($!)
+  PORT=""
+  for _ in $(seq 150); do
+    PORT=$(sed -n 's/^listening on 127\.0\.0\.1:\([0-9]*\).*/\1/p' "$RUN/$name.log")
+    [ -n "$PORT" ] && return 0
+    sleep 0.2
+  done
+  cat "$RUN/$name.log"; echo "0 passed, 1 failed"; exit 1
+}
+
+# SQL Server stand-in with a fresh data folder.
+rm -rf "$RUN/sqlserver"
+SA_PASSWORD="Sa-$RANDOM$RANDOM"
+start_standin sqlserver dotnet stubs/SqlServer/bin/Debug/net10.0/SqlServer.dll 0 "$RUN/sqlserver" "$SA_PASSWORD"
+SQL_PORT=$PORT
+
+# The settings file every program and test reads (JSON of NavSmartLib.DbConfig.DbConfigCls).
+cat > "$RUN/navsmart.json" <<EOF
+{
+  "SqlServerName": "127.0.0.1,$SQL_PORT", "DbName": "DORLEVEL", "UserName": "sa", "Password": "$SA_PASSWORD",
+  "Address": "127.0.0.1"
+}
+EOF
+export NAVSMART_CONFIG="$RUN/navsmart.json"
+
 runner=$(ls -d "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 passed=0; failed=0
 for proj in tests/*/*.csproj; do

@@ -1,0 +1,162 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Threading.Tasks;
+using Microsoft.Data.SqlClient;
+using Microsoft.Extensions.DependencyInjection;
+using MiriTec.Shared;
+using MiriTec.Shared.Cache;
+using MiriTec.Shared.Configuration;
+using Xunit;
+
+namespace SqlServer.Tests;
+
+/// <summary>
+/// Runs against the SQL Server stand-in that test.sh starts: NAVSMART_CONFIG names the settings
+/// file pointing at it, read through AddPelveTixShared as the programs read it.
+/// </summary>
+public class SqlServerTests
+{
+    static readonly ServiceProvider Services = new ServiceCollection().AddPelveTixShared().BuildServiceProvider();
+    static INavigatorConfiguration Config => Services.GetRequiredService<INavigatorConfiguration>();
+
+    static SqlServerTests()
+    {
+        // The Navigator database and its cache table, as Microsoft.Extensions.Caching.SqlServer's tool creates it.
+        var database = new SqlConnectionStringBuilder(Config.ConnectionString).InitialCatalog;
+        Execute(Config.MasterDatabaseConnectionString, $"IF NOT EXISTS(SELECT NAME FROM sys.databases WHERE NAME = @name) BEGIN CREATE DATABASE [{database}] END", ("@name", database));
+        Execute(Config.ConnectionString, """
+            IF NOT EXISTS (SELECT 1 FROM dbo.sysobjects WHERE xtype = 'U' AND name = 'NavigatorCache')
+            BEGIN
+                CREATE TABLE [dbo].[NavigatorCache](
+                    [Id] nvarchar(449) COLLATE SQL_Latin1_General_CP1_CS_AS NOT NULL,
+                    [Value] varbinary(MAX) NOT NULL,
+                    [ExpiresAtTime] datetimeoffset NOT NULL,
+                    [SlidingExpirationInSeconds] bigint NULL,
+                    [AbsoluteExpiration] datetimeoffset NULL,
+                    PRIMARY KEY (Id))
+                CREATE NONCLUSTERED INDEX Index_ExpiresAtTime ON [dbo].[NavigatorCache](ExpiresAtTime)
+            END
+            """);
+    }
+
+    static void Execute(string connectionString, string sql, params (string Name, object Value)[] parameters)
+    {
+        using var connection = new SqlConnection(connectionString);
+        connection.Open();
+        using var command = new SqlCommand(sql, connection);
+        foreach (var (name, value) in parameters) command.Parameters.AddWithValue(name, value);
+        command.ExecuteNonQuery();
+    }
+
+    public class Entry
+    {
+        public string Name { get; set; }
+        public int Count { get; set; }
+    }
+
+    [Fact]
+    public async Task NavigatorCacheSetsGetsListsByPrefixAndRemovesEntriesInTheCacheTable()
+    {
+        var cache = Services.GetRequiredService<INavigatorCache>();
+        var prefix = $"test:{Guid.NewGuid():N}:";
+
+        await cache.SetAsync(prefix + "a", new Entry { Name = "a", Count = 1 }, 60);
+        cache.Set(prefix + "b", new Entry { Name = "b", Count = 2 }, 60);
+        await cache.SetAsync(prefix + "a", new Entry { Name = "a", Count = 3 }, 60);
+        cache.Set("other:" + prefix, new Entry { Name = "c" }, 60);
+
+        Assert.Equal(3, (await cache.GetAsync<Entry>(prefix + "a")).Count);
+        Assert.Equal("b", cache.Get<Entry>(prefix + "b").Name);
+        var listed = await cache.GetListAsync<Entry>(prefix);
+        Assert.Equal([(prefix + "a", 3), (prefix + "b", 2)], listed.Select(x => (x.id, x.value.Count)).OrderBy(x => x.Item1));
+
+        await cache.RemoveAsync(prefix + "a");
+        Assert.Null(await cache.GetAsync<Entry>(prefix + "a"));
+        Assert.Equal([prefix + "b"], (await cache.GetListAsync<Entry>(prefix)).Select(x => x.id));
+    }
+
+    [Fact]
+    public async Task BulkCopiedSnapshotTableIsReadBackPagedWithItsColumnTypes()
+    {
+        // The statements SnapshotService sends: its database, a table made from the DataTable's
+        // columns, SqlBulkCopy in a transaction, then one page and the total.
+        Execute(Config.MasterDatabaseConnectionString, "IF NOT EXISTS(SELECT NAME FROM sys.databases WHERE NAME = 'PRINELIN_SNAPSHOTS')\nBEGIN\nCREATE DATABASE [PRINELIN_SNAPSHOTS]\nEND\n");
+        var data = new DataTable();
+        foreach (var (name, type) in new[] { ("Name", typeof(string)), ("Qty", typeof(int)), ("Big", typeof(long)), ("Ok", typeof(bool)), ("Price", typeof(decimal)),
+                     ("Rate", typeof(double)), ("Day", typeof(DateTime)), ("At", typeof(DateTimeOffset)), ("Key", typeof(Guid)), ("Data", typeof(byte[])) })
+            data.Columns.Add(name, type);
+        for (var i = 1; i <= 25; i++)
+            data.Rows.Add($"n{i}", i, 10_000_000_000L + i, i % 2 == 0, 1.25m * i, 0.5 * i, new DateTime(2024, 1, i, 10, 30, 0),
+                new DateTimeOffset(2024, 1, i, 10, 0, 0, TimeSpan.FromHours(3)), new Guid(i, 0, 0, new byte[8]), new byte[] { 1, (byte)i });
+        var key = $"snap_{Guid.NewGuid():N}";
+
+        await using var connection = new SqlConnection(Config.SnapshotDatabaseConnectionString);
+        await connection.OpenAsync();
+        await using (var transaction = (SqlTransaction)await connection.BeginTransactionAsync())
+        {
+            await new SqlCommand($"CREATE TABLE [{key}] (\n[Name] nvarchar(255) NULL\n ,[Qty] int NOT NULL\n ,[Big] bigint NULL\n ,[Ok] bit NULL\n ,[Price] decimal(18,4) NULL\n"
+                                 + " ,[Rate] float NULL\n ,[Day] datetime NULL\n ,[At] datetimeoffset NULL\n ,[Key] uniqueidentifier NULL\n ,[Data] varbinary(255) NULL\n)\n", connection, transaction).ExecuteNonQueryAsync();
+            using var bulkCopy = new SqlBulkCopy(connection, SqlBulkCopyOptions.Default, transaction) { DestinationTableName = key, BatchSize = 1000 };
+            foreach (DataColumn c in data.Columns) bulkCopy.ColumnMappings.Add(c.ColumnName, c.ColumnName);
+            await bulkCopy.WriteToServerAsync(data);
+            await transaction.CommitAsync();
+        }
+
+        await using var command = new SqlCommand($"SELECT * FROM [{key}]\n ORDER BY [Qty] DESC\nOFFSET ((@PageNumber - 1) * @PageSize) ROWS FETCH NEXT @PageSize ROWS ONLY\n;\nSELECT COUNT(1) AS [TOTAL_ROWS] FROM [{key}]\n;", connection);
+        command.Parameters.AddWithValue("@PageNumber", 2);
+        command.Parameters.AddWithValue("@PageSize", 10);
+        await using var reader = await command.ExecuteReaderAsync();
+        Assert.Equal([typeof(string), typeof(int), typeof(long), typeof(bool), typeof(decimal), typeof(double), typeof(DateTime), typeof(DateTimeOffset), typeof(Guid), typeof(byte[])],
+            Enumerable.Range(0, reader.FieldCount).Select(reader.GetFieldType));
+        var page = new List<object[]>();
+        while (await reader.ReadAsync())
+        {
+            var values = new object[reader.FieldCount];
+            reader.GetValues(values);
+            page.Add(values);
+        }
+        Assert.Equal(Enumerable.Range(6, 10).Reverse(), page.Select(row => (int)row[1]));
+        Assert.Equal(new object[] { "n15", 15, 10_000_000_015L, false, 18.75m, 7.5, new DateTime(2024, 1, 15, 10, 30, 0),
+            new DateTimeOffset(2024, 1, 15, 10, 0, 0, TimeSpan.FromHours(3)), new Guid(15, 0, 0, new byte[8]), new byte[] { 1, 15 } }, page[0]);
+        Assert.True(await reader.NextResultAsync());
+        Assert.True(await reader.ReadAsync());
+        Assert.Equal(25, reader.GetInt32(reader.GetOrdinal("TOTAL_ROWS")));
+    }
+
+    [Fact]
+    public void FailingStatementSurfacesAsSqlException()
+    {
+        using var connection = new SqlConnection(Config.ConnectionString);
+        connection.Open();
+        var error = Assert.Throws<SqlException>(() => new SqlCommand("SELECT * FROM [NoSuchTable]", connection).ExecuteNonQuery());
+        Assert.Equal(208, error.Number);
+        Assert.Equal(1, new SqlCommand("SELECT 1", connection).ExecuteScalar());
+    }
+
+    [Fact]
+    public void LoginsInMasterAreCheckedByPassword()
+    {
+        var wrong = new SqlConnectionStringBuilder(Config.MasterDatabaseConnectionString) { Password = "wrong" };
+        Assert.Equal(18456, Assert.Throws<SqlException>(() => new SqlConnection(wrong.ConnectionString).Open()).Number);
+
+        // A login added as the settings program adds one is listed by its query and can log in.
+        var login = $"u{Guid.NewGuid():N}";
+        using (var connection = new SqlConnection(Config.MasterDatabaseConnectionString))
+        {
+            connection.Open();
+            var add = new SqlCommand("sp_addlogin", connection) { CommandType = CommandType.StoredProcedure };
+            add.Parameters.AddWithValue("@loginame", login);
+            add.Parameters.AddWithValue("@passwd", "Pw-1");
+            add.ExecuteNonQuery();
+            using var reader = new SqlCommand("select distinct name from master.dbo.syslogins where (name not like '%#%') AND (name not like '%$%') AND (isntname <> 1) ORDER BY name", connection).ExecuteReader();
+            var names = new List<string>();
+            while (reader.Read()) names.Add(reader.GetString(0));
+            Assert.Contains(login, names);
+        }
+        using var user = new SqlConnection(new SqlConnectionStringBuilder(Config.MasterDatabaseConnectionString) { UserID = login, Password = "Pw-1" }.ConnectionString);
+        user.Open();
+        Assert.Equal(ConnectionState.Open, user.State);
+    }
+}
