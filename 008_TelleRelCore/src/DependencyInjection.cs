@@ -18,7 +18,6 @@ using NavSmartLib.Shared.DataAccess;
 using NavSmartLib.Shared.DataAccess.Contracts;
 using NavSmartLib.Shared.HttpClients.Services;
 using NavSmartLib.Shared.HttpClients.Services.Contracts;
-using NavSmartLib.Shared.Communication;
 using TelleRel.Core.Authorizers;
 using Quartz;
 using Quartz.Impl;
@@ -44,7 +43,7 @@ public static class DependencyInjection
                 .AddAuthorizers()
                 .AddUnitOfWork()
                 
-                .AddNavSmartShared()
+                .AddPelveTixShared()
                 .AddSchedulerService()
                 .AddJwtAuth()
                 .AddScoped<ISnapshotService, SnapshotService>()
@@ -91,7 +90,7 @@ public static class DependencyInjection
 
                 var schedulerConfigurations = new NameValueCollection
                 {
-                    {"quartz.serializer.type",  "binary"},
+                    {"quartz.serializer.type",  typeof(MigratorSerializer).AssemblyQualifiedName},
                     {"quartz.scheduler.instanceName",  "NavigatorScheduler"},
                     {"quartz.scheduler.instanceId",  "NavigatorSchedulerInstanceId"},
                     {"quartz.threadPool.type",  "Quartz.Simpl.SimpleThreadPool, Quartz"},
@@ -105,7 +104,10 @@ public static class DependencyInjection
                     {"quartz.jobStore.useProperties",  "false"},                                            
                     {"quartz.jobStore.dataSource",  "default"},
                     {"quartz.jobStore.tablePrefix",  "QDM_QRTZ_"},
-                    {"quartz.jobStore.clustered",  "false"}
+                    {"quartz.jobStore.clustered",  "false"},
+                    // Not checked while the scheduler is created: a missing database or table shows when it
+                    // starts, which SchedulerHostedService logs, and the host runs on.
+                    {"quartz.jobStore.performSchemaValidation",  "false"}
                 };
 
                 var schedulerFactory = new StdSchedulerFactory(schedulerConfigurations);

@@ -1,4 +1,5 @@
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 
 namespace NavSmartLib.Shared.Extensions
 {
@@ -12,6 +13,21 @@ namespace NavSmartLib.Shared.Extensions
         public static string ToJson(this object value)
         {
             return JsonConvert.SerializeObject(value);
+        }
+
+        /// <summary>Whether the text parses as JSON; blank text does not.</summary>
+        public static bool IsValidJson(this string json)
+        {
+            if (string.IsNullOrWhiteSpace(json)) return false;
+            try
+            {
+                JToken.Parse(json);
+                return true;
+            }
+            catch (JsonReaderException)
+            {
+                return false;
+            }
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using NavSmartLib.Shared.Enums;
 using NavSmartLib.Shared.Models.NavTemplates;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -27,6 +28,19 @@ namespace NavSmartLib.Shared.JsonConverters
                 case NavObjectType.Table:
                 case NavObjectType.List:
                     template = new NavTable();
+                    break;
+                case NavObjectType.PivotTable:
+                    template = new NavPivotTable();
+                    break;
+                case NavObjectType.PivotChart:
+                    template = new NavPivotChart();
+                    break;
+                case NavObjectType.QueryTable:
+                    template = new NavQueryTable();
+                    break;
+                case NavObjectType.Chart:
+                case NavObjectType.Image:
+                    template = new NavChart();
                     break;
                 default:
                     throw new JsonSerializationException($"No template class for object type {type}.");

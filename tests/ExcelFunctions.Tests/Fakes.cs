@@ -35,6 +35,21 @@ public class FakeUnitOfWork : IUnitOfWork, INavigatorRepository
 {
     public INavigatorRepository NavigatorRepository => this;
     public double ExecuteSingleValue(string sql) => sql.Length;
+    public Task ExecuteStoredProcedureAsync(string storedProcedureName, string parameters) => throw new System.NotSupportedException();
+    public Task<System.Data.DataTable> ExecuteQueryAsync(string query) => throw new System.NotSupportedException();
+    public NavSmartLib.Shared.DataAccess.Repositories.Contracts.IWebReportRepository WebReports => throw new System.NotSupportedException();
+    public NavSmartLib.Shared.DataAccess.Repositories.Contracts.IWebReportsFolderRepository WebReportsFolders => throw new System.NotSupportedException();
+    public NavSmartLib.Shared.DataAccess.Repositories.Contracts.IWebReportTaskRepository WebReportTasks => throw new System.NotSupportedException();
+    public NavSmartLib.Shared.DataAccess.Repositories.Contracts.IUserFavoriteRepository UserFavorites => throw new System.NotSupportedException();
+    public NavSmartLib.Shared.DataAccess.Repositories.Contracts.IUserPermissionRepository UserPermissions => throw new System.NotSupportedException();
+    public NavSmartLib.Shared.DataAccess.Repositories.Contracts.IUserRepository Users => throw new System.NotSupportedException();
+    public NavSmartLib.Shared.DataAccess.Repositories.Contracts.IUserProfileRepository UserProfiles => throw new System.NotSupportedException();
+    public NavSmartLib.Shared.DataAccess.Repositories.Contracts.IFirmRepository Firms => throw new System.NotSupportedException();
+    public NavSmartLib.Shared.DataAccess.Repositories.Contracts.IBackupRepository Backups => throw new System.NotSupportedException();
+    public NavSmartLib.Shared.DataAccess.Repositories.Contracts.IExcelReportRepository ExcelReports => throw new System.NotSupportedException();
+    public NavSmartLib.Shared.DataAccess.Repositories.Contracts.IReportViewerRepository ReportViewer => throw new System.NotSupportedException();
+    public void Commit() { }
+    public void Rollback() { }
 }
 
 public static class Template

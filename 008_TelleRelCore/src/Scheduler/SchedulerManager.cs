@@ -1,7 +1,9 @@
 using Microsoft.Extensions.Logging;
 using NavSmartLib.Shared.DataAccess.Contracts;
+using NavSmartLib.Shared.Enums;
 using NavSmartLib.Shared.Models.WrapperModels;
 using TelleRel.Core.Scheduler.Contracts;
+using TelleRel.Core.Scheduler.Jobs;
 using TelleRel.Core.Scheduler.Models;
 using Quartz;
 using System.Collections.Generic;
@@ -27,6 +29,13 @@ public class SchedulerManager : ISchedulerManager
 
     private const string OneTimeGroupName = "SimpleGroup";
 
+    /// <summary>The job class of each TaskJobType.</summary>
+    private static readonly Dictionary<TaskJobType, System.Type> JobClasses = new()
+    {
+        { TaskJobType.ExcelDataRefresh, typeof(ExcelReportDataRefreshJob) },
+        { TaskJobType.TigerDataRefresh, typeof(TigerReportDataRefreshJob) }
+    };
+
     public SchedulerManager(ILogger<SchedulerManager> logger, IScheduler scheduler)
     {
         _logger = logger;
@@ -47,11 +56,9 @@ public class SchedulerManager : ISchedulerManager
     {
         return await ResultWrapper(async () =>
         {
-            var jobClassName = cronTask.JobClassType.ToString();
-
-            // Throws if the type name cannot be resolved; the wrapper turns that into an error
+            // Throws for a number that is no TaskJobType; the wrapper turns that into an error
             // result.
-            var jobType = System.Type.GetType(jobClassName, throwOnError: true);
+            var jobType = JobClasses[(TaskJobType)cronTask.JobClassType];
 
             var job = JobBuilder.Create(jobType)
                                         .WithIdentity(cronTask.JobKey, CronGroupName)
@@ -91,9 +98,7 @@ public class SchedulerManager : ISchedulerManager
     {
         return await ResultWrapper(async () =>
         {
-            var jobClassName = oneTimeTask.JobClassType.ToString();
-
-            var jobType = System.Type.GetType(jobClassName, throwOnError: true);
+            var jobType = JobClasses[(TaskJobType)oneTimeTask.JobClassType];
 
             // No group is given, so the job goes to the default group while its trigger goes to
             // SimpleGroup.

@@ -1,3 +1,4 @@
+using NavSmartLib.Shared.Enums;
 using System.Collections.Generic;
 
 namespace NavSmartLib.Shared.Models.NavTemplates

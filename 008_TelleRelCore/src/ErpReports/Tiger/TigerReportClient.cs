@@ -5,10 +5,8 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using System.Threading.Tasks;
 using Microsoft.Extensions.Logging;
-using NavSmartLib.Shared.Constants;
 using NavSmartLib.Shared.Extensions;
 using MiriTec.Shared.Configuration;
-using MiriTec.Shared.Helpers;
 using TelleRel.Core.ErpReports.Tiger.Models;
 
 namespace TelleRel.Core.ErpReports.Tiger

@@ -1,7 +1,6 @@
 using Microsoft.Extensions.Logging;
 using NavSmartLib.Shared.DataAccess.Contracts;
 using NavSmartLib.Shared.DataAccess.Entities;
-using NavSmartLib.Shared.DataAccess.Repositories;
 using NavSmartLib.Shared.Enums;
 using NavSmartLib.Shared.Extensions;
 using NavSmartLib.Shared.Helpers;

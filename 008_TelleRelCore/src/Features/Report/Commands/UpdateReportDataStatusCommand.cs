@@ -51,12 +51,15 @@ public class UpdateReportDataStatusCommand : IRequest<Unit>
 					break;
 				}
 				case JobStatusType.Completed:
+				case JobStatusType.Succeeded:
 					dataStatus = DataStatusType.Updated;
 					break;
 				// A failure before any snapshot table exists means the first creation failed, so
 				// CreateError; otherwise UpdateError.
 				case JobStatusType.CompletedWithError:
 				case JobStatusType.Canceled:
+				case JobStatusType.Failed:
+				case JobStatusType.Faulted:
 				{
 					string tableName = string.Format("LMN_SNAPSHOT_{0}", request.Id);
 					dataStatus = (await _snapshotService.IsTableExistsAsync(tableName, cancellationToken)) ? DataStatusType.UpdateError : DataStatusType.CreateError;

@@ -2,8 +2,6 @@ using MediatR;
 using Microsoft.Extensions.Logging;
 using NavSmartLib.Shared.DataAccess.Contracts;
 using NavSmartLib.Shared.Extensions;
-using NavSmartLib.Shared.Models.Queries.Common;
-using NavSmartLib.Shared.Models.Queries.Report;
 using MiriTec.Shared.Cache;
 using TelleRel.Core.BackgroundTaskQueue;
 using TelleRel.Core.ErpReports.Tiger;

@@ -110,7 +110,7 @@ public class WebReportAuthorizationHandlers : WebReportAuthorityHandlerBase,
 				{
 					right = new NavSmartLib.Shared.DataAccess.Entities.NSRight();
 					right.GroupId = authority.Id;
-					right.LRTYP = Convert.ToInt32(authority.Type);
+					right.LRTYP = (int)authority.Type.ToEnum<AuthorityType>();
 				}
 
 				NavSmartLib.Shared.DataAccess.Entities.NSRight userGroupRights = right;

@@ -8,10 +8,10 @@ using NavSmartLib.Shared.Models.DTOs.WebReports;
 using NavSmartLib.Shared.Models.NavTemplates;
 using NavSmartLib.Shared.Models.WrapperModels;
 using TelleRel.Core.Exceptions;
-using TelleRel.Core.Features.Admin.Queries;
 using TelleRel.Core.Services;
 using NavSmartLib.Shared.DataAccess.Repositories.Contracts;
 using NavSmartLib.Shared.Enums;
+using NavSmartLib.Shared.Helpers;
 using NavSmartLib.Shared.Helpers.Contracts;
 
 namespace TelleRel.Core.Features.Report.Queries
@@ -22,7 +22,7 @@ namespace TelleRel.Core.Features.Report.Queries
          IRequestHandler<GetWebReportDataQuery, Result<PaginatedList<ExpandoObject>>>,
          IRequestHandler<GetWebReportFilterQuery, Result<List<WebReportFilterDto>>>,
          IRequestHandler<GetReportFieldsQuery, Result<PaginatedList<WebReportFieldsDto>>>,
-         IRequestHandler<GetReportFieldValuesQuery, Result<PaginatedList<object>>>,
+         IRequestHandler<GetReportFieldValuesQuery, Result<PaginatedList<string>>>,
          IRequestHandler<GetReportColumnsQuery, Result<List<string>>>
     {
         private readonly IUnitOfWork _unitOfWork;
@@ -79,7 +79,7 @@ namespace TelleRel.Core.Features.Report.Queries
                 DateTime? lastSyncDate = null;
                 if (report.WorkbookId != null)
                 {
-                    QDMBackup? backup = (await _unitOfWork.Backups.FindByWorkbookIdAsync(report.WorkbookId.Value));
+                    var backup = await _unitOfWork.Backups.FindByWorkbookIdAsync(report.WorkbookId.Value, false);
                     if (backup != null)
                         lastSyncDate = backup.ModifiedDate ?? backup.CreatedDate;
                 }
@@ -130,7 +130,7 @@ namespace TelleRel.Core.Features.Report.Queries
             DateTime? lastSyncDate = null;
             if (webReport.WorkbookId != null)
             {
-                QDMBackup? backup = (await _unitOfWork.Backups.FindByWorkbookIdAsync(webReport.WorkbookId.Value));
+                var backup = await _unitOfWork.Backups.FindByWorkbookIdAsync(webReport.WorkbookId.Value, false);
                 if (backup != null)
                     lastSyncDate = backup.ModifiedDate ?? backup.CreatedDate;
             }
@@ -304,11 +304,16 @@ namespace TelleRel.Core.Features.Report.Queries
             return new SuccessResult<PaginatedList<WebReportFieldsDto>>(result);
         }
 
-        public async Task<Result<PaginatedList<object>>> Handle(GetReportFieldValuesQuery request, CancellationToken cancellationToken)
+        public async Task<Result<PaginatedList<string>>> Handle(GetReportFieldValuesQuery request, CancellationToken cancellationToken)
         {
-            PaginatedList<object> fieldValues = await _snapshotService.GetFieldValuesAsync(request, cancellationToken);
+            var fieldValues = (await _snapshotService.GetFieldValuesAsync(
+                                            $"LMN_SNAPSHOT_{request.Id}",
+                                            request.FieldName,
+                                            cancellationToken))
+                                   .Filter(request.FilterList)
+                                   .Paginate(request.CurrentPage, request.PageSize);
 
-            return new SuccessResult<PaginatedList<object>>(fieldValues);
+            return new SuccessResult<PaginatedList<string>>(fieldValues);
         }
 
         public async Task<Result<List<string>>> Handle(GetReportColumnsQuery request, CancellationToken cancellationToken)
@@ -385,6 +390,29 @@ namespace TelleRel.Core.Features.Report.Queries
             }
 
             return fields;
+        }
+
+        /// <summary>
+        /// Hands the field's distinct values in the report's data to setFilterValues, or null
+        /// when they cannot be read; when they are required, that is a DataNotFoundException.
+        /// </summary>
+        private void ListBoxFilter(QDMXlSmartFilter filter, Action<List<FilterValueDto>?> setFilterValues, string keyName, CancellationToken cancellationToken, bool required = false)
+        {
+            List<string> values;
+            try
+            {
+                values = AsyncHelper.RunSync(() => _snapshotService.GetFieldValuesAsync(keyName, filter.Name, cancellationToken));
+            }
+            catch (Exception) when (!required)
+            {
+                values = null;
+            }
+            catch (Exception e)
+            {
+                throw new DataNotFoundException(e.Message);
+            }
+
+            setFilterValues(values?.Select(v => new FilterValueDto { Display = v, Value = v }).ToList());
         }
         #endregion
     }
