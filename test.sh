@@ -13,6 +13,21 @@ dotnet build BackEnd.sln -nologo -v q || { echo "0 passed, 1 failed"; exit 1; }
 pids=()
 stop_standins() { for p in "${pids[@]:-}"; do [ -n "$p" ] && kill "$p" 2>/dev/null; done; }
 trap stop_standins EXIT
+free_port() { python3 -c 'import socket; s = socket.socket(); s.bind(("127.0.0.1", 0)); print(s.getsockname()[1])'; }
+wait_port() { for _ in $(seq 150); do (exec 3<>"/dev/tcp/127.0.0.1/$1") 2>/dev/null && return 0; sleep 0.2; done; return 1; }
+
+# The settings file every program reads (DbConfigCls), pointing at the stand-ins on this machine.
+export NAVSMART_CONFIG="$RUN/NavSmartConfig.json"
+bridge_port=$(free_port)
+cat >"$NAVSMART_CONFIG" <<EOF
+{ "Address": "127.0.0.1", "ErpBridgeServicePort": $bridge_port, "ErpType": 2,
+  "ErpUsername": "admin", "ErpPassword": "admin1", "ErpDatabaseName": "DORLEVEL" }
+EOF
+
+# ERP bridge stand-in, at ErpBridgeServicePort of the settings file.
+dotnet stubs/BridgeService/bin/Debug/net10.0/BridgeService.dll >"$RUN/bridgeservice.log" 2>&1 &
+pids+=($!)
+wait_port "$bridge_port" || echo "bridge service stand-in did not start (see $RUN/bridgeservice.log)"
 
 runner=$(ls -d "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 passed=0; failed=0

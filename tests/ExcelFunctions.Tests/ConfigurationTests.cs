@@ -11,6 +11,7 @@ using Xunit;
 
 namespace ExcelFunctions.Tests;
 
+[Collection("Settings file")]
 public class ConfigurationTests
 {
     [Fact]
@@ -22,6 +23,7 @@ public class ConfigurationTests
              "Address":"127.0.0.1","Port":5100,"ErpBridgeServicePort":5101,"ErpType":1,"ErpRestServiceAddress":"http://127.0.0.1:5200",
              "ErpUsername":"u","ErpPassword":"p","ErpDatabaseName":"ERPDB","ErpFirmNumber":7}
             """);
+        var settingsFile = Environment.GetEnvironmentVariable("NAVSMART_CONFIG");
         Environment.SetEnvironmentVariable("NAVSMART_CONFIG", path);
         try
         {
@@ -41,7 +43,7 @@ public class ConfigurationTests
         }
         finally
         {
-            Environment.SetEnvironmentVariable("NAVSMART_CONFIG", null);
+            Environment.SetEnvironmentVariable("NAVSMART_CONFIG", settingsFile);
             File.Delete(path);
         }
     }
