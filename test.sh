@@ -13,36 +13,30 @@ dotnet build BackEnd.sln -nologo -v q || { echo "0 passed, 1 failed"; exit 1; }
 pids=()
 stop_standins() { for p in "${pids[@]:-}"; do [ -n "$p" ] && kill "$p" 2>/dev/null; done; }
 trap stop_standins EXIT
+free_port() { python3 -c 'import socket; s = socket.socket(); s.bind(("127.0.0.1", 0)); print(s.getsockname()[1])'; }
+wait_port() { for _ in $(seq 150); do (exec 3<>"/dev/tcp/127.0.0.1/$1") 2>/dev/null && return 0; sleep 0.2; done; return 1; }
 
-# start_standin NAME COMMAND...: runs a stand-in that prints "listening on 127.0.0.1:PORT" (port 0
-# on its command line picks a free one), logs to .run/NAME.log and sets PORT to the port it took.
-start_standin() {
-  local name=$1; shift
-  "$@" > "$RUN/$name.log" 2>&1 &
-  pids+=($!)
-  PORT=""
-  for _ in $(seq 150); do
-    PORT=$(sed -n 's/^listening on 127\.0\.0\.1:\([0-9]*\).*/\1/p' "$RUN/$name.log")
-    [ -n "$PORT" ] && return 0
-    sleep 0.2
-  done
-  cat "$RUN/$name.log"; echo "0 passed, 1 failed"; exit 1
-}
-
-# SQL Server stand-in with a fresh data folder.
+# SQL Server stand-in: a fresh data folder, sa's password made up for this run.
+sql_port=$(free_port)
+sql_password="Sa-$RANDOM$RANDOM"
 rm -rf "$RUN/sqlserver"
-SA_PASSWORD="Sa-$RANDOM$RANDOM"
-start_standin sqlserver dotnet stubs/SqlServer/bin/Debug/net10.0/SqlServer.dll 0 "$RUN/sqlserver" "$SA_PASSWORD"
-SQL_PORT=$PORT
+dotnet stubs/SqlServer/bin/Debug/net10.0/SqlServer.dll "$sql_port" "$RUN/sqlserver" "$sql_password" >"$RUN/sqlserver.log" 2>&1 &
+pids+=($!)
 
-# The settings file every program and test reads (JSON of NavSmartLib.DbConfig.DbConfigCls).
-cat > "$RUN/navsmart.json" <<EOF
-{
-  "SqlServerName": "127.0.0.1,$SQL_PORT", "DbName": "DORLEVEL", "UserName": "sa", "Password": "$SA_PASSWORD",
-  "Address": "127.0.0.1"
-}
+# The settings file every program reads (DbConfigCls), pointing at the stand-ins on this machine.
+export NAVSMART_CONFIG="$RUN/NavSmartConfig.json"
+bridge_port=$(free_port)
+cat >"$NAVSMART_CONFIG" <<EOF
+{ "SqlServerName": "127.0.0.1,$sql_port", "DbName": "DORLEVEL", "UserName": "sa", "Password": "$sql_password",
+  "Address": "127.0.0.1", "ErpBridgeServicePort": $bridge_port, "ErpType": 2,
+  "ErpUsername": "admin", "ErpPassword": "admin1", "ErpDatabaseName": "DORLEVEL" }
 EOF
-export NAVSMART_CONFIG="$RUN/navsmart.json"
+wait_port "$sql_port" || echo "SQL Server stand-in did not start (see $RUN/sqlserver.log)"
+
+# ERP bridge stand-in, at ErpBridgeServicePort of the settings file.
+dotnet stubs/BridgeService/bin/Debug/net10.0/BridgeService.dll >"$RUN/bridgeservice.log" 2>&1 &
+pids+=($!)
+wait_port "$bridge_port" || echo "bridge service stand-in did not start (see $RUN/bridgeservice.log)"
 
 runner=$(ls -d "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 passed=0; failed=0

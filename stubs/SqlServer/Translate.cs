@@ -49,7 +49,7 @@ partial class Engine
                     used.Add(name);
                     Out(name);
                     continue;
-                case TK.Str: Out(Literal(x.Text)); continue;
+                case TK.Str: Out(Literal(IsoDate.IsMatch(x.Text) ? Values.Format(Values.ToDateTime(x.Text)) : x.Text)); continue;
                 case TK.Num: Out(x.Text); continue;
                 case TK.Hex: Out($"X'{(x.Text.Length % 2 == 1 ? "0" : "")}{x.Text}'"); continue;
                 case TK.Op:
@@ -184,6 +184,9 @@ partial class Engine
         }
         CloseLimits(0);
     }
+
+    /// <summary>An ISO 8601 date and time ('2024-01-15T10:30:00'), which SQL Server always reads as one.</summary>
+    static readonly System.Text.RegularExpressions.Regex IsoDate = new(@"^\d{4}-\d\d-\d\dT\d\d:\d\d(:\d\d(\.\d{1,7})?)?$");
 
     static string Literal(string s) => "'" + s.Replace("'", "''") + "'";
     static string Quote(string s) => "\"" + s.Replace("\"", "\"\"") + "\"";

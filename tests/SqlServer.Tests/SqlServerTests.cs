@@ -5,20 +5,22 @@ using System.Linq;
 using System.Threading.Tasks;
 using Microsoft.Data.SqlClient;
 using Microsoft.Extensions.DependencyInjection;
-using MiriTec.Shared;
 using MiriTec.Shared.Cache;
 using MiriTec.Shared.Configuration;
+using NavSmartLib.Shared.Models.DTOs.WebReports;
+using TelleRel.Core;
+using TelleRel.Core.Services;
 using Xunit;
 
 namespace SqlServer.Tests;
 
 /// <summary>
 /// Runs against the SQL Server stand-in that test.sh starts: NAVSMART_CONFIG names the settings
-/// file pointing at it, read through AddPelveTixShared as the programs read it.
+/// file pointing at it; the services are the web core's, as AddNavigatorWebCore joins them.
 /// </summary>
 public class SqlServerTests
 {
-    static readonly ServiceProvider Services = new ServiceCollection().AddPelveTixShared().BuildServiceProvider();
+    static readonly ServiceProvider Services = new ServiceCollection().AddLogging().AddNavigatorWebCore().BuildServiceProvider();
     static INavigatorConfiguration Config => Services.GetRequiredService<INavigatorConfiguration>();
 
     static SqlServerTests()
@@ -78,11 +80,11 @@ public class SqlServerTests
     }
 
     [Fact]
-    public async Task BulkCopiedSnapshotTableIsReadBackPagedWithItsColumnTypes()
+    public async Task SnapshotServiceStoresATableAndReadsItBackPagedFilteredAndTyped()
     {
-        // The statements SnapshotService sends: its database, a table made from the DataTable's
-        // columns, SqlBulkCopy in a transaction, then one page and the total.
-        Execute(Config.MasterDatabaseConnectionString, "IF NOT EXISTS(SELECT NAME FROM sys.databases WHERE NAME = 'PRINELIN_SNAPSHOTS')\nBEGIN\nCREATE DATABASE [PRINELIN_SNAPSHOTS]\nEND\n");
+        using var scope = Services.CreateScope();
+        var snapshots = scope.ServiceProvider.GetRequiredService<ISnapshotService>();
+        snapshots.ConfigureDatabase();
         var data = new DataTable();
         foreach (var (name, type) in new[] { ("Name", typeof(string)), ("Qty", typeof(int)), ("Big", typeof(long)), ("Ok", typeof(bool)), ("Price", typeof(decimal)),
                      ("Rate", typeof(double)), ("Day", typeof(DateTime)), ("At", typeof(DateTimeOffset)), ("Key", typeof(Guid)), ("Data", typeof(byte[])) })
@@ -92,37 +94,16 @@ public class SqlServerTests
                 new DateTimeOffset(2024, 1, i, 10, 0, 0, TimeSpan.FromHours(3)), new Guid(i, 0, 0, new byte[8]), new byte[] { 1, (byte)i });
         var key = $"snap_{Guid.NewGuid():N}";
 
-        await using var connection = new SqlConnection(Config.SnapshotDatabaseConnectionString);
-        await connection.OpenAsync();
-        await using (var transaction = (SqlTransaction)await connection.BeginTransactionAsync())
-        {
-            await new SqlCommand($"CREATE TABLE [{key}] (\n[Name] nvarchar(255) NULL\n ,[Qty] int NOT NULL\n ,[Big] bigint NULL\n ,[Ok] bit NULL\n ,[Price] decimal(18,4) NULL\n"
-                                 + " ,[Rate] float NULL\n ,[Day] datetime NULL\n ,[At] datetimeoffset NULL\n ,[Key] uniqueidentifier NULL\n ,[Data] varbinary(255) NULL\n)\n", connection, transaction).ExecuteNonQueryAsync();
-            using var bulkCopy = new SqlBulkCopy(connection, SqlBulkCopyOptions.Default, transaction) { DestinationTableName = key, BatchSize = 1000 };
-            foreach (DataColumn c in data.Columns) bulkCopy.ColumnMappings.Add(c.ColumnName, c.ColumnName);
-            await bulkCopy.WriteToServerAsync(data);
-            await transaction.CommitAsync();
-        }
+        Assert.True((await snapshots.SetAsync(key, data)).Succeeded);
+        var days = new WebReportFilterDto { FieldName = "Day", FieldType = "System.DateTime", OperandName = "BETWEEN", FirstValue = "2024-01-03", SecondValue = "2024-01-22" };
+        var result = await snapshots.GetAsync(key, default, 2, 10, false, new List<WebReportFilterDto> { days }, new List<ColumnOrderByDto> { new() { FieldName = "Qty", Desc = true } });
 
-        await using var command = new SqlCommand($"SELECT * FROM [{key}]\n ORDER BY [Qty] DESC\nOFFSET ((@PageNumber - 1) * @PageSize) ROWS FETCH NEXT @PageSize ROWS ONLY\n;\nSELECT COUNT(1) AS [TOTAL_ROWS] FROM [{key}]\n;", connection);
-        command.Parameters.AddWithValue("@PageNumber", 2);
-        command.Parameters.AddWithValue("@PageSize", 10);
-        await using var reader = await command.ExecuteReaderAsync();
-        Assert.Equal([typeof(string), typeof(int), typeof(long), typeof(bool), typeof(decimal), typeof(double), typeof(DateTime), typeof(DateTimeOffset), typeof(Guid), typeof(byte[])],
-            Enumerable.Range(0, reader.FieldCount).Select(reader.GetFieldType));
-        var page = new List<object[]>();
-        while (await reader.ReadAsync())
-        {
-            var values = new object[reader.FieldCount];
-            reader.GetValues(values);
-            page.Add(values);
-        }
-        Assert.Equal(Enumerable.Range(6, 10).Reverse(), page.Select(row => (int)row[1]));
-        Assert.Equal(new object[] { "n15", 15, 10_000_000_015L, false, 18.75m, 7.5, new DateTime(2024, 1, 15, 10, 30, 0),
-            new DateTimeOffset(2024, 1, 15, 10, 0, 0, TimeSpan.FromHours(3)), new Guid(15, 0, 0, new byte[8]), new byte[] { 1, 15 } }, page[0]);
-        Assert.True(await reader.NextResultAsync());
-        Assert.True(await reader.ReadAsync());
-        Assert.Equal(25, reader.GetInt32(reader.GetOrdinal("TOTAL_ROWS")));
+        Assert.True(result.Succeeded, result.Message);
+        Assert.Equal(19, result.Data.TotalItems);
+        var rows = result.Data.Items.Cast<IDictionary<string, object>>().ToList();
+        Assert.Equal(Enumerable.Range(3, 9).Reverse(), rows.Select(row => (int)row["Qty"]));
+        Assert.Equal(new object[] { "n11", 11, 10_000_000_011L, false, 13.75m, 5.5, new DateTime(2024, 1, 11, 10, 30, 0),
+            new DateTimeOffset(2024, 1, 11, 10, 0, 0, TimeSpan.FromHours(3)), new Guid(11, 0, 0, new byte[8]), new byte[] { 1, 11 } }, rows[0].Values);
     }
 
     [Fact]
