@@ -20,7 +20,6 @@ sealed partial class Engine(Databases data, string database, int spid) : IDispos
     long _rowCount, _tranId;
     int _procDepth;
     public Tokens Out;
-    public string Database => _db;
 
     SqliteConnection Conn => _conns.TryGetValue(_db, out var c) ? c : _conns[_db] = _data.Open(_db);
 
