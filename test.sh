@@ -13,6 +13,15 @@ dotnet build BackEnd.sln -nologo -v q || { echo "0 passed, 1 failed"; exit 1; }
 pids=()
 stop_standins() { for p in "${pids[@]:-}"; do [ -n "$p" ] && kill "$p" 2>/dev/null; done; }
 trap stop_standins EXIT
+free_port() { python3 -c 'import socket; s = socket.socket(); s.bind(("127.0.0.1", 0)); print(s.getsockname()[1])'; }
+wait_port() { for _ in $(seq 150); do (exec 3<>"/dev/tcp/127.0.0.1/$1") 2>/dev/null && return 0; sleep 0.2; done; return 1; }
+
+# Dorlevel ERP REST stand-in, for NavSmartConfig's ERP check.
+port=$(free_port)
+dotnet stubs/DorlevelRest/bin/Debug/net10.0/DorlevelRest.dll --urls "http://127.0.0.1:$port" >"$RUN/dorlevelrest.log" 2>&1 &
+pids+=($!)
+wait_port "$port"
+export DORLEVEL_REST_URL="http://127.0.0.1:$port"
 
 runner=$(ls -d "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 passed=0; failed=0

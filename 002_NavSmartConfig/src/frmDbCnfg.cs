@@ -1,6 +1,4 @@
 using DevExpress.XtraEditors;
-using DevExpress.XtraEditors.DXErrorProvider;
-using DevExpress.XtraEditors.Filtering;
 using DevExpress.XtraSplashScreen;
 using NavSmartLib;
 using NavSmartLib.DbConfig;

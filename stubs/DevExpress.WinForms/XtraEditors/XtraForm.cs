@@ -1,0 +1,27 @@
+// Stand-in for DevExpress.XtraEditors.XtraForm: a Form whose icon is set through IconOptions.
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace DevExpress.XtraEditors
+{
+    public class XtraForm : Form
+    {
+        public XtraForm() { IconOptions = new FormIconOptions(this); }
+
+        public FormIconOptions IconOptions { get; }
+    }
+
+    public class FormIconOptions
+    {
+        private readonly Form _owner;
+
+        public FormIconOptions(Form owner) { _owner = owner; }
+
+        /// <summary>A missing icon (null) leaves the form's default one.</summary>
+        public Icon Icon
+        {
+            get => _owner.Icon;
+            set { if (value != null) _owner.Icon = value; }
+        }
+    }
+}

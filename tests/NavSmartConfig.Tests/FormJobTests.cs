@@ -1,0 +1,156 @@
+using System;
+using System.Net;
+using System.Net.Sockets;
+using NavSmartLib.DbConfig;
+using NavSmartLib.Helper;
+using NavSmartLib.Shared.Enums;
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using DevExpress.XtraTab;
+using Xunit;
+
+namespace NavSmartConfig.Tests
+{
+    /// <summary>The jobs of the settings window that need no SQL Server: load, ERP check, web check, certificate, backup flags.</summary>
+    public class FormJobTests
+    {
+        private static readonly string ErpUrl = Environment.GetEnvironmentVariable("DORLEVEL_REST_URL");
+
+        private static void FillErp(ConfigFormRun run, string password)
+        {
+            run.Set("edtDorlevelServiceAddress", ErpUrl);
+            run.Set("edtDorlevelBranchCode", "0");
+            run.Set("edtDorlevelDatabaseName", "DORLEVEL");
+            run.Set("edtDorlevelDatabaseUser", "erpdb");
+            run.Set("edtDorlevelDatabasePassword", "erpdb1");
+            run.Set("edtDorlevelUsername", "admin");
+            run.Set("edtDorlevelPassword", password);
+        }
+
+        private static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        [Fact]
+        public void Load_FillsTheFieldsFromTheSavedSettings()
+        {
+            var saved = new DbConfigCls
+            {
+                SqlServerName = "127.0.0.1,1433", DbName = "DORLEVEL", UserName = "sa", Password = "pw",
+                SaveReportsOnDatabase = true, AutoSyncBackupProcess = true, Address = "portal.local", Port = 5200, ErpBridgeServicePort = 5201,
+                ErpType = ErpType.Tiger, ErpRestServiceAddress = "http://127.0.0.1:1", ErpUsername = "admin", ErpFirmNumber = 7
+            };
+            using (var run = new ConfigFormRun(saved))
+            {
+                Assert.Empty(run.Messages);
+                Assert.Equal("127.0.0.1,1433", run.Field<Control>("edtSqlServerName").Text);
+                Assert.Equal("pw", run.Field<Control>("edtPassword").Text);
+                Assert.True(run.Field<CheckEdit>("chkAutoSyncBackupProcess").Checked);
+                Assert.Equal("5200", run.Field<Control>("edtPort").Text);
+                Assert.Equal("7", run.Field<Control>("edtDorlevelBranchCode").Text);
+                Assert.Equal("admin", run.Field<Control>("edtDorlevelUsername").Text);
+                Assert.True(run.Field<XtraTabPage>("xtraTabPage3").PageEnabled);
+                Assert.True(run.Field<XtraTabPage>("xtraTabPage5").PageVisible);
+                Assert.False(run.Field<XtraTabPage>("xtraTabPage4").PageVisible);
+            }
+        }
+
+        [Fact]
+        public void Load_WithoutSavedSettings_KeepsTheDefaultsAndLocksThePages()
+        {
+            using (var run = new ConfigFormRun())
+            {
+                Assert.Equal("DORLEVEL", run.Field<Control>("edtDbName").Text);
+                Assert.Equal("5100", run.Field<Control>("edtPort").Text);
+                Assert.False(run.Field<XtraTabPage>("xtraTabPage2").PageEnabled);
+                Assert.False(run.Field<XtraTabPage>("xtraTabPage5").PageEnabled);
+            }
+        }
+
+        [Fact]
+        public void ErpCheck_AcceptsAUserOfTheService_AndRefusesAWrongPassword()
+        {
+            using (var run = new ConfigFormRun())
+            {
+                FillErp(run, "admin1");
+                run.Click("btnCheckErpService_Click");
+                Assert.Equal(LocalizationHelper.localize("FrmDbCnfg_ConnectionSucced"), run.LastMessage);
+
+                run.Set("edtDorlevelPassword", "wrong");
+                run.Click("btnCheckErpService_Click");
+                Assert.Equal(LocalizationHelper.localize("FrmDbCnfg_ErpSettingsConnectionFailed"), run.LastMessage);
+            }
+        }
+
+        [Fact]
+        public void WebCheck_PassesOnFreePorts_AndFailsOnAPortInUse()
+        {
+            using (var run = new ConfigFormRun())
+            {
+                run.Set("edtPort", FreePort().ToString());
+                run.Set("edtErpBridgeServicePort", FreePort().ToString());
+                run.Click("btnCheck_Click");
+                Assert.Equal(LocalizationHelper.localize("FrmDbCnfg_WebSettingsConnectionSuccessed"), run.LastMessage);
+
+                var busy = new TcpListener(IPAddress.Loopback, 0);
+                busy.Start();
+                try
+                {
+                    run.Set("edtPort", ((IPEndPoint)busy.LocalEndpoint).Port.ToString());
+                    run.Click("btnCheck_Click");
+                    Assert.Equal(LocalizationHelper.localize("FrmDbCnfg_WebSettingsConnectionFailed"), run.LastMessage);
+                }
+                finally
+                {
+                    busy.Stop();
+                }
+            }
+        }
+
+        [Fact]
+        public void WebCheck_RefusesEqualPorts()
+        {
+            using (var run = new ConfigFormRun())
+            {
+                var port = FreePort().ToString();
+                run.Set("edtPort", port);
+                run.Set("edtErpBridgeServicePort", port);
+                run.Click("btnCheck_Click");
+                Assert.Equal(LocalizationHelper.localize("FrmDbCnfg_WebSettingsConnectionFailed"), run.LastMessage);
+            }
+        }
+
+        [Fact]
+        public void ReadCertificate_UnderHttps_ReportsAThumbprintTheStoreLacks()
+        {
+            using (var run = new ConfigFormRun())
+            {
+                run.Field<RadioButton>("radioBtnHttps").Checked = true;
+                run.Set("edtThumbprint", "00112233445566778899AABBCCDDEEFF00112233");
+                run.Click("btnReadCertificate_Click");
+                Assert.Equal(LocalizationHelper.localize("FrmDbCnfg_CertificateNotRead"), run.LastMessage);
+                Assert.Equal("https://", run.Field<Control>("edtUrlSchema").Text);
+            }
+        }
+
+        [Fact]
+        public void BackupFlags_TurningBackupOffClearsAutoSync()
+        {
+            using (var run = new ConfigFormRun())
+            {
+                var backup = run.Field<CheckEdit>("chkSaveReportsOnDatabase");
+                var autoSync = run.Field<CheckEdit>("chkAutoSyncBackupProcess");
+                backup.Checked = true;
+                autoSync.Checked = true;
+                backup.Checked = false;
+                Assert.False(autoSync.Checked);
+                Assert.False(autoSync.Enabled);
+            }
+        }
+    }
+}
