@@ -1,6 +1,7 @@
 using System;
 using System.Net;
 using System.Net.Sockets;
+using System.Security.Cryptography.X509Certificates;
 using NavSmartLib.DbConfig;
 using NavSmartLib.Helper;
 using NavSmartLib.Shared.Enums;
@@ -125,16 +126,45 @@ namespace NavSmartConfig.Tests
             }
         }
 
+        /// <summary>A self-signed certificate for CN=portal.test, public part only.</summary>
+        private const string PortalCertificate =
+            "MIICCjCCAXOgAwIBAgIUce/5CSlmPD19Vd2Ssf3ZEzAu2NgwDQYJKoZIhvcNAQELBQAwFjEUMBIGA1UEAwwLcG9ydGFsLnRlc3Qw" +
+            "IBcNMjYxMjE0MTM1MjE5WhgPMjEyNjExMjAxMzUyMTlaMBYxFDASBgNVBAMMC3BvcnRhbC50ZXN0MIGfMA0GCSqGSIb3DQEBAQUA" +
+            "A4GNADCBiQKBgQDmOopWBCvrih9tG0ok65ix86I7xgTmkrc4d3Wk8GnxzPCsoTw9J5HjaSyjlhuNFVI/AWJXxq9zMygJ8isA6SBQ" +
+            "UHTyRoahfMqYCkfRNE0O/8ognpy/DtvcrCv/P93Rsh+E2v3mLO3nKeI5eCJuUDXDtky9bCpFjqgMh0y81wjlRQIDAQABo1MwUTAd" +
+            "BgNVHQ4EFgQU+oZol6tl6IKTP9QZsbwGm138uDswHwYDVR0jBBgwFoAU+oZol6tl6IKTP9QZsbwGm138uDswDwYDVR0TAQH/BAUw" +
+            "AwEB/zANBgkqhkiG9w0BAQsFAAOBgQBDENVGfdHxGvn125HbqMrTp2ggMKWGdVZl7rMJNKoh5DmlZq4K+Rd/UtZJmUbKPpNcq/36" +
+            "EeuJXrGsEGvc2dbnaIqiv/aSXhxD6SnVefU554v9HduE5O4Qv9AnJvdlg2dC3gQ03/5h0/elBJvYvIN6lm7w3BJf/5QzULJt6wqr" +
+            "UQ==";
+
         [Fact]
-        public void ReadCertificate_UnderHttps_ReportsAThumbprintTheStoreLacks()
+        public void ReadCertificate_UnderHttps_ShowsTheStoredCertificate_AndReportsAnUnknownThumbprint()
         {
-            using (var run = new ConfigFormRun())
+            var certificate = new X509Certificate2(Convert.FromBase64String(PortalCertificate));
+            var store = new X509Store(StoreName.My, StoreLocation.LocalMachine);
+            store.Open(OpenFlags.ReadWrite);
+            store.Add(certificate);
+            try
             {
-                run.Field<RadioButton>("radioBtnHttps").Checked = true;
-                run.Set("edtThumbprint", "00112233445566778899AABBCCDDEEFF00112233");
-                run.Click("btnReadCertificate_Click");
-                Assert.Equal(LocalizationHelper.localize("FrmDbCnfg_CertificateNotRead"), run.LastMessage);
-                Assert.Equal("https://", run.Field<Control>("edtUrlSchema").Text);
+                using (var run = new ConfigFormRun())
+                {
+                    run.Field<RadioButton>("radioBtnHttps").Checked = true;
+                    run.Set("edtThumbprint", certificate.Thumbprint);
+                    run.Click("btnReadCertificate_Click");
+                    Assert.Empty(run.Messages);
+                    Assert.Equal("portal.test", run.Field<Control>("edtIssuedTo").Text);
+                    Assert.Equal("portal.test", run.Field<Control>("edtIssuedBy").Text);
+
+                    run.Set("edtThumbprint", "00112233445566778899AABBCCDDEEFF00112233");
+                    run.Click("btnReadCertificate_Click");
+                    Assert.Equal(LocalizationHelper.localize("FrmDbCnfg_CertificateNotRead"), run.LastMessage);
+                    Assert.Equal(string.Empty, run.Field<Control>("edtIssuedTo").Text);
+                }
+            }
+            finally
+            {
+                store.Remove(certificate);
+                store.Close();
             }
         }
 
