@@ -20,8 +20,21 @@ wait_port() { for _ in $(seq 150); do (exec 3<>"/dev/tcp/127.0.0.1/$1") 2>/dev/n
 port=$(free_port)
 dotnet stubs/DorlevelRest/bin/Debug/net10.0/DorlevelRest.dll --urls "http://127.0.0.1:$port" >"$RUN/dorlevelrest.log" 2>&1 &
 pids+=($!)
-wait_port "$port"
+wait_port "$port" || echo "Dorlevel REST stand-in did not start (see $RUN/dorlevelrest.log)"
 export DORLEVEL_REST_URL="http://127.0.0.1:$port"
+
+# The settings file every program reads (DbConfigCls), pointing at the stand-ins on this machine.
+export NAVSMART_CONFIG="$RUN/NavSmartConfig.json"
+bridge_port=$(free_port)
+cat >"$NAVSMART_CONFIG" <<EOF
+{ "Address": "127.0.0.1", "ErpBridgeServicePort": $bridge_port, "ErpType": 2,
+  "ErpUsername": "admin", "ErpPassword": "admin1", "ErpDatabaseName": "DORLEVEL" }
+EOF
+
+# ERP bridge stand-in, at ErpBridgeServicePort of the settings file.
+dotnet stubs/BridgeService/bin/Debug/net10.0/BridgeService.dll >"$RUN/bridgeservice.log" 2>&1 &
+pids+=($!)
+wait_port "$bridge_port" || echo "bridge service stand-in did not start (see $RUN/bridgeservice.log)"
 
 runner=$(ls -d "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 passed=0; failed=0
