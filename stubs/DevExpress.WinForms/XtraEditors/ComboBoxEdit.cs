@@ -30,7 +30,8 @@ namespace DevExpress.XtraEditors
                     continue;
                 var button = new Button
                 {
-                    Text = editorButton.Kind == ButtonPredefines.Left ? "<" : editorButton.Caption,
+                    Text = editorButton.Caption,
+                    Image = editorButton.Kind == ButtonPredefines.Left ? LeftArrow() : null,
                     Enabled = editorButton.Enabled,
                     BackColor = SystemColors.Control,
                     TabStop = false
@@ -47,6 +48,15 @@ namespace DevExpress.XtraEditors
         {
             base.OnSizeChanged(e);
             PlaceButtons();
+        }
+
+        /// <summary>The glyph of a Left button: a small triangle pointing left.</summary>
+        private static Bitmap LeftArrow()
+        {
+            var bitmap = new Bitmap(7, 7);
+            using (var graphics = Graphics.FromImage(bitmap))
+                graphics.FillPolygon(Brushes.Black, new[] { new Point(5, 0), new Point(5, 6), new Point(2, 3) });
+            return bitmap;
         }
 
         /// <summary>Lines the extra buttons up from the drop-down arrow leftwards.</summary>
