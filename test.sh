@@ -23,13 +23,22 @@ pids+=($!)
 wait_port "$port" || echo "Dorlevel REST stand-in did not start (see $RUN/dorlevelrest.log)"
 export DORLEVEL_REST_URL="http://127.0.0.1:$port"
 
+# SQL Server stand-in: a fresh data folder, sa's password made up for this run.
+sql_port=$(free_port)
+sql_password="Sa-$RANDOM$RANDOM"
+rm -rf "$RUN/sqlserver"
+dotnet stubs/SqlServer/bin/Debug/net10.0/SqlServer.dll "$sql_port" "$RUN/sqlserver" "$sql_password" >"$RUN/sqlserver.log" 2>&1 &
+pids+=($!)
+
 # The settings file every program reads (DbConfigCls), pointing at the stand-ins on this machine.
 export NAVSMART_CONFIG="$RUN/NavSmartConfig.json"
 bridge_port=$(free_port)
 cat >"$NAVSMART_CONFIG" <<EOF
-{ "Address": "127.0.0.1", "ErpBridgeServicePort": $bridge_port, "ErpType": 2,
+{ "SqlServerName": "127.0.0.1,$sql_port", "DbName": "DORLEVEL", "UserName": "sa", "Password": "$sql_password",
+  "Address": "127.0.0.1", "ErpBridgeServicePort": $bridge_port, "ErpType": 2,
   "ErpUsername": "admin", "ErpPassword": "admin1", "ErpDatabaseName": "DORLEVEL" }
 EOF
+wait_port "$sql_port" || echo "SQL Server stand-in did not start (see $RUN/sqlserver.log)"
 
 # ERP bridge stand-in, at ErpBridgeServicePort of the settings file.
 dotnet stubs/BridgeService/bin/Debug/net10.0/BridgeService.dll >"$RUN/bridgeservice.log" 2>&1 &

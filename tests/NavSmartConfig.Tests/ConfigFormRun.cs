@@ -7,6 +7,10 @@ using System.Windows.Forms;
 using NavSmartConfig;
 using NavSmartLib.DbConfig;
 using Newtonsoft.Json;
+using Xunit;
+
+// The runs share the process's settings path and the one WinForms thread.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace NavSmartConfig.Tests
 {
@@ -18,6 +22,7 @@ namespace NavSmartConfig.Tests
     {
         private const BindingFlags Members = BindingFlags.Instance | BindingFlags.NonPublic;
         private readonly Timer _timer = new Timer { Interval = 50 };
+        private readonly string _settingsBefore = Environment.GetEnvironmentVariable("NAVSMART_CONFIG");
 
         public readonly string ConfigPath = Path.Combine(Path.GetTempPath(), "navsmart-" + Guid.NewGuid().ToString("N") + ".json");
         public readonly List<string> Messages = new List<string>();
@@ -75,6 +80,7 @@ namespace NavSmartConfig.Tests
                 Form.Close();
             Form.Dispose();
             File.Delete(ConfigPath);
+            Environment.SetEnvironmentVariable("NAVSMART_CONFIG", _settingsBefore);
         }
     }
 }
