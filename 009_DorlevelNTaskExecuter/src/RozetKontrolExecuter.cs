@@ -191,7 +191,7 @@ namespace Dorlevel.NTask.Executer
         }
         private static void RozetKaydet(List<RozetInfo> l, GenericCustomRepo repo)
         {
-            using (repo)
+            // The repository belongs to the caller, which goes on using it for the next company.
             {
                 foreach (RozetInfo ri in l)
                 {

@@ -15,11 +15,7 @@ namespace Dorlevel.NTask.Executer
     {
         private readonly object Lockobj = new object();
 
-        /// <summary>
-        /// This hides the base Run rather than overriding it. It runs only when called through a
-        /// reference of this class's type.
-        /// </summary>
-        public new ITaskExecuteResult Run(ITaskSettings pTaskSettings)
+        public override ITaskExecuteResult Run(ITaskSettings pTaskSettings)
         {
             lock (Lockobj)
             {

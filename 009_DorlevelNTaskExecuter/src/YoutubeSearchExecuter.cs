@@ -24,7 +24,7 @@ namespace Dorlevel.NTask.Executer
         /// </summary>
         private readonly object Lockobj = new object();
 
-        public ITaskExecuteResult Run(ITaskSettings pTaskSettings)
+        public virtual ITaskExecuteResult Run(ITaskSettings pTaskSettings)
         {
             lock (Lockobj)
             {
@@ -97,15 +97,14 @@ namespace Dorlevel.NTask.Executer
         protected List<YoutubeItem> GetYoutubeVideosFromDorlevel(ITaskSettings pTaskSettings)
         {
             string baseApiUrl = @"http://video-service.example:9005/YouTube";
+            baseApiUrl = UtiliyExtentions.GetVideoServiceAddress() ?? baseApiUrl;
 
             string serverName = Environment.MachineName;
             string customerId = UtiliyExtentions.GetCustomerID();
             bool isInternalLic = UtiliyExtentions.IsInternalLic();
 
             string fileLoc = UtiliyExtentions.GetDorlevelProgramDizin();
-            // With a single argument Path.Combine adds nothing; the separator comes from the
-            // literal.
-            fileLoc = Path.Combine(fileLoc + @"\ephesus.exe");
+            fileLoc = Path.Combine(fileLoc, "ephesus.exe");
             var ephesusFiVer = FileVersionInfo.GetVersionInfo(fileLoc).FileVersion;
 
             try

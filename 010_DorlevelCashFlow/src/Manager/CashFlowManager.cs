@@ -198,7 +198,7 @@ namespace Dorlevel.CashFlow.Manager
                     // The file name comes from the session's language, not from pLang. pLang is
                     // only the file content. The path is relative to the process working
                     // directory.
-                    string loRootPath = ".\\WebRoot\\CashFlow\\language\\" + GetLangFileName(DorlevelSession.LanguageId) + ".json";
+                    string loRootPath = Path.Combine(".", "WebRoot", "CashFlow", "language", GetLangFileName(DorlevelSession.LanguageId) + ".json");
 
                     if (File.Exists(loRootPath))
                     {
@@ -230,7 +230,7 @@ namespace Dorlevel.CashFlow.Manager
         /// <returns>System.Object.</returns>
         private Object GetLangPack(string pLangCode)
         {
-            string loRootPath = ".\\WebRoot\\CashFlow\\language\\" + pLangCode + ".json";
+            string loRootPath = Path.Combine(".", "WebRoot", "CashFlow", "language", pLangCode + ".json");
             try
             {
                 using (StreamReader r = File.OpenText(loRootPath))

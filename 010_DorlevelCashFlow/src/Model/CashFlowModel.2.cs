@@ -46,6 +46,7 @@ namespace Dorlevel.CashFlow.Model
     public enum CashFlowItemIncommingOutgoingType
     {
         Income = 0,
+        Incomming = Income,
         Outgoing = 1,
     }
 }

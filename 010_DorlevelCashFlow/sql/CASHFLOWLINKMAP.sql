@@ -1,0 +1,6 @@
+-- Short links of cash-flow dashboards, in the DORLEVEL database (010_DorlevelCashFlow).
+CREATE TABLE CASHFLOWLINKMAP (
+    ID INT IDENTITY(1,1) PRIMARY KEY,
+    GUID VARCHAR(36) NOT NULL,
+    Link VARCHAR(2000) NOT NULL
+);

@@ -1,0 +1,16 @@
+-- Cash-flow rows of one company database, read by the dashboard (010_DorlevelCashFlow).
+-- The ERP fills it before a dashboard is asked for. TIP is the CashFlowItemType; POZITIF_TUTAR is
+-- money coming in and NEGATIF_TUTAR money going out, both not below zero.
+CREATE TABLE FINANSTEMP (
+    INCKEYNO INT IDENTITY(1,1) PRIMARY KEY,
+    TARIH DATETIME NOT NULL,
+    TIP INT NOT NULL,
+    SUBTIP SMALLINT NOT NULL DEFAULT 0,
+    ACIKLAMA VARCHAR(100) NULL,
+    POZITIF_TUTAR DECIMAL(18,2) NOT NULL DEFAULT 0,
+    NEGATIF_TUTAR DECIMAL(18,2) NOT NULL DEFAULT 0,
+    DOVIZ_TIPI SMALLINT NOT NULL DEFAULT 0,
+    DOVIZ_TUTAR DECIMAL(18,2) NOT NULL DEFAULT 0,
+    DEGIS_TUTAR DECIMAL(18,2) NOT NULL DEFAULT 0,
+    SUBE_KODU SMALLINT NOT NULL DEFAULT 0
+);
