@@ -13,6 +13,15 @@ dotnet build BackEnd.sln -nologo -v q || { echo "0 passed, 1 failed"; exit 1; }
 pids=()
 stop_standins() { for p in "${pids[@]:-}"; do [ -n "$p" ] && kill "$p" 2>/dev/null; done; }
 trap stop_standins EXIT
+free_port() { python3 -c 'import socket; s = socket.socket(); s.bind(("127.0.0.1", 0)); print(s.getsockname()[1])'; }
+wait_port() { for _ in $(seq 100); do (echo >"/dev/tcp/127.0.0.1/$1") 2>/dev/null && return 0; sleep 0.2; done; return 1; }
+
+# Video service stand-in, for 009's video executers.
+port=$(free_port)
+dotnet stubs/VideoService/bin/Debug/net10.0/VideoService.dll "$port" >"$RUN/videoservice.log" 2>&1 &
+pids+=($!)
+wait_port "$port" || echo "video service stand-in did not start (see $RUN/videoservice.log)"
+export DORLEVEL_VIDEO_SERVICE="http://127.0.0.1:$port/YouTube"
 
 runner=$(ls -d "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 passed=0; failed=0

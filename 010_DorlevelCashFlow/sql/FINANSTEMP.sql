@@ -1,6 +1,7 @@
 -- Cash-flow rows of one company database, read by the dashboard (010_DorlevelCashFlow).
 -- The ERP fills it before a dashboard is asked for. TIP is the CashFlowItemType; POZITIF_TUTAR is
 -- money coming in and NEGATIF_TUTAR money going out, both not below zero.
+IF NOT EXISTS (SELECT * FROM dbo.sysobjects WHERE name = 'FINANSTEMP')
 CREATE TABLE FINANSTEMP (
     INCKEYNO INT IDENTITY(1,1) PRIMARY KEY,
     TARIH DATETIME NOT NULL,
