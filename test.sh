@@ -14,14 +14,27 @@ pids=()
 stop_standins() { for p in "${pids[@]:-}"; do [ -n "$p" ] && kill "$p" 2>/dev/null; done; }
 trap stop_standins EXIT
 free_port() { python3 -c 'import socket; s = socket.socket(); s.bind(("127.0.0.1", 0)); print(s.getsockname()[1])'; }
-wait_port() { for _ in $(seq 100); do (echo >"/dev/tcp/127.0.0.1/$1") 2>/dev/null && return 0; sleep 0.2; done; return 1; }
+wait_port() { for _ in $(seq 150); do (exec 3<>"/dev/tcp/127.0.0.1/$1") 2>/dev/null && return 0; sleep 0.2; done; return 1; }
+
+# The settings file every program reads (DbConfigCls), pointing at the stand-ins on this machine.
+export NAVSMART_CONFIG="$RUN/NavSmartConfig.json"
+bridge_port=$(free_port)
+cat >"$NAVSMART_CONFIG" <<EOF
+{ "Address": "127.0.0.1", "ErpBridgeServicePort": $bridge_port, "ErpType": 2,
+  "ErpUsername": "admin", "ErpPassword": "admin1", "ErpDatabaseName": "DORLEVEL" }
+EOF
+
+# ERP bridge stand-in, at ErpBridgeServicePort of the settings file.
+dotnet stubs/BridgeService/bin/Debug/net10.0/BridgeService.dll >"$RUN/bridgeservice.log" 2>&1 &
+pids+=($!)
+wait_port "$bridge_port" || echo "bridge service stand-in did not start (see $RUN/bridgeservice.log)"
 
 # Video service stand-in, for 009's video executers.
-port=$(free_port)
-dotnet stubs/VideoService/bin/Debug/net10.0/VideoService.dll "$port" >"$RUN/videoservice.log" 2>&1 &
+video_port=$(free_port)
+dotnet stubs/VideoService/bin/Debug/net10.0/VideoService.dll "$video_port" >"$RUN/videoservice.log" 2>&1 &
 pids+=($!)
-wait_port "$port" || echo "video service stand-in did not start (see $RUN/videoservice.log)"
-export DORLEVEL_VIDEO_SERVICE="http://127.0.0.1:$port/YouTube"
+wait_port "$video_port" || echo "video service stand-in did not start (see $RUN/videoservice.log)"
+export DORLEVEL_VIDEO_SERVICE="http://127.0.0.1:$video_port/YouTube"
 
 runner=$(ls -d "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 passed=0; failed=0
