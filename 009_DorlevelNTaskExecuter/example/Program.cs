@@ -1,9 +1,11 @@
 // Does the task host's part for the executers of Dorlevel.NTask.Executer and no more: loads the
 // assembly, creates each ITaskExecuter the way the host does (they are internal), hands it the
-// task's settings, calls Run and prints what comes back.
+// task's settings, calls Run and prints what comes back. Before the badge check it puts back the
+// badge run data of sql/ on the SQL Server of the settings file.
 // Usage: dotnet run --project 009_DorlevelNTaskExecuter/example -- [--search-date "dd.MM.yyyy HH:mm:ss"] [executer ...]
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using Dorlevel.Common.Interface;
@@ -35,6 +37,9 @@ static class Program
             .Where(t => t.IsClass && !t.IsAbstract && typeof(ITaskExecuter).IsAssignableFrom(t))
             .Where(t => names.Count == 0 || names.Contains(t.Name))
             .OrderBy(t => t.Name);
+
+        if (executerTypes.Any(t => t.Name == "RozetKontrolExecuter"))
+            SqlScripts.Rozet(Path.Combine(AppContext.BaseDirectory, "sql"));
 
         int failed = 0;
         foreach (var type in executerTypes)

@@ -1,6 +1,7 @@
 // Does the web host's part for the cash-flow library and no more: keeps the language files under
 // WebRoot/CashFlow/language in the host's folder, hands CashFlowManager the user's session and asks
-// it for what the pages ask for, printing the answers.
+// it for what the pages ask for, printing the answers. First it puts the run data (sql/rows.sql,
+// in the tables of 010's schema scripts) on the SQL Server of the settings file.
 // Usage: dotnet run --project 010_DorlevelCashFlow/example -- <company db> <start dd.MM.yyyy> <end dd.MM.yyyy> [Daily|Weekly|Monthly]
 using System;
 using System.Globalization;
@@ -25,6 +26,9 @@ static class Program
         var periodType = (CashFlowPeriodType)Enum.Parse(typeof(CashFlowPeriodType), args.Length > 3 ? args[3] : "Monthly");
 
         Directory.SetCurrentDirectory(AppContext.BaseDirectory);
+        SqlScripts.CashFlow("sql", "sql", db, "Demo trading company");
+        SqlScripts.Run(db, Path.Combine("sql", "rows.sql"));
+
         Directory.CreateDirectory(Path.Combine("WebRoot", "CashFlow", "language"));
 
         var manager = CashFlowManager.Instance(new NetContextInfo { DbName = db, BranchId = 0, LanguageId = 1 });

@@ -14,11 +14,9 @@ public class CashFlowTests
 
     public CashFlowTests()
     {
-        Sql.CashFlowTables(Db);
-        Sql.Execute("DORLEVEL", "DELETE FROM SIRKETLER30 WHERE SIRKET = 'CASHTEST'");
-        Sql.Execute("DORLEVEL", "INSERT INTO SIRKETLER30 VALUES ('CASHTEST', 2024, NULL, 'Cash test company')");
-        Sql.Execute(Db, "DELETE FROM FINANSTEMP");
-        Sql.Execute(Db, @"INSERT INTO FINANSTEMP (TARIH, TIP, ACIKLAMA, POZITIF_TUTAR, NEGATIF_TUTAR) VALUES
+        SqlScripts.CashFlow(Sql.Folder("rozet"), Sql.Folder("cashflow"), Db, "Cash test company");
+        SqlScripts.Execute(Db, "DELETE FROM FINANSTEMP");
+        SqlScripts.Execute(Db, @"INSERT INTO FINANSTEMP (TARIH, TIP, ACIKLAMA, POZITIF_TUTAR, NEGATIF_TUTAR) VALUES
             ('2024-02-28T10:00:00', 11, 'rent, before the range', 0, 77),
             ('2024-03-01T00:00:00', 1, 'cash on hand', 1000, 0),
             ('2024-03-05T00:00:00', 4, 'check to supplier', 0, 400),

@@ -9,7 +9,7 @@ namespace Dorlevel.Tests;
 [Collection("SqlServer")]
 public class RozetKontrolTests
 {
-    public RozetKontrolTests() => Sql.RozetData();
+    public RozetKontrolTests() => SqlScripts.Rozet(Sql.Folder("rozet"));
 
     static (List<int> Users, bool Notify) Run()
     {
@@ -68,7 +68,7 @@ public class RozetKontrolTests
     [Fact]
     public void With_gamification_off_everywhere_nobody_is_notified()
     {
-        Sql.Execute("DORLEVEL", "DELETE FROM PRGOZELPRM WHERE SIRKET_KODU LIKE 'ROZ%'");
+        SqlScripts.Execute("DORLEVEL", "DELETE FROM PRGOZELPRM WHERE SIRKET_KODU LIKE 'ROZ%'");
 
         var (users, notify) = Run();
 
