@@ -17,15 +17,15 @@ public class CashFlowTests
         SqlScripts.CashFlow(Sql.Folder("rozet"), Sql.Folder("cashflow"), Db, "Cash test company");
         SqlScripts.Execute(Db, "DELETE FROM FINANSTEMP");
         SqlScripts.Execute(Db, @"INSERT INTO FINANSTEMP (TARIH, TIP, ACIKLAMA, POZITIF_TUTAR, NEGATIF_TUTAR) VALUES
-            (CONVERT(datetime, '2024-02-28T10:00:00'), 11, 'rent, before the range', 0, 77),
-            (CONVERT(datetime, '2024-03-01T00:00:00'), 1, 'cash on hand', 1000, 0),
-            (CONVERT(datetime, '2024-03-05T00:00:00'), 4, 'check to supplier', 0, 400),
-            (CONVERT(datetime, '2024-03-10T00:00:00'), 2, 'check from customer', 300, 0),
-            (CONVERT(datetime, '2024-03-31T23:00:00'), 2, 'check from customer', 200, 0),
-            (CONVERT(datetime, '2024-04-15T00:00:00'), 2, 'check from customer', 150, 0),
-            (CONVERT(datetime, '2024-04-20T00:00:00'), 9, 'receivable', 80, 30),
-            (CONVERT(datetime, '2024-04-25T00:00:00'), 7, 'purchase order', 0, 120),
-            (CONVERT(datetime, '2024-05-01T00:00:00'), 0, 'loan, after the range', 0, 999)");
+            ('2024-02-28T10:00:00', 11, 'rent, before the range', 0, 77),
+            ('2024-03-01T00:00:00', 1, 'cash on hand', 1000, 0),
+            ('2024-03-05T00:00:00', 4, 'check to supplier', 0, 400),
+            ('2024-03-10T00:00:00', 2, 'check from customer', 300, 0),
+            ('2024-03-31T23:00:00', 2, 'check from customer', 200, 0),
+            ('2024-04-15T00:00:00', 2, 'check from customer', 150, 0),
+            ('2024-04-20T00:00:00', 9, 'receivable', 80, 30),
+            ('2024-04-25T00:00:00', 7, 'purchase order', 0, 120),
+            ('2024-05-01T00:00:00', 0, 'loan, after the range', 0, 999)");
     }
 
     static CashFlowManager Manager() => CashFlowManager.Instance(new NetContextInfo { DbName = Db, BranchId = 3, LanguageId = 1 });
