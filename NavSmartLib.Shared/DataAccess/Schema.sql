@@ -9,3 +9,14 @@ CREATE TABLE QDM_XLSMART (
     WORKBOOKID int NULL
 )
 GO
+
+-- The latest saved file of each report workbook, backed up by the add-in on save; the web portal reads it.
+IF NOT EXISTS (SELECT * FROM dbo.sysobjects WHERE name = 'QDMBackup' AND xtype = 'U')
+CREATE TABLE QDMBackup (
+    Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    WorkbookId int NOT NULL,
+    CreatedDate datetime NOT NULL,
+    ModifiedDate datetime NULL,
+    FileData varbinary(max) NULL
+)
+GO

@@ -31,7 +31,7 @@ namespace NavSmartLib.DbConfig
         public string ErpDatabaseUser { get; set; }
         public string ErpDatabasePassword { get; set; }
         public int ErpFirmNumber { get; set; }
-        public int WorkbookIdAutoSaved { get; set; }
+        public bool WorkbookIdAutoSaved { get; set; }
 
         /// <summary>
         /// The settings file: NAVSMART_CONFIG when set, else NavSmart/NavSmartConfig.json under the

@@ -107,6 +107,15 @@ namespace NavSmartLib.DbConfig
             }
         }
 
+        /// <summary>
+        /// Brings the product's tables of the configured database up to the program's version (the
+        /// add-in's login); false with errStr set when that fails.
+        /// </summary>
+        public static bool CheckAndUpdateDatabase(bool fromUI, ref string errStr)
+        {
+            return CreateMetaDbObjects(AppGlobal.getAppVersion(), AppGlobal.getDBVersion(), ref errStr, true, false);
+        }
+
         /// <summary>Whether the server holds the configured database.</summary>
         public static bool PerformaExists()
         {

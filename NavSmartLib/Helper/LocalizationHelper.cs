@@ -36,13 +36,71 @@ namespace NavSmartLib.Helper
             ["FrmDbCnfg_TaskCompleted"] = "İşlem tamamlandı.",
             ["FrmDbCnfg_UrlEmpty"] = "Web adresi boş.",
             ["FrmDbCnfg_WebSettingsConnectionFailed"] = "Web ayarları geçersiz.",
-            ["FrmDbCnfg_WebSettingsConnectionSuccessed"] = "Web ayarları geçerli."
+            ["FrmDbCnfg_WebSettingsConnectionSuccessed"] = "Web ayarları geçerli.",
+            ["ExcelRibbonHelper_Enter"] = "Giriş",
+            ["ExcelRibbonHelper_DoEnter"] = "Giriş Yap",
+            ["ExcelRibbonHelper_EnterDescDorlevel"] = "Dorlevel kullanıcınızla giriş yapın.",
+            ["ExcelRibbonHelper_ReportTask"] = "Raporlar",
+            ["ExcelRibbonHelper_NewReport"] = "Yeni Rapor",
+            ["ExcelRibbonHelper_NewReportDesc"] = "Aktif sayfaya yeni bir rapor ekler.",
+            ["ExcelRibbonHelper_Update"] = "Rapor Düzenle",
+            ["ExcelRibbonHelper_UpdateDesc"] = "Çalışma kitabındaki raporları düzenler.",
+            ["ExcelRibbonHelper_Refresh"] = "Rapor Yenile",
+            ["ExcelRibbonHelper_RefreshDesc"] = "Raporların verilerini yeniler.",
+            ["ExcelRibbonHelper_AutoRefresh"] = "Otomatik Yenileme",
+            ["ExcelRibbonHelper_FormulaTask"] = "Formüller",
+            ["ExcelRibbonHelper_AddFormula"] = "Formül Ekle",
+            ["ExcelRibbonHelper_AddFormulaDescDorlevel"] = "Aktif hücreye bir Dorlevel fonksiyonu ekler.",
+            ["ExcelRibbonHelper_ManagementTask"] = "Yönetim",
+            ["ExcelRibbonHelper_LinkedDBs"] = "Bağlantılı Veritabanları",
+            ["ExcelRibbonHelper_LinkedDBsDesc"] = "Bağlantılı veritabanlarını yönetir.",
+            ["ExcelRibbonHelper_UDTables"] = "Bağlantılı Tablolar",
+            ["ExcelRibbonHelper_UDTablesDesc"] = "Bağlantılı tabloları yönetir.",
+            ["ExcelRibbonHelper_DorlevelModels"] = "Dorlevel Modelleri",
+            ["ExcelRibbonHelper_LogoModelsDesc"] = "Tanımlı modelleri yönetir.",
+            ["ExcelRibbonHelper_UDModels"] = "Kullanıcı Modelleri",
+            ["ExcelRibbonHelper_UDModelsDesc"] = "Kullanıcılara ait modelleri yönetir.",
+            ["ExcelRibbonHelper_TaskManagement"] = "Görevler",
+            ["ExcelRibbonHelper_TaskManagementDesc"] = "Zamanlanmış görevleri yönetir.",
+            ["ExcelRibbonHelper_FirmTask"] = "Firma/Dönem",
+            ["ExcelRibbonHelper_FirmTransition"] = "Firma/Dönem Aktarma",
+            ["ExcelRibbonHelper_FirmTransitionDesc"] = "Raporları başka bir firma ya da döneme aktarır.",
+            ["ExcelRibbonHelper_Help"] = "Yardım",
+            ["ExcelRibbonHelper_AdminGuide"] = "Yönetici Rehberi",
+            ["ExcelRibbonHelper_About"] = "Hakkında",
+            ["ExcelRibbonHelper_Logout"] = "Çıkış",
+            ["ExcelRibbonHelper_LogoutDesc"] = "Oturumu kapatır.",
+            ["ExcelRibbonHelper_WebReportManagementTask"] = "Web Raporları",
+            ["ExcelRibbonHelper_DatabaseBackup"] = "Rapor Yedekleri",
+            ["ExcelRibbonHelper_WebPublish"] = "Web'de Yayınla",
+            ["ExcelRibbonHelper_WebReportManagement"] = "Raporları Yönet",
+            ["NavigatorLogin_lblUserName"] = "Kullanıcı Adı",
+            ["NavigatorLogin_lblPassword"] = "Şifre",
+            ["NavigatorLogin_lblCompanies"] = "Şirketler",
+            ["NavigatorLogin_lblLanguage"] = "Dil",
+            ["NavigatorLogin_NotConfSettingInfo"] = "Bağlantı ayarları yapılmamış.",
+            ["NavigatorLogin_NotConnectedToDatabase"] = "Veritabanına bağlanılamadı.",
+            ["NavigatorLogin_Detail"] = "Ayrıntı:",
+            ["NavigatorLogin_NecessaryInfoNoteRead1"] = "Gerekli bilgiler okunamadı.",
+            ["NavigatorLogin_NecessaryInfoNoteRead2"] = "Aktif oturum sayısı okunamadı.",
+            ["NavigatorLogin_UserCountNotEnough"] = "Lisans kullanıcı sayısı yetersiz.",
+            ["NavigatorLogin_OverUserLimitation"] = "Lisans kullanıcı sınırı aşıldı.",
+            ["Login_EnterUserName"] = "Kullanıcı adı belirtilmelidir.",
+            ["ApplyDialog_Caption"] = "Rapor Yenile",
+            ["ApplyDialog_ThisPage"] = "Bu sayfadaki raporlar",
+            ["ApplyDialog_AllPages"] = "Çalışma kitabındaki bütün raporlar"
         };
 
         /// <summary>The key's text, or the key itself when it has none.</summary>
         public static string localize(string key)
         {
-            return Texts.TryGetValue(key, out var text) ? text : key;
+            return key != null && Texts.TryGetValue(key, out var text) ? text : key;
+        }
+
+        /// <summary>The key's text; the texts are in one language, whatever the culture asked for.</summary>
+        public static string localize(string key, string culture)
+        {
+            return localize(key);
         }
 
         /// <summary>Sets the text of each control field of the form that has a key, hidden ones too.</summary>

@@ -277,7 +277,7 @@ namespace NavSmartXLAddIn
                     ExcelMenuHelper excelMenuHelper = new ExcelMenuHelper();
                     // hideTables is called with yenile false. Only the focused report's ID is
                     // passed.
-                    excelMenuHelper.hideTables(yenile: false, id);
+                    excelMenuHelper.hideTables(hideAll: false, id);
                 }
             }
         }

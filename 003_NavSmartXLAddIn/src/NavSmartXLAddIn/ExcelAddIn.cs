@@ -1,7 +1,7 @@
 using ExcelDna.Integration;
 using NavigatorLibInternal;
 using NavSmartLib;
-using NavSmartLib.ExcelUtil;
+using NavSmartLib.DatabaseBackup;
 using System;
 using System.IO;
 
@@ -29,7 +29,7 @@ namespace NavSmartXLAddIn
                     {
                         ExcelHelper ExcelHelper = new ExcelHelper();
                         var tables = ExcelHelper.getActivePivotAndTables();
-						AppGlobal.databaseUtil.BackupFile(workBook, tables);
+						new DatabaseBackupHelper().AutoBackupFile(workBook, tables);
 					}
                 }
             }
@@ -46,6 +46,10 @@ namespace NavSmartXLAddIn
 			{
 				return null;
 			};
+			AppGlobal.ExcelVersion = (int)ExcelDnaUtil.ExcelVersion;
+			((Microsoft.Office.Interop.Excel.Application)ExcelDnaUtil.Application).WorkbookAfterSave += Application_WorkbookAfterSave;
+			ExcelComAddInHelper.LoadComAddIn(new TaltarexCOMAddin());
+			NaviWebUtils.initialize(Path.GetDirectoryName(ExcelDnaUtil.XllPath), true);
 		}
 
 		/// <summary>

@@ -12,9 +12,7 @@ using System.Data;
 using ExcelDna.Integration;
 using NavSmartLib.Helper;
 using NavSmartLib.ViewModels;
-using LogoTuikLib.DataLib;
 using System.Xml.Linq;
-using NavSmartLib.Properties;
 
 namespace NavSmartXLAddIn
 {

@@ -3,14 +3,11 @@ using System.Diagnostics;
 using System.Windows.Forms;
 using NavigatorLib;
 using NavigatorLibInternal;
-using NavigatorNetErpLib;
 using Microsoft.Office.Interop.Excel;
 using Microsoft.Office.Core;
 using System.IO;
 using System.Reflection;
-using NavSmartLib.Extension;
 using NavSmartXLAddIn.TermTransition;
-using NavSmartSkin;
 using NavSmartLib.LinkedTables;
 using NavSmartLib;
 using System.Collections.Generic;
@@ -225,7 +222,7 @@ namespace NavSmartXLAddIn
         /// An id of 0 means every table and pivot in the workbook and asks the user how to refresh;
         /// any other id refreshes that one item directly.
         /// </summary>
-        public void refreshTables(int id)
+        public void refreshTables(int id = 0)
         {
             if (isWorkbookOpenAndConnected(true))
             {
@@ -267,7 +264,7 @@ namespace NavSmartXLAddIn
         /// With id 0 the whole workbook is hidden, and only when hideAll is set; with id 0 and
         /// hideAll false nothing happens. A non-zero id hides only that item.
         /// </summary>
-        public void hideTables(bool hideAll, int id)
+        public void hideTables(bool hideAll = true, int id = 0)
         {
             if (isWorkbookOpenAndConnected(true))
             {
@@ -738,6 +735,17 @@ namespace NavSmartXLAddIn
                         }
                     }
                 }
+            }
+        }
+
+        /// <summary>
+        /// Sends the active workbook's statistics form to the statistics office.
+        /// </summary>
+        public void tuikSendData()
+        {
+            if (isWorkbookOpenAndConnected(false))
+            {
+                LogoTuikLib.LogoTuikHelper.sendData(xlApp.ActiveWorkbook);
             }
         }
 

@@ -1,9 +1,6 @@
 using ExcelDna.Integration;
 using NavigatorLibInternal;
-using NavigatorSmart.ExcelUtil;
 using NavSmartLib;
-using NavSmartLib.ExcelUtil;
-using NavSmartLib.Localization;
 using NavSmartXLAddIn.ExcelRibbonUi;
 using System;
 using System.Runtime.InteropServices;
@@ -336,6 +333,10 @@ namespace NavSmartXLAddIn
             ExcelMenuHelper excelMenuHelper = new ExcelMenuHelper();
             excelMenuHelper.showAboutForm();
         }
+
+        public void showAboutForm(IRibbonControl control) => aboutLogoMindNavigator(control);
+
+        public void aboutBrivaNia(IRibbonControl control) => aboutLogoMindNavigator(control);
 
         public void ShowDatabaseBackupList(IRibbonControl control)
         {

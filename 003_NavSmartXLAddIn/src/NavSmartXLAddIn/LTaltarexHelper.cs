@@ -4,7 +4,6 @@ using LogoTuikLib;
 using System.Linq;
 using System.Reflection;
 using ExcelDna.Integration;
-using DevExpress.XtraBars.Docking;
 using System.ComponentModel;
 using DevExpress.Utils;
 using System.Collections;

@@ -53,6 +53,7 @@ namespace NavSmartXLAddIn
             {
                 ((ErpInfoDorlevel)AppGlobal.ErpInfo).extendDbInstaceID = NaviWebUtils.GetExtendInstanceID();
                 AppGlobal.ErpInfo.loggedinUserNr = result.Data.UserId;
+                AppGlobal.ErpInfo.isAdminUser = result.Data.IsAdmin;
                 AppGlobal.ErpInfo.ErpDBInfo.SqlServerName = AppGlobal.appDBInfo.SqlServerName;
                 AppGlobal.ErpInfo.ErpDBInfo.DbName = AppGlobal.appDBInfo.DbName;
 

@@ -1,5 +1,4 @@
 using NavSmartLib;
-using NavSmartLib.Extension;
 using System;
 
 namespace NavSmartXLAddIn

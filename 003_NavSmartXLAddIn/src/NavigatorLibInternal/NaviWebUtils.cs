@@ -25,7 +25,6 @@ using NavSmartLib;
 using NavSmartLib.Shared.HttpClients;
 using NavSmartLib.Helper;
 using NavSmartXLAddIn.BridgeHelper;
-using NavSmartLib.Shared.API.Constants;
 using System.Linq;
 using NavSmartLib.Shared.Models.BridgeService;
 using NavSmartLib.Shared.Models.WrapperModels;
@@ -1513,7 +1512,7 @@ namespace NavigatorLibInternal
             }
         }
 
-        public static object ExecuteFunction(string methodName, object[] parameters)
+        public static object ExecuteFunction(string methodName, params object[] parameters)
         {
             var result = dorlevelBridgeClient.Function(ms_SessionInfo.BridgeInstance, ms_SessionInfo.SessionID, methodName, parameters);
 

@@ -2,6 +2,7 @@
 // a numeric mask lets only digits be typed.
 using System;
 using System.Windows.Forms;
+using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Mask;
 using DevExpress.XtraEditors.Repository;
 
@@ -17,8 +18,15 @@ namespace DevExpress.XtraEditors
 
         public event EventHandler EditValueChanged;
 
+        /// <summary>Raised as the text changes, with the text before and after.</summary>
+        public event ChangingEventHandler EditValueChanging;
+
+        private string _lastText = string.Empty;
+
         protected override void OnTextChanged(EventArgs e)
         {
+            EditValueChanging?.Invoke(this, new ChangingEventArgs(_lastText, Text));
+            _lastText = Text;
             base.OnTextChanged(e);
             EditValueChanged?.Invoke(this, e);
         }

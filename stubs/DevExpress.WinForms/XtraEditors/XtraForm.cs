@@ -9,6 +9,8 @@ namespace DevExpress.XtraEditors
         public XtraForm() { IconOptions = new FormIconOptions(this); }
 
         public FormIconOptions IconOptions { get; }
+
+        public DevExpress.Utils.AppearanceObject Appearance { get; } = new DevExpress.Utils.AppearanceObject();
     }
 
     public class FormIconOptions
@@ -16,6 +18,8 @@ namespace DevExpress.XtraEditors
         private readonly Form _owner;
 
         public FormIconOptions(Form owner) { _owner = owner; }
+
+        public bool ShowIcon { get => _owner.ShowIcon; set => _owner.ShowIcon = value; }
 
         /// <summary>A missing icon (null) leaves the form's default one.</summary>
         public Icon Icon

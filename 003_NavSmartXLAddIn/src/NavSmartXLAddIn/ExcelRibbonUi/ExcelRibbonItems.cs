@@ -212,7 +212,7 @@ namespace NavSmartXLAddIn.ExcelRibbonUi
                         Label = LocalizationHelper.localize("ExcelRibbonHelper_NewReport"),
                         Image = "imgNewReport",
                         Size = "large",
-                        OnAction = "NewTable",
+                        OnAction = "newTable",
                         GetVisible = "isButtonVisible",
                         Supertip= LocalizationHelper.localize("ExcelRibbonHelper_NewReportDesc")
                     },

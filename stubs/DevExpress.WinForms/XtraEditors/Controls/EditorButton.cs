@@ -5,7 +5,7 @@ using DevExpress.Utils;
 
 namespace DevExpress.XtraEditors.Controls
 {
-    public enum ButtonPredefines { Combo, Left }
+    public enum ButtonPredefines { Combo, Left, Right, Ellipsis }
 
     public enum TextEditStyles { Standard, DisableTextEditor }
 
@@ -13,6 +13,8 @@ namespace DevExpress.XtraEditors.Controls
 
     public class EditorButton
     {
+        public EditorButton() : this(ButtonPredefines.Ellipsis) { }
+
         public EditorButton(ButtonPredefines kind) { Kind = kind; }
 
         public EditorButton(ButtonPredefines kind, string caption, int width, bool enabled, bool visible, bool isLeft,

@@ -11,6 +11,10 @@ namespace DevExpress.XtraEditors.Repository
 {
     public class RepositoryItem : ISupportInitialize
     {
+        public string Name { get; set; }
+        public bool AutoHeight { get; set; } = true;
+        public BorderStyles BorderStyle { get; set; }
+
         public void BeginInit() { }
 
         public void EndInit() { }
@@ -31,10 +35,48 @@ namespace DevExpress.XtraEditors.Repository
     public class RepositoryItemCheckEdit : RepositoryItem
     {
         private readonly CheckBox _owner;
+        private string _caption;
+
+        /// <summary>A check box editor of grid cells, with no control of its own.</summary>
+        public RepositoryItemCheckEdit() { }
 
         public RepositoryItemCheckEdit(CheckBox owner) { _owner = owner; }
 
-        public string Caption { get => _owner.Text; set => _owner.Text = value; }
+        public string Caption
+        {
+            get => _owner?.Text ?? _caption;
+            set { _caption = value; if (_owner != null) _owner.Text = value; }
+        }
+
+        public StyleIndeterminate NullStyle { get; set; }
+    }
+
+    /// <summary>A grid cell editor with buttons beside its text.</summary>
+    public class RepositoryItemButtonEdit : RepositoryItem
+    {
+        public EditorButtonCollection Buttons { get; } = new EditorButtonCollection();
+
+        public event ButtonPressedEventHandler ButtonClick;
+
+        public void RaiseButtonClick(object sender, EditorButton button) => ButtonClick?.Invoke(sender, new ButtonPressedEventArgs(button));
+    }
+
+    /// <summary>The items (text and value) of an image combo box or grid cell editor.</summary>
+    public class RepositoryItemImageComboBox : RepositoryItem
+    {
+        public ImageComboBoxItemCollection Items { get; } = new ImageComboBoxItemCollection();
+        public EditorButtonCollection Buttons { get; } = new EditorButtonCollection();
+        public int DropDownRows { get; set; } = 7;
+    }
+
+    public class RepositoryItemPictureEdit : RepositoryItem
+    {
+        public AppearanceObject Appearance { get; } = new AppearanceObject();
+        public bool AllowFocused { get; set; } = true;
+        public string NullText { get; set; }
+        public bool ReadOnly { get; set; }
+        public bool ShowMenu { get; set; } = true;
+        public DefaultBoolean ShowZoomSubMenu { get; set; }
     }
 
     public class RepositoryItemComboBox : RepositoryItem
