@@ -37,6 +37,12 @@ namespace NavSmartLib
             DbConfigCls settings = DbConfigHelper.ReadDbConfig();
             erpType = settings?.ErpType ?? ErpType.Dorlevel;
 
+            txtUserName.Name = "txtUserName";
+            txtPassword.Name = "txtPassword";
+            txtCompanies.Name = "txtCompanies";
+            cmbLanguage.Name = "cmbLanguage";
+            lblMessage.Name = "lblMessage";
+            btnOk.Name = "btnOk";
             txtPassword.Properties.PasswordChar = '*';
             txtCompanies.Text = settings?.ErpDatabaseName;
             txtCompanies.Enabled = erpType == ErpType.Dorlevel;

@@ -55,27 +55,17 @@ namespace NavSmartLib.Helper
         /// <summary>A report from a row of QDM_XLSMART; columns the row lacks keep their defaults.</summary>
         public Report(DataRow row)
         {
-            reportId = Int(row, "ID");
-            workbookId = Int(row, "WORKBOOKID");
-            reportName = Text(row, "REPORTNAME");
-            sheetName = Text(row, "SHEET");
-            reportType = Int(row, "REPORTTYPE");
-            modelName = Text(row, "MODELNAME");
-            modelCaption = Text(row, "MODELCAPTION");
-            columns = Text(row, "COLUMNS");
-            filter = Text(row, "FILTER");
-            pcName = Text(row, "PCNAME");
-            storedProc = Text(row, "STOREDPROC");
-        }
-
-        private static string Text(DataRow row, string column)
-        {
-            return row != null && row.Table.Columns.Contains(column) && row[column] != DBNull.Value ? Convert.ToString(row[column]) : null;
-        }
-
-        private static int Int(DataRow row, string column)
-        {
-            return row != null && row.Table.Columns.Contains(column) && row[column] != DBNull.Value ? Convert.ToInt32(row[column]) : 0;
+            reportId = row.Int("ID");
+            workbookId = row.Int("WORKBOOKID");
+            reportName = row.Text("REPORTNAME");
+            sheetName = row.Text("SHEET");
+            reportType = row.Int("REPORTTYPE");
+            modelName = row.Text("MODELNAME");
+            modelCaption = row.Text("MODELCAPTION");
+            columns = row.Text("COLUMNS");
+            filter = row.Text("FILTER");
+            pcName = row.Text("PCNAME");
+            storedProc = row.Text("STOREDPROC");
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using NavSmartLib.Helper;
 
 namespace NavSmartLib.ViewModels
 {
@@ -11,17 +12,17 @@ namespace NavSmartLib.ViewModels
     {
         public XlsmartViewModel(DataRow row)
         {
-            ID = Int(row, "ID");
-            WORKBOOKID = Int(row, "WORKBOOKID");
-            WORKBOOK = Text(row, "WORKBOOK");
-            REPORTNAME = Text(row, "REPORTNAME");
-            SHEET = Text(row, "SHEET");
-            MODELNAME = Text(row, "MODELNAME");
-            MODELCAPTION = Text(row, "MODELCAPTION");
-            MODELTYPE = Int(row, "MODELTYPE");
-            COLUMNS = Text(row, "COLUMNS");
-            FILTER = Text(row, "FILTER");
-            PCNAME = Text(row, "PCNAME");
+            ID = row.Int("ID");
+            WORKBOOKID = row.Int("WORKBOOKID");
+            WORKBOOK = row.Text("WORKBOOK");
+            REPORTNAME = row.Text("REPORTNAME");
+            SHEET = row.Text("SHEET");
+            MODELNAME = row.Text("MODELNAME");
+            MODELCAPTION = row.Text("MODELCAPTION");
+            MODELTYPE = row.Int("MODELTYPE");
+            COLUMNS = row.Text("COLUMNS");
+            FILTER = row.Text("FILTER");
+            PCNAME = row.Text("PCNAME");
         }
 
         public int ID { get; set; }
@@ -40,15 +41,5 @@ namespace NavSmartLib.ViewModels
         public string NEWMODELNAME { get; set; }
         public string NEWMODELCAPTION { get; set; }
         public string NEWREPORTNAME { get; set; }
-
-        private static string Text(DataRow row, string column)
-        {
-            return row.Table.Columns.Contains(column) && row[column] != DBNull.Value ? Convert.ToString(row[column]) : null;
-        }
-
-        private static int Int(DataRow row, string column)
-        {
-            return row.Table.Columns.Contains(column) && row[column] != DBNull.Value ? Convert.ToInt32(row[column]) : 0;
-        }
     }
 }
