@@ -275,7 +275,7 @@ namespace NavSmartXLAddIn
                 {
                     int id = Convert.ToInt32(dataRow["ID"]);
                     ExcelMenuHelper excelMenuHelper = new ExcelMenuHelper();
-                    // hideTables is called with yenile false. Only the focused report's ID is
+                    // hideTables is called with hideAll false. Only the focused report's ID is
                     // passed.
                     excelMenuHelper.hideTables(hideAll: false, id);
                 }
