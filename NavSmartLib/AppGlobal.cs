@@ -75,7 +75,8 @@ namespace NavSmartLib
                 connection.Open();
                 baseConnection?.Dispose();
                 baseConnection = connection;
-                baseConnectionString = connection.ConnectionString;
+                // The string as built: an open connection's own leaves the password out.
+                baseConnectionString = DbConfigHelper.getConnStr(appDBInfo);
                 var pivot = new SqlConnectionStringBuilder(DbConfigHelper.getConnStr(appDBInfo));
                 if (appDBInfo.PivotUseDifferentUser)
                 {

@@ -16,7 +16,7 @@ using Microsoft.Office.Interop.Excel;
 using Application = Microsoft.Office.Interop.Excel.Application;
 using Timer = System.Windows.Forms.Timer;
 
-internal static class Program
+internal static partial class Program
 {
     private class RibbonUI : IRibbonUI
     {
@@ -39,7 +39,7 @@ internal static class Program
         string dna = args.Length > 0 ? args[0]
             : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "bin", "Debug", "net48", "NavSmartXLAddIn.dna");
         var typist = new Timer { Interval = 200 };
-        typist.Tick += (s, e) => AnswerLoginWindow();
+        typist.Tick += (s, e) => { AnswerLoginWindow(); AnswerWindow(); };
         typist.Start();
 
         Application excel = new Application();
@@ -68,6 +68,8 @@ internal static class Program
         excel.CalculateFull();
         Console.WriteLine("Worksheet functions:");
         for (int i = 0; i < formulas.Length; i++) Console.WriteLine($"  A{i + 1} {formulas[i]} = {sheet.Range["A" + (i + 1)].Value2}");
+
+        Reports(ribbon, excel, book);
 
         Console.WriteLine("Logout:");
         Call(ribbon, "showLogout", new RibbonControl("btnLogout"));

@@ -2,7 +2,8 @@
 -- "Tabloları Oluştur" (DbConfigHelper.CreateMetaDbObjects) batch by batch, split on GO lines.
 -- Each table is created only where it is missing, so running it again keeps the data.
 
--- Excel reports saved by the add-in.
+-- Excel reports saved by the add-in: its model (MODELTYPE, MODELNAME), the stored procedure run first
+-- and the query (REPORTSQL) its query tables and pivot caches read; the portal's Excel job runs them too.
 IF NOT EXISTS (SELECT * FROM dbo.sysobjects WHERE name = 'QDM_XLSMART' AND xtype = 'U')
 CREATE TABLE QDM_XLSMART (
     ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
@@ -16,8 +17,48 @@ CREATE TABLE QDM_XLSMART (
     COLUMNS nvarchar(max) NULL,
     FILTER nvarchar(max) NULL,
     STOREDPROC nvarchar(250) NULL,
+    MODELNAME nvarchar(250) NULL,
+    REPORTSQL nvarchar(max) NULL,
     PCNAME nvarchar(100) NULL,
     LASTEXECUTE_DATE datetime NULL
+)
+GO
+
+-- The add-in's user models: folders (RPG_TYPE 0) and models, each a database view or table
+-- (RPG_PHYSICAL_NAME) filled first by its stored procedure (RPG_STOREDPROC) where it has one; the
+-- model designer edits types 2 and 6. DESIGN is the pivot layout a report of the model takes.
+IF NOT EXISTS (SELECT * FROM dbo.sysobjects WHERE name = 'QDM_USERMODELS' AND xtype = 'U')
+CREATE TABLE QDM_USERMODELS (
+    RPG_REF int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    RPG_PARENT int NOT NULL,
+    RPG_NAME nvarchar(250) NOT NULL,
+    RPG_PHYSICAL_NAME nvarchar(250) NULL,
+    RPG_TYPE int NOT NULL,
+    RPG_ISOFFLINE int NOT NULL,
+    RPG_STOREDPROC nvarchar(250) NULL,
+    FLG1 int NOT NULL,
+    DESIGN nvarchar(max) NULL
+)
+GO
+
+-- The standard models of the ERP's databases (DBTYPE 12 Logo, 32 Dorlevel), per firm and period:
+-- a tree of modules and subgroups (NODETYPE 0, 1) over the models (2), each a database view
+-- (PHYSICALNAME); ADMINONLY ones are listed to administrators alone.
+IF NOT EXISTS (SELECT * FROM dbo.sysobjects WHERE name = 'QDM_STDMODELS' AND xtype = 'U')
+CREATE TABLE QDM_STDMODELS (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    PARENTID int NOT NULL,
+    DBTYPE int NOT NULL,
+    DBID int NOT NULL,
+    DBNAME nvarchar(250) NOT NULL,
+    FIRMNR int NOT NULL,
+    FIRMNAME nvarchar(250) NULL,
+    PERIODNR int NOT NULL,
+    PERIODTEXT nvarchar(250) NULL,
+    TITLE nvarchar(250) NOT NULL,
+    NODETYPE int NOT NULL,
+    PHYSICALNAME nvarchar(250) NULL,
+    ADMINONLY bit NOT NULL
 )
 GO
 

@@ -4,13 +4,17 @@ using System.Data;
 
 namespace NavSmartLib.Helper
 {
-    /// <summary>How a report's rows come to the sheet.</summary>
+    /// <summary>
+    /// How a report's rows come to the sheet: a pivot, a pivot with a chart, a table of all rows, or
+    /// the total of its first field in a cell. The first three are the report types the report list
+    /// names (0 Pivot, 1 Pivot ve Grafik, 2 Tablo).
+    /// </summary>
     public enum ResultTypeOptions
     {
-        BRING_TOTAL_ROWS,
-        BRING_ALL_ROWS,
         PIVOT,
-        CROSSTAB
+        CROSSTAB,
+        BRING_ALL_ROWS,
+        BRING_TOTAL_ROWS
     }
 
     /// <summary>A field of a report's model, and whether its pivot gets a slicer for it.</summary>
@@ -57,9 +61,12 @@ namespace NavSmartLib.Helper
         {
             reportId = row.Int("ID");
             workbookId = row.Int("WORKBOOKID");
+            workbookName = row.Text("WORKBOOK");
             reportName = row.Text("REPORTNAME");
             sheetName = row.Text("SHEET");
             reportType = row.Int("REPORTTYPE");
+            resultType = reportType;
+            modelType = row.Int("MODELTYPE");
             modelName = row.Text("MODELNAME");
             modelCaption = row.Text("MODELCAPTION");
             columns = row.Text("COLUMNS");

@@ -31,6 +31,14 @@ namespace ExcelDna.Integration
             Current = xll;
             ExcelDnaUtil.Application = excel;
             ExcelDnaUtil.XllPath = Path.ChangeExtension(Path.GetFullPath(dnaPath), ".xll");
+            // As the .xll's loader does, an assembly the add-in asks for by name that the host does
+            // not find is taken from the add-in's folder.
+            string folder = Path.GetDirectoryName(ExcelDnaUtil.XllPath);
+            AppDomain.CurrentDomain.AssemblyResolve += (sender, args) =>
+            {
+                string file = Path.Combine(folder, new AssemblyName(args.Name).Name + ".dll");
+                return File.Exists(file) ? Assembly.LoadFrom(file) : null;
+            };
             List<Type> types = DnaLibrary.Read(ExcelDnaUtil.XllPath).Libraries.SelectMany(path => Assembly.LoadFrom(path).GetExportedTypes()).ToList();
             foreach (MethodInfo method in types.SelectMany(t => t.GetMethods(BindingFlags.Public | BindingFlags.Static)))
             {

@@ -153,6 +153,13 @@ namespace Microsoft.Office.Interop.Excel
             }
         }
 
+        /// <summary>Makes the range's first cell the sheet's active cell, as a user's click on it does.</summary>
+        public void Activate()
+        {
+            Sheet.ActiveRow = Top;
+            Sheet.ActiveColumn = Left;
+        }
+
         public Range get_Offset(object RowOffset, object ColumnOffset)
         {
             int rows = Convert.ToInt32(RowOffset), columns = Convert.ToInt32(ColumnOffset);

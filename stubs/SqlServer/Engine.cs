@@ -78,6 +78,7 @@ sealed partial class Engine(Databases data, string database, int spid) : IDispos
         var second = t.Count > 1 ? t[1] : h;
         switch (h.U)
         {
+            case "SELECT" when t.FindIndex(x => x.Is("INTO")) is var into and > 0: SelectInto(t, into, v); break;
             case "SELECT" or "WITH": Select(t, v); break;
             case "INSERT" when second.Is("BULK"):
                 var names = t.Skip(2).TakeWhile(x => x.IsName || x.K == TK.Dot).ToList();
@@ -274,7 +275,7 @@ sealed partial class Engine(Databases data, string database, int spid) : IDispos
         var defs = TSql.SplitCommas(t.GetRange(open + 1, close - open - 1));
         var identity = defs.Any(d => d.Any(x => x.Is("IDENTITY")));
         var result = t.Take(open + 1).ToList();
-        if (t[2].Text.StartsWith('#')) result.Insert(1, new(TK.Word, "TEMP", 0, 0));
+        if (IsTemp(t[2])) result.Insert(1, new(TK.Word, "TEMP", 0, 0));
         foreach (var d in defs)
         {
             if (identity && (d[0].Is("PRIMARY") || d[0].Is("CONSTRAINT") && d.Any(x => x.Is("PRIMARY")))) continue;
@@ -292,6 +293,14 @@ sealed partial class Engine(Databases data, string database, int spid) : IDispos
         result.AddRange(t.Skip(close));
         return result;
     }
+
+    /// <summary>A #temporary table is the session's own; a ##global one every session sees, as an ordinary table of the database.</summary>
+    static bool IsTemp(Tok name) => name.Text.StartsWith('#') && !name.Text.StartsWith("##");
+
+    /// <summary>SELECT ... INTO table ...: the table is made from the result (SQLite's CREATE TABLE AS).</summary>
+    void SelectInto(List<Tok> t, int into, Dictionary<string, (object Value, string Type)> v) =>
+        Ddl([new(TK.Word, "CREATE", 0, 0), .. IsTemp(t[into + 1]) ? [new(TK.Word, "TEMP", 0, 0)] : new List<Tok>(), new(TK.Word, "TABLE", 0, 0), t[into + 1],
+            new(TK.Word, "AS", 0, 0), .. t.Take(into), .. t.Skip(into + 2)], v);
 
     /// <summary>CREATE PROCEDURE name [@p type [= default] [OUTPUT], ...] AS body: kept as text in __procs.</summary>
     void CreateProc(List<Tok> t)

@@ -28,7 +28,7 @@ namespace DevExpress.Utils
     /// <summary>The DevExpress-serialised images of a Designer resource; not read by the stand-in.</summary>
     public class ImageCollectionStreamer { }
 
-    public class ImageCollection : Component
+    public class ImageCollection : Component, ISupportInitialize
     {
         private readonly ImageList _list = new ImageList();
 
@@ -38,7 +38,26 @@ namespace DevExpress.Utils
 
         public Size ImageSize { get => _list.ImageSize; set => _list.ImageSize = value; }
         public ImageCollectionStreamer ImageStream { get; set; }
-        public ImageList.ImageCollection Images => _list.Images;
+        public ImageCollectionImages Images => new ImageCollectionImages(_list.Images);
+
+        public void BeginInit() { }
+
+        public void EndInit() { }
+    }
+
+    /// <summary>The images of a collection; a key named for an image the unread stream would hold names none.</summary>
+    public class ImageCollectionImages
+    {
+        private readonly ImageList.ImageCollection _images;
+
+        internal ImageCollectionImages(ImageList.ImageCollection images) { _images = images; }
+
+        public int Count => _images.Count;
+
+        public void SetKeyName(int index, string name)
+        {
+            if (index < _images.Count) _images.SetKeyName(index, name);
+        }
     }
 }
 

@@ -126,7 +126,12 @@ namespace DevExpress.XtraBars.Navigation
 
             internal PageCollection(TabPane owner) { _owner = owner; }
 
-            public void AddRange(NavigationPageBase[] pages) => _owner.TabPages.AddRange(pages);
+            /// <summary>The pane's tabs are these pages alone: one only added to its controls is no tab.</summary>
+            public void AddRange(NavigationPageBase[] pages)
+            {
+                _owner.TabPages.Clear();
+                _owner.TabPages.AddRange(pages);
+            }
         }
     }
 }

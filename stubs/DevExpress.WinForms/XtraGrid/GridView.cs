@@ -1,4 +1,5 @@
-// Stand-in for DevExpress.XtraGrid.Views: the grid view over a GridControl (see GridControl.cs).
+// Stand-in for DevExpress.XtraGrid.Views: the grid view over a GridControl (see GridControl.cs);
+// its editable columns take input, a click on a cell with a button editor presses its button.
 using System;
 using System.ComponentModel;
 using System.Data;
@@ -8,6 +9,7 @@ using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.Utils.Menu;
 using DevExpress.XtraEditors.Controls;
+using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 
@@ -99,6 +101,11 @@ namespace DevExpress.XtraGrid.Views.Grid
                 if (args.Appearance.Options.UseForeColor || args.Appearance.ForeColor != Color.Empty)
                     grid.Rows[e.RowIndex].DefaultCellStyle.ForeColor = args.Appearance.ForeColor;
             };
+            grid.CellClick += (s, e) =>
+            {
+                if (e.RowIndex >= 0 && e.ColumnIndex >= 0 && Columns[grid.Columns[e.ColumnIndex].DataPropertyName]?.ColumnEdit is RepositoryItemButtonEdit buttonEdit)
+                    buttonEdit.RaiseButtonClick(this, buttonEdit.Buttons.FirstOrDefault());
+            };
             grid.CellMouseClick += (s, e) =>
             {
                 if (e.Button != MouseButtons.Right) return;
@@ -163,11 +170,13 @@ namespace DevExpress.XtraGrid.Views.Grid
         private void ShowColumns()
         {
             if (Columns.Count == 0) return;
+            GridControl.ReadOnly = !OptionsBehavior.Editable;
             foreach (DataGridViewColumn gridColumn in GridControl.Columns)
             {
                 GridColumn column = Columns[gridColumn.DataPropertyName];
                 gridColumn.Visible = column != null && column.Visible;
                 if (column == null) continue;
+                gridColumn.ReadOnly = !OptionsBehavior.Editable || !column.OptionsColumn.AllowEdit || column.OptionsColumn.ReadOnly;
                 gridColumn.HeaderText = column.Caption ?? column.FieldName;
                 gridColumn.Width = column.Width;
                 if (column.VisibleIndex >= 0) gridColumn.DisplayIndex = Math.Min(column.VisibleIndex, GridControl.Columns.Count - 1);
