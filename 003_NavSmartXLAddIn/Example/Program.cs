@@ -39,7 +39,7 @@ internal static partial class Program
         string dna = args.Length > 0 ? args[0]
             : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "bin", "Debug", "net48", "NavSmartXLAddIn.dna");
         var typist = new Timer { Interval = 200 };
-        typist.Tick += (s, e) => { AnswerLoginWindow(); AnswerWindow(); };
+        typist.Tick += (s, e) => { AnswerLoginWindow(); Windows.Answer(); };
         typist.Start();
 
         Application excel = new Application();

@@ -1,13 +1,9 @@
 // The report jobs of the add-in, done as a user does them in Excel: new reports (a table, a pivot
 // with its chart, a total) through the report designer, the report list (hide, refresh, list all,
 // export, the user model, edit, erase), refreshing and hiding from the ribbon, the automatic
-// refresh, saving (the backup) and the firm/period transition of the saved workbook. Each window
-// that opens is answered from the queue below; with EXAMPLE_SCREENSHOTS naming a folder, the
-// screen is taken (/usr/bin/import) the first time each window opens.
+// refresh, saving (the backup) and the firm/period transition of the saved workbook. The windows
+// that open are answered in turn (Windows.cs).
 using System;
-using System.Collections.Generic;
-using System.Data;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -16,16 +12,10 @@ using DevExpress.XtraEditors.Repository;
 using ExcelDna.Integration.CustomUI;
 using Microsoft.Office.Interop.Excel;
 using Application = Microsoft.Office.Interop.Excel.Application;
+using static Windows;
 
 internal static partial class Program
 {
-    /// <summary>The windows to answer, in turn: a form's name ("MessageBox" for a message box) and what the user does there.</summary>
-    private static readonly Queue<(string Name, Action<Form> Answer)> Answers = new Queue<(string, Action<Form>)>();
-    private static readonly HashSet<string> Shot = new HashSet<string>();
-    private static Form _seen;
-
-    private static void Expect(string name, Action<Form> answer) => Answers.Enqueue((name, answer));
-
     private static void Reports(ExcelRibbon ribbon, Application excel, Workbook functions)
     {
         var control = new RibbonControl("btnNewReport");
@@ -53,7 +43,7 @@ internal static partial class Program
         Console.WriteLine($"  charts on the sheet: {sheet.ChartObjects().Count}");
 
         Console.WriteLine("Report list: hide the table, refresh it, list all, export, the user model of the total, edit the table's filter:");
-        Expect("EditForm", f => { Focus(f, "Satışlar 2023"); Press(f, "btnHideInfo"); });
+        Expect("EditForm", f => { FocusReport(f, "Satışlar 2023"); Press(f, "btnHideInfo"); });
         Expect("MessageBox", f => Press(f, "Yes"));
         Expect("EditForm", f => { ShowSheet(sheet); Press(f, "btnRefresh"); });
         Expect("MessageBox", f => Press(f, "Yes"));
@@ -66,11 +56,11 @@ internal static partial class Program
             all.Checked = false;
             Console.WriteLine($"  this workbook's reports: {((DataGridView)Find(f, "gridControlReports")).Rows.Count}");
             Press(f, "btnExport");
-            Focus(f, "Bölge Toplamı");
+            FocusReport(f, "Bölge Toplamı");
             ((dynamic)f.GetType().GetField("editFormMenuShowUserModel", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f)).PerformClick();
         });
         Expect("UserModelsDesigner", f => { Console.WriteLine($"  user model: {Find(f, "txtName").Text} ({Find(f, "txtPhysicalName").Text}, {Find(f, "txtStoredProc").Text})"); Press(f, "Tamam"); });
-        Expect("EditForm", f => { Focus(f, "Satışlar 2023"); Press(f, "btnOk"); });
+        Expect("EditForm", f => { FocusReport(f, "Satışlar 2023"); Press(f, "btnOk"); });
         Expect("MainForm", f => { Find(f, "txtFilter").Text = "BOLGE = N'Ege'"; Press(f, "Tamam"); });
         Call(ribbon, "modifyTables", control);
         ShowSheet(sheet);
@@ -123,81 +113,19 @@ internal static partial class Program
         Expect("MessageBox", f => { Console.WriteLine("  message: " + MessageText(f)); Press(f, "OK"); });
         Expect("TermTransitionForm", f => f.Close());
         Call(ribbon, "firmTransition", control);
-        while (Answers.Count > 0) System.Windows.Forms.Application.DoEvents();
+        while (Waiting > 0) System.Windows.Forms.Application.DoEvents();
         Workbook moved = excel.Workbooks.Open(Path.Combine(target, "Satislar2024.xlsx"));
         Console.WriteLine($"  {moved.Name}, workbook id {moved.CustomDocumentProperties["ID"].Value}:");
         ShowSheet(moved.ActiveSheet);
         moved.Close(false);
 
         Console.WriteLine("Report list of every workbook: erase the moved report:");
-        Expect("EditForm", f => { ((CheckBox)Find(f, "chkAllReports")).Checked = true; Focus(f, "Satislar2024"); Press(f, "btnErase"); });
+        Expect("EditForm", f => { ((CheckBox)Find(f, "chkAllReports")).Checked = true; FocusReport(f, "Satislar2024"); Press(f, "btnErase"); });
         Expect("MessageBox", f => Press(f, "OK"));
         Expect("MessageBox", f => { Console.WriteLine("  message: " + MessageText(f)); Press(f, "OK"); });
         Expect("EditForm", f => { Console.WriteLine($"  all reports left: {((DataGridView)Find(f, "gridControlReports")).Rows.Count}"); Press(f, "btnClose"); });
         Call(ribbon, "modifyTables", control);
         Directory.Delete(folder, true);
-    }
-
-    /// <summary>Answers the next window of the queue once it is open (after the ribbon callback's own code has returned to the window's loop).</summary>
-    private static void AnswerWindow()
-    {
-        List<Form> open = System.Windows.Forms.Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList();
-        string name = Answers.Count > 0 ? Answers.Peek().Name : null;
-        Form message = open.LastOrDefault(f => f.GetType().Name == "MessageBoxForm");
-        if (message != null && name != "MessageBox")
-        {
-            Console.WriteLine("  unexpected message: " + MessageText(message));
-            message.BeginInvoke(new Action(() => message.Controls.OfType<Button>().First().PerformClick()));
-            return;
-        }
-        Form form = open.LastOrDefault(f => f.Name == name || name == "MessageBox" && f == message);
-        if (form == null) return;
-        if (form != _seen)
-        {
-            // A window that has just opened is answered at the next tick, once it is shown.
-            _seen = form;
-            return;
-        }
-        Action<Form> answer = Answers.Dequeue().Answer;
-        string folder = Environment.GetEnvironmentVariable("EXAMPLE_SCREENSHOTS");
-        if (!string.IsNullOrEmpty(folder) && name != "MessageBox" && Shot.Add(name))
-        {
-            form.Refresh();
-            Process.Start("/usr/bin/import", $"-window root {Path.Combine(folder, name + ".png")}").WaitForExit();
-        }
-        form.BeginInvoke(answer, form);
-    }
-
-    /// <summary>The text of a message box (Mono's message box form keeps it in a field of its own).</summary>
-    private static string MessageText(Form box) => box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(box) as string ?? box.Text;
-
-    private static Control Find(Form form, string name) => form.Controls.Find(name, true).Single();
-
-    /// <summary>Presses the button of that name or text.</summary>
-    private static void Press(Form form, string button) =>
-        form.Controls.Find(button, true).OfType<Button>().Concat(All(form).OfType<Button>().Where(b => b.Text == button)).First().PerformClick();
-
-    private static IEnumerable<Control> All(Control parent) => parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
-
-    private static DataTable Fields(Form form) => (DataTable)((DataGridView)Find(form, "gridFields")).DataSource;
-
-    /// <summary>Focuses the report list's row of that report name.</summary>
-    private static void Focus(Form form, string reportName)
-    {
-        var grid = (DataGridView)Find(form, "gridControlReports");
-        DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().First(r => (string)((DataRowView)r.DataBoundItem)["REPORTNAME"] == reportName);
-        grid.CurrentCell = row.Cells.Cast<DataGridViewCell>().First(c => c.Visible);
-    }
-
-    /// <summary>Clicks the model of that title in the models form's tree (the standard models of the period with that index; a period of -1 is the user models' tab).</summary>
-    private static void PickModel(Form form, string tree, string title, int period)
-    {
-        ((TabControl)Find(form, "tabPaneStdModels")).SelectedIndex = period < 0 ? 0 : 1;
-        if (period >= 0) ((ComboBox)Find(form, "cmbStdModelPeriod")).SelectedIndex = period;
-        var view = (TreeView)Find(form, tree);
-        view.Focus();
-        view.SelectedNode = view.Nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(n.Nodes.Cast<TreeNode>())).First(n => n.Text == title);
-        typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(view, new object[] { EventArgs.Empty });
     }
 
     /// <summary>Prints the sheet's filled rows (the first columns).</summary>

@@ -1,5 +1,5 @@
 // Stand-in for Microsoft SQL Server: runs the statements of one session on SQLite - batches,
-// sp_executesql and stored procedures, variables, IF/BEGIN/END, transactions and bulk loads -
+// sp_executesql and stored procedures, variables, IF/BEGIN/END, SELECT INTO, transactions and bulk loads -
 // and writes their results as TDS tokens.
 using System.Data;
 using Microsoft.Data.Sqlite;

@@ -24,7 +24,7 @@ namespace XLAddIn.Tests
     /// The add-in loaded into the in-memory Excel from its .dna file, working against the bridge
     /// and SQL Server stand-ins that test.sh starts and names in its settings file.
     /// </summary>
-    public class AddInTests : IDisposable
+    public partial class AddInTests : IDisposable
     {
         private class Control : IRibbonControl
         {
