@@ -30,14 +30,20 @@ rm -rf "$RUN/sqlserver"
 dotnet stubs/SqlServer/bin/Debug/net10.0/SqlServer.dll "$sql_port" "$RUN/sqlserver" "$sql_password" >"$RUN/sqlserver.log" 2>&1 &
 pids+=($!)
 
+# Tiger REST stand-in, for the portal's Tiger report refresh (ErpRestServiceAddress below).
+tiger_port=$(free_port)
+dotnet stubs/TigerRest/bin/Debug/net10.0/TigerRest.dll --urls "http://127.0.0.1:$tiger_port" >"$RUN/tigerrest.log" 2>&1 &
+pids+=($!)
+
 # The settings file every program reads (DbConfigCls), pointing at the stand-ins on this machine.
 export NAVSMART_CONFIG="$RUN/NavSmartConfig.json"
 bridge_port=$(free_port)
 cat >"$NAVSMART_CONFIG" <<EOF
 { "SqlServerName": "127.0.0.1,$sql_port", "DbName": "DORLEVEL", "UserName": "sa", "Password": "$sql_password",
-  "Address": "127.0.0.1", "ErpBridgeServicePort": $bridge_port, "ErpType": 2,
+  "Address": "127.0.0.1", "ErpBridgeServicePort": $bridge_port, "ErpType": 2, "ErpRestServiceAddress": "http://127.0.0.1:$tiger_port",
   "ErpUsername": "admin", "ErpPassword": "admin1", "ErpDatabaseName": "DORLEVEL" }
 EOF
+wait_port "$tiger_port" || echo "Tiger REST stand-in did not start (see $RUN/tigerrest.log)"
 wait_port "$sql_port" || echo "SQL Server stand-in did not start (see $RUN/sqlserver.log)"
 
 # ERP bridge stand-in, at ErpBridgeServicePort of the settings file.

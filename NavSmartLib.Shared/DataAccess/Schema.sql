@@ -2,7 +2,8 @@
 -- "Tabloları Oluştur" (DbConfigHelper.CreateMetaDbObjects) batch by batch, split on GO lines.
 -- Each table is created only where it is missing, so running it again keeps the data.
 
--- Excel reports saved by the add-in.
+-- Excel reports saved by the add-in: its model (MODELTYPE, MODELNAME), the stored procedure run first
+-- and the query (REPORTSQL) its query tables and pivot caches read; the portal's Excel job runs them too.
 IF NOT EXISTS (SELECT * FROM dbo.sysobjects WHERE name = 'QDM_XLSMART' AND xtype = 'U')
 CREATE TABLE QDM_XLSMART (
     ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
@@ -16,6 +17,8 @@ CREATE TABLE QDM_XLSMART (
     COLUMNS nvarchar(max) NULL,
     FILTER nvarchar(max) NULL,
     STOREDPROC nvarchar(250) NULL,
+    MODELNAME nvarchar(250) NULL,
+    REPORTSQL nvarchar(max) NULL,
     PCNAME nvarchar(100) NULL,
     LASTEXECUTE_DATE datetime NULL
 )
@@ -166,18 +169,7 @@ CREATE TABLE QDMBackup (
 )
 GO
 
--- Query reports of Excel workbooks: their stored procedure, model and query, columns and filter fields.
-IF NOT EXISTS (SELECT * FROM dbo.sysobjects WHERE name = 'QDMXlSmartReport' AND xtype = 'U')
-CREATE TABLE QDMXlSmartReport (
-    Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    StoredProcedureName nvarchar(250) NULL,
-    StoredProcedureParameters nvarchar(max) NULL,
-    ModelType int NOT NULL,
-    ModelName nvarchar(250) NULL,
-    Query nvarchar(max) NULL
-)
-GO
-
+-- The columns and filter fields of the add-in's reports (QDM_XLSMART.ID).
 IF NOT EXISTS (SELECT * FROM dbo.sysobjects WHERE name = 'QDMXlSmartColumn' AND xtype = 'U')
 CREATE TABLE QDMXlSmartColumn (
     Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,

@@ -16,7 +16,7 @@ sealed partial class Engine(Databases data, string database, int spid) : IDispos
     readonly Dictionary<SqliteConnection, HashSet<string>> _attached = [];
     readonly Dictionary<string, Dictionary<string, string>> _declared = new(StringComparer.OrdinalIgnoreCase);
     string _db = database, _text, _bulkTarget;
-    bool _tran, _noCount, _fmtOnly;
+    bool _tran, _locked, _noCount, _fmtOnly;
     long _rowCount, _tranId;
     int _procDepth;
     public Tokens Out;
@@ -27,7 +27,7 @@ sealed partial class Engine(Databases data, string database, int spid) : IDispos
     public void Reset()
     {
         Dispose();
-        (_db, _tran, _noCount, _fmtOnly, _bulkTarget) = (_loginDb, false, false, false, null);
+        (_db, _tran, _locked, _noCount, _fmtOnly, _bulkTarget) = (_loginDb, false, false, false, false, null);
     }
 
     public void Dispose()
@@ -66,7 +66,11 @@ sealed partial class Engine(Databases data, string database, int spid) : IDispos
             case If f when Truth(f.Cond, v): Run(f.Then, v); break;
             case If f: if (f.Else != null) Run(f.Else, v); break;
             case Plain p:
-                try { Statement(p.Toks, v); }
+                try
+                {
+                    if (_tran && !_locked && !p.Toks[0].Is("COMMIT") && !p.Toks[0].Is("ROLLBACK")) Lock(p.Toks);
+                    Statement(p.Toks, v);
+                }
                 catch (SqliteException e) { throw Map(e); }
                 break;
         }
@@ -95,13 +99,13 @@ sealed partial class Engine(Databases data, string database, int spid) : IDispos
                 break;
             case "CREATE" or "ALTER" when second.Is("PROC") || second.Is("PROCEDURE"): CreateProc(t); break;
             case "CREATE" or "ALTER" when second.Is("FUNCTION"): CreateFunction(t); break;
-            case "CREATE" when second.Is("TABLE"): Ddl(TableDefinition(t), v); break;
+            case "CREATE" when second.Is("TABLE"): Ddl(TableDefinition(JobStore(t)), v); break;
             case "DROP" when second.Is("PROC") || second.Is("PROCEDURE"):
                 Scalar($"DELETE FROM __procs WHERE name = {Literal(t[^1].Text)}");
                 Done(0, 0, false);
                 break;
             case "DROP" when second.Is("FUNCTION"): Ddl([h, new(TK.Word, "VIEW", 0, 0), .. t.Skip(2)], v); break;
-            case "CREATE" or "DROP" or "ALTER": Ddl(t, v); break;
+            case "CREATE" or "DROP" or "ALTER": Ddl(JobStore(t), v); break;
             case "DECLARE":
                 foreach (var d in TSql.SplitCommas(t.GetRange(1, t.Count - 1)))
                 {
@@ -416,18 +420,18 @@ sealed partial class Engine(Databases data, string database, int spid) : IDispos
         RunText(body, scope);
     }
 
+    /// <summary>SQLite's transaction begins with the transaction's first statement (see Lock).</summary>
     public void BeginTran()
     {
         if (_tran) return;
-        Scalar("BEGIN IMMEDIATE");
-        _tran = true;
+        (_tran, _locked) = (true, false);
         Out.EnvChange(8, BitConverter.GetBytes(++_tranId), []);
     }
 
     public void Commit()
     {
         if (!_tran) throw new SqlError(3902, "The COMMIT TRANSACTION request has no corresponding BEGIN TRANSACTION.");
-        Scalar("COMMIT");
+        if (_locked) Scalar("COMMIT");
         _tran = false;
         Out.EnvChange(9, [], BitConverter.GetBytes(_tranId));
     }
@@ -435,9 +439,33 @@ sealed partial class Engine(Databases data, string database, int spid) : IDispos
     public void Rollback()
     {
         if (!_tran) throw new SqlError(3903, "The ROLLBACK TRANSACTION request has no corresponding BEGIN TRANSACTION.");
-        Scalar("ROLLBACK");
+        if (_locked) Scalar("ROLLBACK");
         _tran = false;
         Out.EnvChange(10, [], BitConverter.GetBytes(_tranId));
+    }
+
+    /// <summary>
+    /// SQLite locks a whole file where SQL Server locks rows, and the portal calls the scheduler while
+    /// its own transaction is open; so Quartz's job store (the *QRTZ_* tables) is a file of its own
+    /// (Databases.Open), and a transaction takes the write lock of one file at its first statement,
+    /// as BEGIN IMMEDIATE would: the job store's when that statement names a Quartz table, else the
+    /// database's. Writes to the other file wait for its lock when they come.
+    /// </summary>
+    void Lock(List<Tok> t)
+    {
+        _locked = true;
+        Scalar("BEGIN");
+        Scalar($"DELETE FROM {(t.Any(IsJobStore) ? "qrtz" : "main")}.__procs WHERE 0");
+    }
+
+    static bool IsJobStore(Tok x) => x.IsName && x.Text.Contains("QRTZ_", StringComparison.OrdinalIgnoreCase);
+
+    /// <summary>CREATE TABLE or INDEX of a Quartz job-store object makes it in the job store's file.</summary>
+    static List<Tok> JobStore(List<Tok> t)
+    {
+        var k = t.FindIndex(x => x.Is("TABLE") || x.Is("INDEX")) + 1;
+        return t[0].Is("CREATE") && k > 0 && k + 1 < t.Count && IsJobStore(t[k]) && t[k + 1].K != TK.Dot
+            ? [.. t.Take(k), new(TK.Word, "qrtz", 0, 0), new(TK.Dot, ".", 0, 0), .. t.Skip(k)] : t;
     }
 
     /// <summary>The rows of a bulk load into the table the preceding INSERT BULK named.</summary>

@@ -51,7 +51,10 @@ sealed class Databases(string folder)
         c.Open();
         Functions.Register(c);
         using var cmd = c.CreateCommand();
-        cmd.CommandText = "PRAGMA journal_mode = WAL; CREATE TABLE IF NOT EXISTS __procs (name TEXT PRIMARY KEY COLLATE NOCASE, params TEXT, body TEXT)";
+        // Quartz's job store lives in the file <name>.qrtz beside it (Engine.Lock).
+        cmd.CommandText = $"ATTACH DATABASE '{PathOf(name)[..^3].Replace("'", "''")}.qrtz' AS qrtz; PRAGMA journal_mode = WAL; PRAGMA qrtz.journal_mode = WAL;"
+                          + "CREATE TABLE IF NOT EXISTS __procs (name TEXT PRIMARY KEY COLLATE NOCASE, params TEXT, body TEXT);"
+                          + "CREATE TABLE IF NOT EXISTS qrtz.__procs (name TEXT)";
         cmd.ExecuteNonQuery();
         return c;
     }

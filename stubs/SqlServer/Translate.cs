@@ -169,6 +169,7 @@ partial class Engine
                 special = "(" + string.Join(" UNION ALL ", _data.Names().Select((n, k) => $"SELECT {Literal(n)} COLLATE NOCASE AS name, {k + 1} AS database_id, 'ONLINE' AS state_desc")) + ")";
             else if (obj.Equals("sysobjects", StringComparison.OrdinalIgnoreCase))
                 special = $"(SELECT name, rowid AS id, CASE type WHEN 'table' THEN 'U' ELSE 'V' END AS xtype FROM {prefix}sqlite_master WHERE type IN ('table', 'view') AND name NOT LIKE 'sqlite%' AND name <> '__procs'"
+                          + (prefix == "" ? " UNION ALL SELECT name, 1000000 + rowid, 'U' FROM qrtz.sqlite_master WHERE type = 'table' AND name <> '__procs'" : "")
                           + $" UNION ALL SELECT name, -rowid, 'P' FROM {prefix}__procs)";
             else if (obj.Equals("syscolumns", StringComparison.OrdinalIgnoreCase))
                 special = $"(SELECT p.name AS name, m.rowid AS id, xtype_of(p.type) AS xtype, p.cid + 1 AS colid, p.\"notnull\" = 0 AS isnullable"

@@ -104,7 +104,7 @@ namespace NavSmartLib.Shared.DataAccess.Entities
     }
 
     /// <summary>
-    /// A query report of the add-in (table QDMXlSmartReport): a stored procedure to run first, then
+    /// A report of the add-in (table QDM_XLSMART): a stored procedure to run first, then
     /// Query; ModelName names the model, a report viewer when ModelType is Viewer.
     /// </summary>
     public class QDMXlSmartReport

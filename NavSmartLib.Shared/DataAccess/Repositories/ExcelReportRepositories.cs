@@ -26,7 +26,10 @@ namespace NavSmartLib.Shared.DataAccess.Repositories
         {
         }
 
-        public Task<QDMXlSmartReport> FindByIdAsync(int id) => FirstAsync<QDMXlSmartReport>("SELECT * FROM QDMXlSmartReport WHERE Id = @id", new { id });
+        /// <summary>The add-in's report (QDM_XLSMART), whose id the pivot and query-table templates carry; it saves no procedure arguments.</summary>
+        public Task<QDMXlSmartReport> FindByIdAsync(int id) => FirstAsync<QDMXlSmartReport>(
+            "SELECT ID AS Id, STOREDPROC AS StoredProcedureName, MODELTYPE AS ModelType, MODELNAME AS ModelName, REPORTSQL AS Query FROM QDM_XLSMART WHERE ID = @id",
+            new { id });
 
         public Task<IEnumerable<QDMXlSmartColumn>> GetColumnsAsync(int reportId) =>
             QueryAsync<QDMXlSmartColumn>("SELECT * FROM QDMXlSmartColumn WHERE ReportId = @reportId ORDER BY Id", new { reportId });

@@ -225,8 +225,7 @@ namespace TelleRel.Core.Scheduler.Jobs
               Language = "TRTR",
               Platform = "api"
             });
-            // response.Data is read before response.Succeeded is checked, so a failed login can
-            // end in a null reference here rather than the message below.
+            if (!response.Succeeded) throw new JobExecutionException(response.Message);
             formulaCalculator = new TigerFormulaCalculator(_uow, _bridgeServiceClient, response.Data.SessionId, response.Data.BridgeInstance, backup.FileData, cancellationToken);
             break;
           }
@@ -242,16 +241,23 @@ namespace TelleRel.Core.Scheduler.Jobs
               Language = "TRTR",
               Platform = "api"
             });
+            if (!response.Succeeded) throw new JobExecutionException(response.Message);
             formulaCalculator = new DorlevelFormulaCalculator(_uow, _bridgeServiceClient, response.Data.SessionId, response.Data.BridgeInstance, backup.FileData, cancellationToken);
             break;
           }
           default: throw new JobExecutionException("NavSmartConfig.exe üzerinden ayarların kaydedilmesi gerekmektedir.");
         }
         
-        if (!response.Succeeded) throw new JobExecutionException(response.Message);
-        // Disposes the calculator whether or not GetTableTemplate throws.
-        using (formulaCalculator)
-        tableTemplate = formulaCalculator.GetTableTemplate(template.WorksheetName, template.ReportName, true);
+        // Disposes the calculator and closes the bridge session whether or not GetTableTemplate throws.
+        try
+        {
+          using (formulaCalculator)
+          tableTemplate = formulaCalculator.GetTableTemplate(template.WorksheetName, template.ReportName, true);
+        }
+        finally
+        {
+          await _bridgeServiceClient.LogoutAsync(new BridgeLogoutRequest { UserId = response.Data.UserId, Platform = "api" });
+        }
       }
       else
       {
