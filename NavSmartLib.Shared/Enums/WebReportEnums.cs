@@ -125,4 +125,14 @@ namespace NavSmartLib.Shared.Enums
         [Description("NOT BETWEEN")] IsNotBetween = NOTBETWEEN,
         [Description("<>")] IsNotNullOrEmpty = 13
     }
+
+    /// <summary>Where a chosen column goes in a pivot table.</summary>
+    public enum PivotFieldType
+    {
+        Unspecified,
+        Row,
+        Column,
+        ColumnArea,
+        DataField
+    }
 }

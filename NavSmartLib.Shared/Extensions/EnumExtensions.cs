@@ -18,6 +18,12 @@ namespace NavSmartLib.Shared.Extensions
             return (T)Enum.Parse(typeof(T), value, true);
         }
 
+        /// <summary>The member the text names; with throwOnError false, a text that names none gives the default member.</summary>
+        public static T ConvertTo<T>(this string value, bool throwOnError) where T : struct
+        {
+            return throwOnError ? value.ParseEnum<T>() : value.ToEnum<T>();
+        }
+
         /// <summary>The member's [Description], else its name.</summary>
         public static string ToDescription(this Enum value)
         {

@@ -48,6 +48,21 @@ namespace NavSmartLib.Shared.Extensions
             return source;
         }
 
+        /// <summary>The items where the text of one of the named properties contains text, ignoring case.</summary>
+        public static IEnumerable<T> Search<T>(this IEnumerable<T> source, List<string> fields, string text)
+        {
+            var properties = fields.Select(f => typeof(T).GetProperty(f, BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase))
+                .Where(p => p != null).ToList();
+            return source.Where(item => properties.Any(p =>
+                (Convert.ToString(p.GetValue(item)) ?? string.Empty).IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0));
+        }
+
+        /// <summary>A deep copy (through JSON), so changing its items leaves the list's own; null stays null.</summary>
+        public static List<T> Clone<T>(this List<T> source)
+        {
+            return source?.ToJson().FromJson<List<T>>();
+        }
+
         /// <summary>Sorted by a comma list of property names, each optionally followed by "desc".</summary>
         public static IEnumerable<T> Sort<T>(this IEnumerable<T> source, string sort)
         {

@@ -1,5 +1,6 @@
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using Newtonsoft.Json.Serialization;
 
 namespace NavSmartLib.Shared.Extensions
 {
@@ -10,9 +11,20 @@ namespace NavSmartLib.Shared.Extensions
             return JsonConvert.DeserializeObject<T>(json, converters);
         }
 
+        /// <summary>As the web API writes its answers: camel-case names.</summary>
+        public static readonly JsonSerializerSettings JsonSerializerSettings = new JsonSerializerSettings
+        {
+            ContractResolver = new CamelCasePropertyNamesContractResolver()
+        };
+
         public static string ToJson(this object value)
         {
             return JsonConvert.SerializeObject(value);
+        }
+
+        public static string ToJson(this object value, JsonSerializerSettings settings)
+        {
+            return JsonConvert.SerializeObject(value, settings);
         }
 
         /// <summary>Whether the text parses as JSON; blank text does not.</summary>

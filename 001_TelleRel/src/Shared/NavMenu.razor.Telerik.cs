@@ -110,7 +110,7 @@ public class NavMenuTelerikBase: FluxorComponent
         return "k-level-2";
     }
 
-    private void OnSideMenuStateChanged(object sender, SideMenuState e)
+    private void OnSideMenuStateChanged(object sender, EventArgs args)
     {
         if(SideMenuState.Value.TreeNodes == null) return;
         // An open drawer keeps the user's expansion list. A closed drawer, or one with no list

@@ -38,7 +38,7 @@ namespace TelleRel.Shared
             return base.OnAfterRenderAsync(firstRender);
         }
 
-        private void OnSideMenuStateChanged(object sender, SideMenuState e)
+        private void OnSideMenuStateChanged(object sender, EventArgs args)
         {
             // Null updates are skipped, so the last tree stays visible while a reload is in
             // progress.

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using NavSmartLib.Shared.Enums;
 
 namespace NavSmartLib.Shared.Models.NavTemplates
@@ -12,5 +13,6 @@ namespace NavSmartLib.Shared.Models.NavTemplates
         public NavObjectType ObjectType { get; set; }
         public string WorksheetName { get; set; }
         public string ReportName { get; set; }
+        public List<NavTableColumn> Columns { get; set; } = new List<NavTableColumn>();
     }
 }

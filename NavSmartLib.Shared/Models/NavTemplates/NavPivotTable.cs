@@ -17,7 +17,7 @@ namespace NavSmartLib.Shared.Models.NavTemplates
 
         public List<NavPivotRow> Rows { get; set; } = new List<NavPivotRow>();
         public List<NavDataField> DataFields { get; set; } = new List<NavDataField>();
-        public List<NavPivotRow> Filters { get; set; } = new List<NavPivotRow>();
+        public List<NavTableColumn> Filters { get; set; } = new List<NavTableColumn>();
         public List<NavPivotCaption> Captions { get; set; } = new List<NavPivotCaption>();
         public int? ReportId { get; set; }
         public NavTable Source { get; set; }
@@ -29,9 +29,9 @@ namespace NavSmartLib.Shared.Models.NavTemplates
         public string Caption { get; set; }
     }
 
+    /// <summary>A column field of a pivot table.</summary>
     public class NavPivotColumn : NavTableColumn
     {
-        public string GroupIntervalType { get; set; }
     }
 
     public class NavDataField
@@ -55,6 +55,8 @@ namespace NavSmartLib.Shared.Models.NavTemplates
         {
             ObjectType = NavObjectType.PivotChart;
         }
+
+        public ChartType Type { get; set; }
 
         public NavPivotTable Source { get; set; }
     }
@@ -82,6 +84,8 @@ namespace NavSmartLib.Shared.Models.NavTemplates
         {
             ObjectType = NavObjectType.Chart;
         }
+
+        public ChartType Type { get; set; }
 
         public List<NavChartSeries> Series { get; set; } = new List<NavChartSeries>();
     }

@@ -6,7 +6,6 @@ namespace NavSmartLib.Shared.Models.NavTemplates
     /// <summary>A template whose data comes in columns.</summary>
     public abstract class NavTableBase : NavObjectTemplateBase
     {
-        public List<NavTableColumn> Columns { get; set; } = new List<NavTableColumn>();
     }
 
     /// <summary>A named table of a worksheet; Rows holds its cells when they were read.</summary>
@@ -30,6 +29,9 @@ namespace NavSmartLib.Shared.Models.NavTemplates
         public string Caption { get; set; }
         public string FieldType { get; set; }
         public int Index { get; set; }
+
+        /// <summary>How a pivot table groups the column's dates (a PivotGridGroupInterval name).</summary>
+        public string GroupIntervalType { get; set; }
     }
 
     public class NavTableRow

@@ -12,6 +12,7 @@ using MiriTec.Shared.Configuration;
 using TelleRel.Configuration;
 using TelleRel.Core.ErpReports.Tiger;
 using TelleRel.Provider;
+using TelleRel.Shared.Components.NavAlert;
 using TelleRel.Store.AppUseCase;
 using TelleRel.Store.ModalUseCase;
 using TelleRel.Store.NavigatedItemUseCase;
@@ -52,8 +53,6 @@ namespace TelleRel.Common.Extensions
 
         public static IServiceCollection AddBlazorDependencies(this IServiceCollection services)
         {
-            services.AddProtectedBrowserStorage();
-
             services.AddScoped<NavAuthStateProvider>();
             // Both registrations resolve to the same scoped instance, so code asking for
             // AuthenticationStateProvider sees the state set through NavAuthStateProvider.
@@ -73,6 +72,7 @@ namespace TelleRel.Common.Extensions
             services.AddScoped<WebReportFacade>();
             services.AddScoped<NavigatedItemFacade>();
             services.AddScoped<ModalFacade>();
+            services.AddScoped<NavAlertService>();
 
             return services;
         }

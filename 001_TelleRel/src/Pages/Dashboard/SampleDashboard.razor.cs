@@ -1,7 +1,7 @@
 using DevExpress.Blazor;
 using Microsoft.AspNetCore.Components;
 using Newtonsoft.Json;
-using PelveTixLib.Shared.Extensions;
+using NavSmartLib.Shared.Extensions;
 using TelleRel.Shared.Components;
 using TelleRel.Shared.Layouts;
 using System.Collections.Generic;

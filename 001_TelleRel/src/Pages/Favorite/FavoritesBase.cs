@@ -54,8 +54,9 @@ namespace TelleRel.Pages.Favorite
         /// arrives, a removed favourite drops out because only Favorite items are kept. A null
         /// container or item list leaves FavoriteReports null, which hides the grid.
         /// </summary>
-        private void OnWebReportStateChanged(object sender, WebReportState state)
+        private void OnWebReportStateChanged(object sender, EventArgs args)
         {
+            var state = WebReportState.Value;
             IsReportInfoModalVisible = false;
             ReportInfoModalData = null;
 
@@ -65,8 +66,9 @@ namespace TelleRel.Pages.Favorite
             StateHasChanged();
         }
 
-        private void OnModalStateChanged(object sender, ModalState state)
+        private void OnModalStateChanged(object sender, EventArgs args)
         {
+            var state = ModalState.Value;
             // A ModalData of another type throws InvalidCastException. A null value clears the
             // popup data.
             ReportInfoModalData = (WebReportInfoDto)state.ModalData;
@@ -90,7 +92,7 @@ namespace TelleRel.Pages.Favorite
             // data.
             IsReportInfoModalVisible = true;
 
-            Dispatcher.Dispatch(new FetchModalData.FetchModalDataAction
+            Dispatcher.Dispatch(new Store.ModalUseCase.FetchModalData.FetchModalDataAction
             {
                 ObjectId = report.Id,
                 ObjectType = typeof(WebReportBrowserDto)

@@ -12,8 +12,6 @@ using TelleRel.Shared.Components;
 using TelleRel.Shared.Components.NavDataGrid;
 using TelleRel.Shared.Components.NavWidget;
 using TelleRel.Shared.Components.Popups.InfoModal;
-using TelleRel.Shared.Interfaces;
-using TelleRel.Shared.Pages.Home.State;
 
 namespace TelleRel.Pages.Home
 {

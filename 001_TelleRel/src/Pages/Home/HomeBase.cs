@@ -16,7 +16,6 @@ using TelleRel.Store.HomeUseCase.FetchPublishedReports;
 using TelleRel.Store.ModalUseCase;
 using TelleRel.Store.ModalUseCase.FetchModalData;
 using TelleRel.Store.UserUseCase;
-using TelleRel.Store.UserUseCase.Logout;
 
 namespace TelleRel.Pages.Home;
 
@@ -75,15 +74,17 @@ public class HomeBase : AuthorizedPageBase
         Dispatcher.Dispatch(new FetchPublishedReportsAction(User?.Username));
     }
 
-    private void OnModalStateChanged(object sender, ModalState state)
+    private void OnModalStateChanged(object sender, EventArgs args)
     {
+        var state = ModalState.Value;
         // ModalData must be a WebReportInfoDto or null; any other type makes this cast throw.
         ReportInfoModalData = (WebReportInfoDto)state.ModalData;
         StateHasChanged();
     }
 
-    private void OnHomeStateChanged(object sender, HomeState e)
+    private void OnHomeStateChanged(object sender, EventArgs args)
     {
+        var e = HomeState.Value;
         AuthorizedReports = e.AuthorizedReports;
         // Counts only the entries held in Items. A null list gives 0.
         AuthorizedReportCount = e.AuthorizedReports?.Items.Count ?? 0;
@@ -99,8 +100,9 @@ public class HomeBase : AuthorizedPageBase
         StateHasChanged();
     }
 
-    private void OnUserStateChanged(object sender, UserState e)
+    private void OnUserStateChanged(object sender, EventArgs args)
     {
+        var e = UserState.Value;
         User = e.User;
         // A user change closes the info modal and drops its data.
         IsReportInfoModalVisible = false;

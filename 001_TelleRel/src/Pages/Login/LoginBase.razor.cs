@@ -1,3 +1,4 @@
+using Fluxor;
 using Fluxor.Blazor.Web.Components;
 using Microsoft.AspNetCore.Components;
 using NavSmartLib.Shared.HttpClients.Services.Contracts;

@@ -37,8 +37,9 @@ public class GroupBrowser : AuthorizedPageBase
         Dispatcher.Dispatch(new FetchGroupBrowserAction());
     }
 
-    private void OnGroupBrowserStateChanged(object sender, GroupBrowserState e)
+    private void OnGroupBrowserStateChanged(object sender, EventArgs args)
     {
+        var e = GroupBrowserState.Value;
         // Groups is filled only from change events. It stays null, and the grid hidden, until the
         // state changes after subscription, even if the state already holds data.
         Groups = e.BrowserData;

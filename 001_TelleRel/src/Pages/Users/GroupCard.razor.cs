@@ -7,7 +7,6 @@ using Microsoft.AspNetCore.Components.Rendering;
 using NavSmartLib.Shared.Localization;
 using NavSmartLib.Shared.Models.DTOs;
 using NavSmartLib.Shared.Models.DTOs.WebReports;
-using NavSmartLib.Shared.Models.Requests;
 using TelleRel.Shared.Components;
 using TelleRel.Shared.Components.NavAvatar;
 using TelleRel.Shared.Components.NavDataGrid;
@@ -46,8 +45,9 @@ public class GroupCard : AuthorizedPageBase
         await base.OnInitializedAsync();
     }
 
-    private void OnGroupStateChanged(object sender, GroupBrowserState e)
+    private void OnGroupStateChanged(object sender, EventArgs args)
     {
+        var e = GroupBrowserState.Value;
         // The summary comes from the group list, not from the details fetch. It stays null until
         // that list holds an item with this GroupId. If no item matches, the summary and users
         // grid are never rendered.

@@ -30,8 +30,9 @@ namespace TelleRel.Pages.Users
             await base.OnInitializedAsync();
         }
 
-        private void OnUserBrowserStateChanged(object sender, UserBrowserState e)
+        private void OnUserBrowserStateChanged(object sender, EventArgs args)
         {
+            var e = UserBrowserState.Value;
             // Users stays null until the first state change arrives, and the grid branch below
             // renders nothing until then.
             Users = e.BrowserData;

@@ -95,16 +95,18 @@ namespace TelleRel.Pages.Users
             await base.OnParametersSetAsync();
         }
 
-        protected void OnWebReportStateChanged(object sender, HomeState state)
+        protected void OnWebReportStateChanged(object sender, EventArgs args)
         {
+            var state = HomeState.Value;
             // Takes the whole AuthorizedReports list. Favourite changes reach the grid through
             // this same state.
             Reports = state.AuthorizedReports;
             StateHasChanged();
         }
 
-        private void OnUserBrowserStateChanged(object sender, UserBrowserState e)
+        private void OnUserBrowserStateChanged(object sender, EventArgs args)
         {
+            var e = UserBrowserState.Value;
             // When Profile is null, HeaderText keeps its previous value.
             ProfileInfo = e.Profile;
             if (ProfileInfo != null)
@@ -113,8 +115,9 @@ namespace TelleRel.Pages.Users
             StateHasChanged();
         }
 
-        private void OnModalStateChanged(object sender, ModalState state)
+        private void OnModalStateChanged(object sender, EventArgs args)
         {
+            var state = ModalState.Value;
             // Hard cast. ModalData must be null or a WebReportInfoDto, otherwise this throws.
             ReportInfoModalData = (WebReportInfoDto)state.ModalData;
             StateHasChanged();

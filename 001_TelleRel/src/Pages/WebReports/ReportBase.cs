@@ -80,8 +80,9 @@ public class ReportBase : AuthorizedPageBase
         WebReportFacade.FetchReportInfo(ReportId, CurrentPage, PageSize, ShowAllData, ReportFilters, null, true, null);
     }
 
-    private void OnWebReportStateChanged(object? sender, WebReportState state)
+    private void OnWebReportStateChanged(object? sender, EventArgs args)
     {
+        var state = WebReportState.Value;
         ReportData = state.CurrentReportData;
         ReportFilters = state.CurrentReportFilters;
         if (state.CurrentReportInfo != null)
@@ -108,8 +109,9 @@ public class ReportBase : AuthorizedPageBase
     /// around a store-driven grid re-render, and set again at the end of every GetGridData call.
     /// </summary>
     bool getAgain = true;
-    private void OnWebReportSearchStateChanged(object? sender, WebReportState state)
+    private void OnWebReportSearchStateChanged(object? sender, EventArgs args)
     {
+        var state = WebReportState.Value;
         // Re-render the grid once per state change. If that asks for data, GetGridData finds
         // getAgain false and returns the store's data without fetching again.
         if (gridRef != null && getAgain)

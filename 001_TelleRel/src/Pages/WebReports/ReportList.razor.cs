@@ -8,7 +8,6 @@ using TelleRel.Shared.Components;
 using TelleRel.Shared.Components.NavDataGrid;
 using TelleRel.Shared.Components.Popups.InfoModal;
 using TelleRel.Store;
-using TelleRel.Store.ReportBrowseUseCase.FetchBrowserData;
 using System;
 using System.Collections.Generic;
 using HeaderSizeMode = TelleRel.Shared.Components.NavDataGrid.HeaderSizeMode;

@@ -57,8 +57,9 @@ public class ReportListBase : AuthorizedPageBase
         WebReportFacade.FetchReportInfoList(FolderId);
     }
 
-    private void OnModalStateChanged(object? sender, ModalState state)
+    private void OnModalStateChanged(object? sender, EventArgs args)
     {
+        var state = ModalState.Value;
         // ModalData must be a WebReportInfoDto or null, otherwise the cast throws.
         ReportInfoModalData = (WebReportInfoDto)state.ModalData;
         StateHasChanged();
@@ -72,8 +73,9 @@ public class ReportListBase : AuthorizedPageBase
         WebReportFacade.FetchReportInfoList(FolderId);
     }
 
-    private void OnWebReportStateChanged(object? sender, WebReportState state)
+    private void OnWebReportStateChanged(object? sender, EventArgs args)
     {
+        var state = WebReportState.Value;
 
         Reports = state.WebReportBrowserContainerDto?.Reports.Items;
         // This handler and the modal handler both write ReportInfoModalData, and the last state

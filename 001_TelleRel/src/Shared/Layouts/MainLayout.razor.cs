@@ -128,7 +128,7 @@ namespace TelleRel.Shared.Layouts
             // Removing a handler that was never added does nothing.
             UserState.StateChanged -= OnUserStateChanged;
         }
-        void OnUserStateChanged(object? sender, UserState e)
+        void OnUserStateChanged(object? sender, EventArgs args)
         {
             Username = UserState.Value.User?.FullName ?? string.Empty;
             UserId = UserState.Value.User?.Id;

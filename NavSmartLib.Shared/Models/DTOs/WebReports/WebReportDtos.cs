@@ -127,4 +127,14 @@ namespace NavSmartLib.Shared.Models.DTOs.WebReports
         public int RecurringInterval { get; set; }
         public string RecurringIntervalType { get; set; }
     }
+
+    /// <summary>A column the filter popup chose for the report, and its area of a pivot table.</summary>
+    public class WebReportColumnDto
+    {
+        public string FieldName { get; set; }
+        public string Caption { get; set; }
+        public string FieldType { get; set; }
+        public int Index { get; set; }
+        public PivotFieldType PivotFieldType { get; set; }
+    }
 }

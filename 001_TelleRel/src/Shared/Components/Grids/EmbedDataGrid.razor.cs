@@ -1,8 +1,6 @@
 using DevExpress.Blazor;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
-using NavSmartLib.Shared.Helper;
-using NavSmartLib.Shared.Models.Enums;
 using NavSmartLib.Shared.Models.NavTemplates;
 using NavSmartLib.Shared.Models.WrapperModels;
 using System;

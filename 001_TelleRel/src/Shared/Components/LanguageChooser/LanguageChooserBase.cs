@@ -26,8 +26,9 @@ namespace TelleRel.Shared.Components.LanguageChooser
             AppState.StateChanged += OnAppStateChanged;
             base.OnInitialized();
         }
-        private void OnAppStateChanged(object? sender, AppState e)
+        private void OnAppStateChanged(object? sender, EventArgs args)
         {
+            var e = AppState.Value;
             SelectedCulture = e.CurrentCulture;
         }
         protected void OnCultureValueChanged(Culture culture)

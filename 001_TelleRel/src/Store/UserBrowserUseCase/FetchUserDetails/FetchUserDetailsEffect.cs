@@ -20,7 +20,7 @@ namespace TelleRel.Store.UserBrowserUseCase.FetchUserDetails
             _userService = userService;
         }
 
-        protected async override Task HandleAsync(FetchUserDetailsAction action, IDispatcher dispatcher)
+        public async override Task HandleAsync(FetchUserDetailsAction action, IDispatcher dispatcher)
         {
             try
             {

@@ -20,7 +20,7 @@ namespace TelleRel.Store.UserBrowserUseCase.FetchUsers
             _userService = userService;
         }
 
-        protected async override Task HandleAsync(FetchUserBrowserAction action, IDispatcher dispatcher)
+        public async override Task HandleAsync(FetchUserBrowserAction action, IDispatcher dispatcher)
         {
             try
             {                

@@ -19,7 +19,7 @@ namespace TelleRel.Store.UserUseCase.FetchUserInfo
             _logger = logger;
         }
 
-        protected async override Task HandleAsync(FetchUserInfoAction action, IDispatcher dispatcher)
+        public async override Task HandleAsync(FetchUserInfoAction action, IDispatcher dispatcher)
         {
             try
             {

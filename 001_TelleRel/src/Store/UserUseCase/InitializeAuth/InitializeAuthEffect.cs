@@ -22,7 +22,7 @@ namespace TelleRel.Store.UserUseCase.InitializeAuth
         }
        
 
-        protected async override Task HandleAsync(InitializeAuthAction action, IDispatcher dispatcher)
+        public async override Task HandleAsync(InitializeAuthAction action, IDispatcher dispatcher)
         {
             try
             {

@@ -18,7 +18,7 @@ namespace TelleRel.Store.UserUseCase.RemoveProfilePhoto
             _logger = logger;
         }
 
-        protected async override Task HandleAsync(RemoveProfilePhotoAction action, IDispatcher dispatcher)
+        public async override Task HandleAsync(RemoveProfilePhotoAction action, IDispatcher dispatcher)
         {
             try
             {

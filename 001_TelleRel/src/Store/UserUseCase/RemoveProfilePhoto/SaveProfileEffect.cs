@@ -19,7 +19,7 @@ namespace TelleRel.Store.UserUseCase.RemoveProfilePhoto
             _logger = logger;
         }
 
-        protected async override Task HandleAsync(SaveProfileAction action, IDispatcher dispatcher)
+        public async override Task HandleAsync(SaveProfileAction action, IDispatcher dispatcher)
         {
             try
             {                

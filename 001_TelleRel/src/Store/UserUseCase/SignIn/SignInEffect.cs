@@ -29,7 +29,7 @@ namespace TelleRel.Store.UserUseCase.SignIn
 			_navConfig = navConfig;
 		}
 
-		protected async override Task HandleAsync(SignInAction action, IDispatcher dispatcher)
+		public async override Task HandleAsync(SignInAction action, IDispatcher dispatcher)
 		{
 			try
 			{

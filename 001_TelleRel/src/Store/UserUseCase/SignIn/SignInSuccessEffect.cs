@@ -16,7 +16,7 @@ namespace TelleRel.Store.UserUseCase.SignIn
             _authStateProvider = authStateProvider;
         }
 
-        protected override async Task HandleAsync(SignInSuccessAction action, IDispatcher dispatcher)
+        public override async Task HandleAsync(SignInSuccessAction action, IDispatcher dispatcher)
         {            
             // The token is stored before navigating so the next page already sees the user as
             // signed in.

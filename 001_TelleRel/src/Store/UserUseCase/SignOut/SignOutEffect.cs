@@ -19,7 +19,7 @@ namespace TelleRel.Store.UserUseCase.SignOut
             _logger = logger;
             _authService = authService;
         }
-        protected override async Task HandleAsync(SignOutAction action, IDispatcher dispatcher)
+        public override async Task HandleAsync(SignOutAction action, IDispatcher dispatcher)
         {
             try
             {

@@ -16,7 +16,7 @@ namespace TelleRel.Store.UserUseCase.SignOut
             _navAuthStateProvider = navAuthStateProvider;
         }
 
-        protected override async Task HandleAsync(SignOutSuccessAction action, IDispatcher dispatcher)
+        public override async Task HandleAsync(SignOutSuccessAction action, IDispatcher dispatcher)
         {         
             await _navAuthStateProvider.RemoveTokenAsync();
                       

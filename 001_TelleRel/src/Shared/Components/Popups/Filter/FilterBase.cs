@@ -929,7 +929,7 @@ namespace TelleRel.Shared.Components.Popups.Filter
 
             // Stored filters and selection are updated only after the fetch succeeds. The
             // subscription is dropped after the first success and again on dispose.
-            Subscriber.SubscribeToAction<FetchReportInfo.FetchReportInfoSuccessAction>(this, action =>
+            Subscriber.SubscribeToAction<Store.WebReportUseCase.FetchReportInfo.FetchReportInfoSuccessAction>(this, action =>
             {
                 WebReportFacade.UpdateReporFilters(onlyQueryFilters, SelectedKeys.ToList(), SelectedPivotItems);
                 Subscriber.UnsubscribeFromAllActions(this);

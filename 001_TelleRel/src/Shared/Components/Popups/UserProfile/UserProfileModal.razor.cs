@@ -7,7 +7,6 @@ using Microsoft.AspNetCore.Components.Web;
 using NavSmartLib.Shared.Localization;
 using NavSmartLib.Shared.Models.Commands.UserProfile;
 using NavSmartLib.Shared.Models.DTOs;
-using TelleRel.Shared.Components.Popups.NavPopup;
 using TelleRel.Store.UserUseCase;
 using System;
 using System.IO;

@@ -1,0 +1,50 @@
+using Microsoft.AspNetCore.Builder;
+using Microsoft.Extensions.DependencyInjection;
+using MiriTec.Shared;
+using TelleRel.Common.Extensions;
+using TelleRel.Core;
+using TelleRel.Middlewares;
+
+namespace TelleRel
+{
+    public class Startup
+    {
+        public void ConfigureServices(IServiceCollection services)
+        {
+            services.AddRazorPages();
+            services.AddServerSideBlazor();
+            services.AddControllers().AddNewtonsoftJson();
+            services.AddHttpContextAccessor();
+
+            services
+                .AddNavLocalization()
+                .AddBlazorDependencies()
+                .AddNavAuthentication()
+                .AddNavHttpClient()
+                .AddTigerRestClient()
+                .AddSwagger()
+                .AddPelveTixShared()
+                .AddNavigatorWebCore()
+                .AddNavClientServices();
+        }
+
+        public void Configure(IApplicationBuilder app)
+        {
+            app.UseRequestLocalization();
+            app.UseMiddleware<ErrorHandlerMiddleware>();
+            app.UseStaticFiles();
+            app.UseSwagger();
+            app.UseSwaggerUI();
+            app.UseRouting();
+            app.UseMiddleware<TokenValidatorMiddleware>();
+            app.UseAuthentication();
+            app.UseAuthorization();
+            app.UseEndpoints(endpoints =>
+            {
+                endpoints.MapControllers();
+                endpoints.MapBlazorHub();
+                endpoints.MapFallbackToPage("/_Host");
+            });
+        }
+    }
+}
