@@ -1,0 +1,71 @@
+using System.Net;
+using Microsoft.AspNetCore.Mvc.Testing;
+using NavSmartLib.Shared.Extensions;
+using NavSmartLib.Shared.Models.WrapperModels;
+using Xunit;
+
+namespace TelleRel.Tests;
+
+/// <summary>
+/// The portal as Program starts it, over the settings file of test.sh (NAVSMART_CONFIG: the SQL
+/// Server and bridge stand-ins it runs).
+/// </summary>
+public class PortalTests : IClassFixture<WebApplicationFactory<Program>>
+{
+    private readonly WebApplicationFactory<Program> _factory;
+
+    public PortalTests(WebApplicationFactory<Program> factory)
+    {
+        _factory = factory;
+    }
+
+    private HttpClient Client() => _factory.CreateClient(new WebApplicationFactoryClientOptions { AllowAutoRedirect = false });
+
+    private static async Task<Result<T>> ReadResult<T>(HttpResponseMessage response) => (await response.Content.ReadAsStringAsync()).FromJson<Result<T>>();
+
+    [Fact]
+    public async Task Login_page_is_served_with_the_app_and_its_scripts()
+    {
+        var client = Client();
+
+        var page = await client.GetAsync("/login");
+        var html = await page.Content.ReadAsStringAsync();
+
+        Assert.Equal(HttpStatusCode.OK, page.StatusCode);
+        Assert.Contains("<!--Blazor:{\"type\":\"server\"", html);
+        Assert.Equal(HttpStatusCode.OK, (await client.GetAsync("_framework/blazor.server.js")).StatusCode);
+        Assert.Contains("createTimerToCheckToken", await client.GetStringAsync("js/navigatorInterop.js"));
+    }
+
+    [Fact]
+    public async Task Health_answers_without_a_token()
+    {
+        var response = await Client().GetAsync("api/Health");
+
+        Assert.Equal(HttpStatusCode.OK, response.StatusCode);
+        Assert.True((await ReadResult<bool>(response)).Data);
+    }
+
+    [Fact]
+    public async Task A_wrong_password_gives_the_error_result_of_the_bridge()
+    {
+        var response = await Client().PostAsync("api/Auth/Token", Json(new { Username = "admin", Password = "wrong", Language = "TRTR", Companies = new[] { "DORLEVEL" } }));
+        var result = await ReadResult<object>(response);
+
+        Assert.Equal(HttpStatusCode.BadRequest, response.StatusCode);
+        Assert.False(result.Succeeded);
+        Assert.False(string.IsNullOrEmpty(result.Message));
+    }
+
+    [Fact]
+    public async Task SetCulture_sets_the_culture_cookie_and_redirects()
+    {
+        var response = await Client().GetAsync("Culture/SetCulture?culture=tr&redirectUri=%2Flogin");
+
+        Assert.Equal(HttpStatusCode.Redirect, response.StatusCode);
+        Assert.Equal("/login", response.Headers.Location?.OriginalString);
+        Assert.Contains(response.Headers.GetValues("Set-Cookie"), c => c.StartsWith(".AspNetCore.Culture=c%3Dtr%7Cuic%3Dtr"));
+    }
+
+    private static StringContent Json(object value) => new(value.ToJson(), System.Text.Encoding.UTF8, "application/json");
+}
