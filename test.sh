@@ -16,6 +16,13 @@ trap stop_standins EXIT
 free_port() { python3 -c 'import socket; s = socket.socket(); s.bind(("127.0.0.1", 0)); print(s.getsockname()[1])'; }
 wait_port() { for _ in $(seq 150); do (exec 3<>"/dev/tcp/127.0.0.1/$1") 2>/dev/null && return 0; sleep 0.2; done; return 1; }
 
+# Dorlevel ERP REST stand-in, for NavSmartConfig's ERP check.
+port=$(free_port)
+dotnet stubs/DorlevelRest/bin/Debug/net10.0/DorlevelRest.dll --urls "http://127.0.0.1:$port" >"$RUN/dorlevelrest.log" 2>&1 &
+pids+=($!)
+wait_port "$port" || echo "Dorlevel REST stand-in did not start (see $RUN/dorlevelrest.log)"
+export DORLEVEL_REST_URL="http://127.0.0.1:$port"
+
 # SQL Server stand-in: a fresh data folder, sa's password made up for this run.
 sql_port=$(free_port)
 sql_password="Sa-$RANDOM$RANDOM"
