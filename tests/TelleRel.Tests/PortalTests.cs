@@ -1,6 +1,8 @@
 using System.Net;
+using System.Net.Http.Headers;
 using Microsoft.AspNetCore.Mvc.Testing;
 using NavSmartLib.Shared.Extensions;
+using NavSmartLib.Shared.Models.DTOs;
 using NavSmartLib.Shared.Models.WrapperModels;
 using Xunit;
 
@@ -8,7 +10,7 @@ namespace TelleRel.Tests;
 
 /// <summary>
 /// The portal as Program starts it, over the settings file of test.sh (NAVSMART_CONFIG: the SQL
-/// Server and bridge stand-ins it runs).
+/// Server stand-in with the Navigator database and its run data, and the bridge stand-in).
 /// </summary>
 public class PortalTests : IClassFixture<WebApplicationFactory<Program>>
 {
@@ -65,6 +67,37 @@ public class PortalTests : IClassFixture<WebApplicationFactory<Program>>
         Assert.Equal(HttpStatusCode.Redirect, response.StatusCode);
         Assert.Equal("/login", response.Headers.Location?.OriginalString);
         Assert.Contains(response.Headers.GetValues("Set-Cookie"), c => c.StartsWith(".AspNetCore.Culture=c%3Dtr%7Cuic%3Dtr"));
+    }
+
+    [Fact]
+    public async Task A_stand_in_user_gets_a_token_that_the_middleware_refuses_once_revoked()
+    {
+        var client = Client();
+        var token = await ReadResult<AccessTokenDto>(await client.PostAsync("api/Auth/Token", Json(new { Username = "admin", Password = "admin1", Language = "TRTR", Companies = new[] { "DORLEVEL" } })));
+        Assert.True(token.Succeeded, token.Message);
+        client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token.Data.AccessToken);
+
+        var user = await client.GetAsync("api/Users/ByUsername/admin");
+        Assert.Equal(HttpStatusCode.OK, user.StatusCode);
+        Assert.Equal(1, (await ReadResult<UserDto>(user)).Data.Id);
+
+        Assert.True((await ReadResult<bool>(await client.PostAsync("api/Auth/Token/Revoke", null))).Data);
+
+        var refused = await client.GetAsync("api/Users/ByUsername/admin");
+        Assert.Equal(HttpStatusCode.Unauthorized, refused.StatusCode);
+        Assert.Equal("Token is revoked.", (await ReadResult<string>(refused)).Message);
+    }
+
+    [Fact]
+    public async Task A_token_the_portal_did_not_issue_is_refused()
+    {
+        var client = Client();
+        client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", "a.b.c");
+
+        var refused = await client.GetAsync("api/Users/ByUsername/admin");
+
+        Assert.Equal(HttpStatusCode.Unauthorized, refused.StatusCode);
+        Assert.Equal("Token is not found.", (await ReadResult<string>(refused)).Message);
     }
 
     private static StringContent Json(object value) => new(value.ToJson(), System.Text.Encoding.UTF8, "application/json");
