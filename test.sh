@@ -50,6 +50,13 @@ dotnet stubs/BridgeService/bin/Debug/net10.0/BridgeService.dll >"$RUN/bridgeserv
 pids+=($!)
 wait_port "$bridge_port" || echo "bridge service stand-in did not start (see $RUN/bridgeservice.log)"
 
+# Video service stand-in, for 009's video executers.
+video_port=$(free_port)
+dotnet stubs/VideoService/bin/Debug/net10.0/VideoService.dll "$video_port" >"$RUN/videoservice.log" 2>&1 &
+pids+=($!)
+wait_port "$video_port" || echo "video service stand-in did not start (see $RUN/videoservice.log)"
+export DORLEVEL_VIDEO_SERVICE="http://127.0.0.1:$video_port/YouTube"
+
 runner=$(ls -d "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 passed=0; failed=0
 for proj in tests/*/*.csproj; do
