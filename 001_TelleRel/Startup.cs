@@ -3,6 +3,7 @@ using Microsoft.Extensions.DependencyInjection;
 using MiriTec.Shared;
 using TelleRel.Common.Extensions;
 using TelleRel.Core;
+using TelleRel.Core.Services;
 using TelleRel.Middlewares;
 
 namespace TelleRel
@@ -30,6 +31,10 @@ namespace TelleRel
 
         public void Configure(IApplicationBuilder app)
         {
+            // The database of the report snapshots, made where the server lacks it.
+            using (var scope = app.ApplicationServices.CreateScope())
+                scope.ServiceProvider.GetRequiredService<ISnapshotService>().ConfigureDatabase();
+
             app.UseRequestLocalization();
             app.UseMiddleware<ErrorHandlerMiddleware>();
             app.UseStaticFiles();
