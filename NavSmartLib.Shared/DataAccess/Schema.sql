@@ -207,18 +207,7 @@ CREATE TABLE QDMBackup (
 )
 GO
 
--- Query reports of Excel workbooks: their stored procedure, model and query, columns and filter fields.
-IF NOT EXISTS (SELECT * FROM dbo.sysobjects WHERE name = 'QDMXlSmartReport' AND xtype = 'U')
-CREATE TABLE QDMXlSmartReport (
-    Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    StoredProcedureName nvarchar(250) NULL,
-    StoredProcedureParameters nvarchar(max) NULL,
-    ModelType int NOT NULL,
-    ModelName nvarchar(250) NULL,
-    Query nvarchar(max) NULL
-)
-GO
-
+-- The columns and filter fields of the add-in's reports (QDM_XLSMART.ID).
 IF NOT EXISTS (SELECT * FROM dbo.sysobjects WHERE name = 'QDMXlSmartColumn' AND xtype = 'U')
 CREATE TABLE QDMXlSmartColumn (
     Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
