@@ -7,7 +7,7 @@ using System.Threading.Tasks;
 
 namespace TelleRel.Controllers
 {
-    /// <summary>The calls of the screens' IWebReportService, for the report of the route.</summary>
+    /// <summary>The calls of the screens' IWebReportService, for the report of the route, and the Excel add-in's publishing and deleting.</summary>
     public class WebReportsController : ApiControllerBase
     {
         private readonly IMediator _mediator;
@@ -15,6 +15,20 @@ namespace TelleRel.Controllers
         public WebReportsController(IMediator mediator)
         {
             _mediator = mediator;
+        }
+
+        /// <summary>Publishes a report (the Excel add-in's web publishing).</summary>
+        [HttpPost]
+        public async Task<IActionResult> CreateWebReport([FromBody] CreateWebReportCommand command)
+        {
+            return Ok(await _mediator.Send(command));
+        }
+
+        /// <summary>Deletes a report (the Excel add-in's report management).</summary>
+        [HttpDelete("{id:int}")]
+        public async Task<IActionResult> DeleteWebReport(int id)
+        {
+            return Ok(await _mediator.Send(new DeleteWebReportCommand { ReportId = id }));
         }
 
         [HttpGet("{id:int}")]

@@ -1,8 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Data.SqlClient;
 using System.IO;
+using ExcelDna.Integration;
 using Microsoft.Office.Interop.Excel;
+using NavSmartLib.DbConfig;
+using NavSmartLib.Helper;
 using NavSmartXLAddIn;
 
 namespace NavSmartLib.DatabaseBackup
@@ -52,6 +56,37 @@ namespace NavSmartLib.DatabaseBackup
             finally
             {
                 File.Delete(copy);
+            }
+        }
+
+        /// <summary>Every backup without its file (Id, WorkbookId, CreatedDate, ModifiedDate), or null with errStr set.</summary>
+        public DataTable GetDatabaseBackups(ref string errStr)
+        {
+            return new LThreadSafeDBIO(DbConfigHelper.getConnStr(AppGlobal.appDBInfo)).GetDataTableOfQueryFromBaseConnection(
+                "SELECT Id, WorkbookId, CreatedDate, ModifiedDate FROM QDMBackup ORDER BY Id", null, 0, ref errStr);
+        }
+
+        /// <summary>Writes the backup's file to the temporary folder and opens it in Excel.</summary>
+        public void OpenBackup(int id)
+        {
+            string errStr = string.Empty;
+            var file = AppGlobal.GetExecuteScalarResultFromBaseConnection("SELECT FileData FROM QDMBackup WHERE Id = @Id", new[] { new SqlParameter("@Id", id) }, ref errStr) as byte[];
+            if (file == null)
+            {
+                throw new InvalidOperationException(string.IsNullOrEmpty(errStr) ? $"Yedek bulunamadı ({id})." : errStr);
+            }
+            string path = Path.Combine(Path.GetTempPath(), $"Yedek_{id}.xlsx");
+            File.WriteAllBytes(path, file);
+            ((Application)ExcelDnaUtil.Application).Workbooks.Open(path);
+        }
+
+        public void DeleteBackup(int id)
+        {
+            string errStr = string.Empty;
+            AppGlobal.ExecuteNonQueryFromBaseConnection("DELETE FROM QDMBackup WHERE Id = @Id", new[] { new SqlParameter("@Id", id) }, ref errStr);
+            if (!string.IsNullOrEmpty(errStr))
+            {
+                throw new InvalidOperationException(errStr);
             }
         }
 

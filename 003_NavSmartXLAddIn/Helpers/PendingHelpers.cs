@@ -4,45 +4,6 @@ using System;
 using System.Collections.Generic;
 using Microsoft.Office.Interop.Excel;
 
-namespace NavSmartLib.WebReportWizard
-{
-    /// <summary>The reports of a workbook offered for web publishing.</summary>
-    public class WizardReportContainer
-    {
-        public List<object> Items { get; } = new List<object>();
-    }
-
-    public class WizardReportHelper : IDisposable
-    {
-        /// <summary>Whether the web service at the settings' address answers; issue 14.</summary>
-        public bool CheckService()
-        {
-            throw new NotImplementedException("Web publishing comes with issue 14.");
-        }
-
-        public WizardReportContainer GetReportContainer(int workbookId)
-        {
-            throw new NotImplementedException("Web publishing comes with issue 14.");
-        }
-
-        public void Dispose()
-        {
-        }
-    }
-}
-
-namespace NavSmartLib.About
-{
-    public static class AboutHelper
-    {
-        /// <summary>Opens the administrator's guide; issue 14.</summary>
-        public static void ShowAdminGuide()
-        {
-            throw new NotImplementedException("The admin guide comes with issue 14.");
-        }
-    }
-}
-
 namespace LogoTuikLib
 {
     /// <summary>The statistics office's annual business statistics form.</summary>

@@ -166,6 +166,17 @@ CREATE TABLE QDMBackup (
 )
 GO
 
+-- The agent's tasks: workbooks it opens, refreshes and saves every PERIODMIN minutes.
+IF NOT EXISTS (SELECT * FROM dbo.sysobjects WHERE name = 'QDM_TASKS' AND xtype = 'U')
+CREATE TABLE QDM_TASKS (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    TASKNAME nvarchar(250) NOT NULL,
+    FILENAME nvarchar(500) NOT NULL,
+    PERIODMIN int NOT NULL,
+    LASTRUN_DATE datetime NULL
+)
+GO
+
 -- Query reports of Excel workbooks: their stored procedure, model and query, columns and filter fields.
 IF NOT EXISTS (SELECT * FROM dbo.sysobjects WHERE name = 'QDMXlSmartReport' AND xtype = 'U')
 CREATE TABLE QDMXlSmartReport (

@@ -1,8 +1,11 @@
+using System.Data;
+using System.Data.SqlClient;
 using System.Runtime.InteropServices;
+using NavSmartLib.Helper;
 
 namespace NavSmartLib.Agent
 {
-    /// <summary>The agent's scheduled tasks on the product's database (the task list comes with issue 14).</summary>
+    /// <summary>The agent's tasks on the product's database (table QDM_TASKS): the workbooks it refreshes and how often.</summary>
     public class TasksHelper
     {
         private readonly string _connectionString;
@@ -17,6 +20,43 @@ namespace NavSmartLib.Agent
         {
             if (obj != null && Marshal.IsComObject(obj))
                 Marshal.ReleaseComObject(obj);
+        }
+
+        /// <summary>The tasks (ID, TASKNAME, FILENAME, PERIODMIN, LASTRUN_DATE), or null with errStr set.</summary>
+        public DataTable getTasks(ref string errStr)
+        {
+            return new LThreadSafeDBIO(_connectionString).GetDataTableOfQueryFromBaseConnection(
+                "SELECT ID, TASKNAME, FILENAME, PERIODMIN, LASTRUN_DATE FROM QDM_TASKS ORDER BY ID", null, 0, ref errStr);
+        }
+
+        public bool addTask(string taskName, string fileName, int periodMin, ref string errStr)
+        {
+            return execute("INSERT INTO QDM_TASKS (TASKNAME, FILENAME, PERIODMIN) VALUES (@TASKNAME, @FILENAME, @PERIODMIN)",
+                new[] { new SqlParameter("@TASKNAME", taskName), new SqlParameter("@FILENAME", fileName), new SqlParameter("@PERIODMIN", periodMin) }, ref errStr);
+        }
+
+        public bool deleteTask(int id, ref string errStr)
+        {
+            return execute("DELETE FROM QDM_TASKS WHERE ID = @ID", new[] { new SqlParameter("@ID", id) }, ref errStr);
+        }
+
+        private bool execute(string sql, SqlParameter[] parameters, ref string errStr)
+        {
+            try
+            {
+                using (var connection = new SqlConnection(_connectionString))
+                using (var command = new SqlCommand(sql, connection))
+                {
+                    connection.Open();
+                    command.Parameters.AddRange(parameters);
+                    return command.ExecuteNonQuery() > 0;
+                }
+            }
+            catch (SqlException ex)
+            {
+                errStr = ex.Message;
+                return false;
+            }
         }
     }
 }

@@ -1,4 +1,7 @@
-using System;
+using System.Data;
+using System.Data.SqlClient;
+using NavSmartLib.DbConfig;
+using NavSmartLib.Helper;
 using NavSmartLib.Shared.Enums;
 
 namespace NavSmartLib.LinkedTables
@@ -27,7 +30,7 @@ namespace NavSmartLib.LinkedTables
         public string password;
     }
 
-    /// <summary>Linked servers to the ERP's database (the management forms, issue 14).</summary>
+    /// <summary>Linked servers of the product's SQL Server, made for the ERP's databases.</summary>
     public class LinkedServerHelper
     {
         /// <summary>The OLE DB provider a linked server of the ERP kind uses: SQL Server's for both.</summary>
@@ -36,9 +39,50 @@ namespace NavSmartLib.LinkedTables
             return "SQLNCLI";
         }
 
+        /// <summary>
+        /// Adds the linked server named after the database, with the login it connects as; false
+        /// (the error logged) when the server refuses either.
+        /// </summary>
         public bool createLinkedServer(DbFields dbField, DBLoginInfo loginInfo)
         {
-            throw new NotImplementedException("Linked servers come with the management forms.");
+            string errStr = string.Empty;
+            AppGlobal.ExecuteNonQueryFromBaseConnection(
+                "EXEC sp_addlinkedserver @server = @server, @srvproduct = @srvproduct, @provider = @provider, @datasrc = @datasrc, @location = @location, @catalog = @catalog " +
+                "EXEC sp_addlinkedsrvlogin @rmtsrvname = @server, @useself = 'FALSE', @locallogin = NULL, @rmtuser = @rmtuser, @rmtpassword = @rmtpassword",
+                new[]
+                {
+                    new SqlParameter("@server", dbField.dbName), new SqlParameter("@srvproduct", dbField.dbProductName ?? string.Empty),
+                    new SqlParameter("@provider", dbField.dbProviderName ?? string.Empty), new SqlParameter("@datasrc", dbField.dbDataSource ?? string.Empty),
+                    new SqlParameter("@location", dbField.dbLocation ?? string.Empty), new SqlParameter("@catalog", dbField.dbCat ?? string.Empty),
+                    new SqlParameter("@rmtuser", loginInfo.userName ?? string.Empty), new SqlParameter("@rmtpassword", loginInfo.password ?? string.Empty)
+                }, ref errStr);
+            if (!string.IsNullOrEmpty(errStr))
+            {
+                logUtil.Error(typeof(LinkedServerHelper), "createLinkedServer " + errStr);
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>The linked servers (name, product, provider, data_source, location, catalog), or null with errStr set.</summary>
+        public DataTable getLinkedServers(ref string errStr)
+        {
+            return new LThreadSafeDBIO(DbConfigHelper.getConnStr(AppGlobal.appDBInfo)).GetDataTableOfQueryFromBaseConnection(
+                "SELECT name, product, provider, data_source, location, catalog FROM sys.servers WHERE is_linked = 1 ORDER BY name", null, 0, ref errStr);
+        }
+
+        /// <summary>Drops the linked server with its logins; false with errStr set when it cannot.</summary>
+        public bool dropLinkedServer(string serverName, ref string errStr)
+        {
+            return AppGlobal.ExecuteNonQueryFromBaseConnection("EXEC sp_dropserver @server = @server, @droplogins = 'droplogins'",
+                new[] { new SqlParameter("@server", serverName) }, ref errStr) != -1;
+        }
+
+        /// <summary>The tables of the linked server's catalog (TABLE_CAT, TABLE_SCHEM, TABLE_NAME, TABLE_TYPE, REMARKS), or null with errStr set.</summary>
+        public DataTable getLinkedTables(string serverName, ref string errStr)
+        {
+            return new LThreadSafeDBIO(DbConfigHelper.getConnStr(AppGlobal.appDBInfo)).GetDataTableOfQueryFromBaseConnection(
+                "EXEC sp_tables_ex @table_server = @server", new[] { new SqlParameter("@server", serverName) }, 0, ref errStr);
         }
     }
 }

@@ -36,6 +36,8 @@ namespace Microsoft.Office.Interop.Excel
         internal ApplicationClass Application => _application;
 
         public string Name { get; private set; }
+        /// <summary>The file's full path once saved or opened, else the name.</summary>
+        public string FullName => _path ?? Name;
         public Sheets Worksheets { get; }
         public Sheets Sheets => Worksheets;
         public Worksheet ActiveSheet { get; internal set; }

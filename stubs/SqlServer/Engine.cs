@@ -365,6 +365,30 @@ sealed partial class Engine(Databases data, string database, int spid) : IDispos
                 case "sp_addlogin":
                     _data.AddLogin(Values.ToText(Arg("@loginame", 0)), Values.ToText(Arg("@passwd", 1) ?? ""), Values.ToText(Arg("@defdb", 2) ?? "master"));
                     break;
+                case "sp_addlinkedserver":
+                    _data.AddLinkedServer(Text(Arg("@server", 0)), Text(Arg("@srvproduct", 1)), Text(Arg("@provider", 2)), Text(Arg("@datasrc", 3)), Text(Arg("@location", 4)), Text(Arg("@catalog", 6)));
+                    break;
+                case "sp_addlinkedsrvlogin":
+                    if (!_data.OnLinkedServer("UPDATE __servers SET remote_name = @v WHERE name = @n", Text(Arg("@rmtsrvname", 0)), Text(Arg("@rmtuser", 3))))
+                        throw NoServer(Text(Arg("@rmtsrvname", 0)));
+                    break;
+                case "sp_dropserver":
+                    if (!_data.OnLinkedServer("DELETE FROM __servers WHERE name = @n", Text(Arg("@server", 0))))
+                        throw NoServer(Text(Arg("@server", 0)));
+                    break;
+                case "sp_tables_ex":
+                    var server = _data.LinkedServers().FirstOrDefault(s => s[0].Equals(Text(Arg("@table_server", 0)), StringComparison.OrdinalIgnoreCase)) ?? throw NoServer(Text(Arg("@table_server", 0)));
+                    var catalog = _data.Find(Text(Arg("@table_catalog", 3)) ?? server[5] ?? "") ?? throw NoDatabase(server[5]);
+                    var tables = new List<object[]>();
+                    using (var c = _data.Open(catalog))
+                    using (var cmd = c.CreateCommand())
+                    {
+                        cmd.CommandText = "SELECT name, type FROM sqlite_master WHERE type IN ('table', 'view') AND name NOT LIKE 'sqlite%' AND name NOT LIKE '\\_\\_%' ESCAPE '\\' ORDER BY name";
+                        using var r = cmd.ExecuteReader();
+                        while (r.Read()) tables.Add([catalog, "dbo", r.GetString(0), r.GetString(1) == "table" ? "TABLE" : "VIEW", null]);
+                    }
+                    Result([new("TABLE_CAT", SqlType.NVarChar), new("TABLE_SCHEM", SqlType.NVarChar), new("TABLE_NAME", SqlType.NVarChar), new("TABLE_TYPE", SqlType.NVarChar), new("REMARKS", SqlType.NVarChar)], tables);
+                    break;
                 case "sp_tablecollations_100" or "sp_tablecollations_90":
                     var table = Values.ToText(Arg("@object", 0)).Split('.')[^1].Trim('[', ']');
                     var rows = new List<object[]>();
@@ -476,6 +500,10 @@ sealed partial class Engine(Databases data, string database, int spid) : IDispos
         if (set.Add(name)) Scalar($"ATTACH DATABASE {Literal(_data.PathOf(name))} AS {Quote(name)}");
         return Quote(name) + ".";
     }
+
+    static SqlError NoServer(string server) => new(7202, $"Could not find server '{server}' in sys.servers.");
+
+    static string Text(object value) => value == null || value is DBNull ? null : Values.ToText(value);
 
     static SqlError NoDatabase(string db) => new(911, $"Database '{db}' does not exist. Make sure that the name is entered correctly.");
 

@@ -90,5 +90,46 @@ sealed class Databases(string folder)
         return cmd.ExecuteScalar() as string;
     }
 
+    /// <summary>Adds a linked server (sp_addlinkedserver); a linked server reaches the databases of this stand-in, its catalog by default.</summary>
+    public void AddLinkedServer(string name, string product, string provider, string dataSource, string location, string catalog)
+    {
+        using var c = Open("master");
+        using var cmd = c.CreateCommand();
+        cmd.CommandText = "CREATE TABLE IF NOT EXISTS __servers (name nvarchar(128) PRIMARY KEY COLLATE NOCASE, product nvarchar(128), provider nvarchar(128),"
+                          + " data_source nvarchar(4000), location nvarchar(4000), catalog nvarchar(128), remote_name nvarchar(128));"
+                          + "INSERT INTO __servers (name, product, provider, data_source, location, catalog) VALUES (@n, @pr, @pv, @d, @l, @c)";
+        foreach (var (key, value) in new[] { ("@n", name), ("@pr", product), ("@pv", provider), ("@d", dataSource), ("@l", location), ("@c", catalog) })
+            cmd.Parameters.AddWithValue(key, (object)value ?? DBNull.Value);
+        try { cmd.ExecuteNonQuery(); }
+        catch (SqliteException) { throw new SqlError(15028, $"The server '{name}' already exists."); }
+    }
+
+    /// <summary>Runs a statement on master's linked servers with @n the server's name; false when no server has the name.</summary>
+    public bool OnLinkedServer(string sql, string name, string value = null)
+    {
+        using var c = Open("master");
+        using var cmd = c.CreateCommand();
+        cmd.CommandText = "SELECT COUNT(*) FROM sqlite_master WHERE name = '__servers'";
+        if ((long)cmd.ExecuteScalar() == 0) return false;
+        cmd.CommandText = sql;
+        cmd.Parameters.AddWithValue("@n", name);
+        cmd.Parameters.AddWithValue("@v", (object)value ?? DBNull.Value);
+        return cmd.ExecuteNonQuery() > 0;
+    }
+
+    /// <summary>The linked servers: name, product, provider, data source, location, catalog.</summary>
+    public List<string[]> LinkedServers()
+    {
+        var servers = new List<string[]>();
+        using var c = Open("master");
+        using var cmd = c.CreateCommand();
+        cmd.CommandText = "SELECT COUNT(*) FROM sqlite_master WHERE name = '__servers'";
+        if ((long)cmd.ExecuteScalar() == 0) return servers;
+        cmd.CommandText = "SELECT name, product, provider, data_source, location, catalog FROM __servers ORDER BY rowid";
+        using var r = cmd.ExecuteReader();
+        while (r.Read()) servers.Add(Enumerable.Range(0, 6).Select(i => r.IsDBNull(i) ? null : r.GetString(i)).ToArray());
+        return servers;
+    }
+
     static byte[] Hash(string password) => SHA256.HashData(Encoding.Unicode.GetBytes(password));
 }

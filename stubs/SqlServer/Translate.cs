@@ -1,6 +1,6 @@
 // Stand-in for Microsoft SQL Server: rewrites the T-SQL forms the callers send into SQLite:
 // [names], N'', TOP, OFFSET/FETCH, CAST/CONVERT, DATEADD/DATEDIFF, ISNULL, table hints,
-// dbo. and db..object names, sys.databases, dbo.sysobjects and dbo.syscolumns.
+// dbo. and db..object names, sys.databases, sys.servers, dbo.sysobjects and dbo.syscolumns.
 using System.Text;
 
 namespace SqlServerStandIn;
@@ -167,6 +167,9 @@ partial class Engine
             string special = null;
             if (schema?.Equals("sys", StringComparison.OrdinalIgnoreCase) == true && obj.Equals("databases", StringComparison.OrdinalIgnoreCase))
                 special = "(" + string.Join(" UNION ALL ", _data.Names().Select((n, k) => $"SELECT {Literal(n)} COLLATE NOCASE AS name, {k + 1} AS database_id, 'ONLINE' AS state_desc")) + ")";
+            else if (schema?.Equals("sys", StringComparison.OrdinalIgnoreCase) == true && obj.Equals("servers", StringComparison.OrdinalIgnoreCase))
+                special = "(SELECT NULL AS server_id, NULL AS name, NULL AS product, NULL AS provider, NULL AS data_source, NULL AS location, NULL AS catalog, NULL AS is_linked WHERE 0"
+                          + string.Concat(_data.LinkedServers().Select((s, k) => $" UNION ALL SELECT {k + 1}, " + string.Join(", ", s.Select(v => v == null ? "NULL" : Literal(v))) + ", 1")) + ")";
             else if (obj.Equals("sysobjects", StringComparison.OrdinalIgnoreCase))
                 special = $"(SELECT name, rowid AS id, CASE type WHEN 'table' THEN 'U' ELSE 'V' END AS xtype FROM {prefix}sqlite_master WHERE type IN ('table', 'view') AND name NOT LIKE 'sqlite%' AND name <> '__procs'"
                           + $" UNION ALL SELECT name, -rowid, 'P' FROM {prefix}__procs)";
