@@ -50,6 +50,13 @@ dotnet stubs/BridgeService/bin/Debug/net10.0/BridgeService.dll >"$RUN/bridgeserv
 pids+=($!)
 wait_port "$bridge_port" || echo "bridge service stand-in did not start (see $RUN/bridgeservice.log)"
 
+# Tiger ERP pipe stand-in (a server without licence), for the add-in's Tiger login: its pipe is a
+# socket in this run's temporary folder, under the name Mono's add-in asks for (session 0).
+export TMPDIR="$RUN/tmp"
+mkdir -p "$TMPDIR"
+dotnet stubs/TigerPipe/bin/Debug/net10.0/TigerPipe.dll DORLEVEL_EXTEND0 "127.0.0.1,$sql_port" DORLEVEL sa "$sql_password" admin:admin1 >"$RUN/tigerpipe.log" 2>&1 &
+pids+=($!)
+
 # Video service stand-in, for 009's video executers.
 video_port=$(free_port)
 dotnet stubs/VideoService/bin/Debug/net10.0/VideoService.dll "$video_port" >"$RUN/videoservice.log" 2>&1 &

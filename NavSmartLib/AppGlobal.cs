@@ -75,7 +75,7 @@ namespace NavSmartLib
                 connection.Open();
                 baseConnection?.Dispose();
                 baseConnection = connection;
-                baseConnectionString = connection.ConnectionString;
+                baseConnectionString = DbConfigHelper.getConnStr(appDBInfo);
                 var pivot = new SqlConnectionStringBuilder(DbConfigHelper.getConnStr(appDBInfo));
                 if (appDBInfo.PivotUseDifferentUser)
                 {

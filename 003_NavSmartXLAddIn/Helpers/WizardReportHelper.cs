@@ -124,16 +124,25 @@ namespace NavSmartLib.WebReportWizard
             return folders.Succeeded ? new SuccessResult<List<WebFolderMenuItemDto>>(folders.Data.Items) : new ErrorResult<List<WebFolderMenuItemDto>>(folders.Message);
         }
 
-        /// <summary>The web reports the user may see, of every folder.</summary>
+        /// <summary>The web reports the user may see, folder by folder.</summary>
         public Result<List<WebReportBrowserDto>> GetWebReports()
         {
-            var signedIn = signIn();
-            if (!signedIn.Succeeded)
+            var folders = GetFolders();
+            if (!folders.Succeeded)
             {
-                return new ErrorResult<List<WebReportBrowserDto>>(signedIn.Message);
+                return new ErrorResult<List<WebReportBrowserDto>>(folders.Message);
             }
-            var reports = AsyncHelper.RunSync(() => new WebFolderService(_client).GetWebReportsAsync(0));
-            return reports.Succeeded ? new SuccessResult<List<WebReportBrowserDto>>(reports.Data.Reports.Items) : new ErrorResult<List<WebReportBrowserDto>>(reports.Message);
+            var list = new List<WebReportBrowserDto>();
+            foreach (var folder in folders.Data)
+            {
+                var reports = AsyncHelper.RunSync(() => new WebFolderService(_client).GetWebReportsAsync(folder.Id));
+                if (!reports.Succeeded)
+                {
+                    return new ErrorResult<List<WebReportBrowserDto>>(reports.Message);
+                }
+                list.AddRange(reports.Data.Reports.Items);
+            }
+            return new SuccessResult<List<WebReportBrowserDto>>(list);
         }
 
         /// <summary>Publishes the workbook's report in the folder under the name: a web report whose template names the report and its sheet; its id.</summary>
@@ -149,15 +158,26 @@ namespace NavSmartLib.WebReportWizard
                 : (NavObjectTemplateBase)new NavQueryTable { ReportId = item.ReportId };
             template.WorksheetName = item.SheetName;
             template.ReportName = item.ReportName;
-            return AsyncHelper.RunSync(() => _client.PostAsync<int>("api/WebReports",
-                new WebReportDto { FolderId = folderId, Name = name, Template = template.ToJson(), Type = item.ObjectType.ToString() }));
+            // The portal's create command also takes who may see the report (the publisher, when none) and its refresh tasks.
+            // A refusal comes back without an id (its data null).
+            var created = AsyncHelper.RunSync(() => _client.PostAsync<int?>("api/WebReports", new
+            {
+                FolderId = folderId, Name = name, Template = template.ToJson(), Type = item.ObjectType.ToString(),
+                Authorities = new AuthorityItemDto[0], ScheduledTasks = new WebReportTaskRequestDto[0]
+            }));
+            return created.Succeeded ? new SuccessResult<int>(created.Data.Value) : (Result<int>)new ErrorResult<int>(created.Message);
         }
 
         /// <summary>Deletes the web report.</summary>
         public Result<bool> DeleteWebReport(int reportId)
         {
             var signedIn = signIn();
-            return signedIn.Succeeded ? AsyncHelper.RunSync(() => _client.DeleteAsync<bool>($"api/WebReports/{reportId}")) : signedIn;
+            if (!signedIn.Succeeded)
+            {
+                return signedIn;
+            }
+            var deleted = AsyncHelper.RunSync(() => _client.DeleteAsync<bool?>($"api/WebReports/{reportId}"));
+            return deleted.Succeeded ? new SuccessResult<bool>(true) : (Result<bool>)new ErrorResult<bool>(deleted.Message);
         }
 
         public void Dispose()

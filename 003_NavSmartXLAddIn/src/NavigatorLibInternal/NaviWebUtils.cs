@@ -680,7 +680,8 @@ namespace NavigatorLibInternal
                         clientStream.Connect( TorvezaNavigatorConstants.TIME_OUT_DURATION * 1000 );
                         // ReadMode can only be set once the stream is connected, so this must stay
                         // after Connect.
-                        clientStream.ReadMode = PipeTransmissionMode.Message;
+                        // Message mode and draining exist on Windows pipes only (Mono's are sockets).
+                        if (Environment.OSVersion.Platform == PlatformID.Win32NT) clientStream.ReadMode = PipeTransmissionMode.Message;
 
                         // The prefix holds the character count of the XML, not the byte count. The
                         // UTF-16 body is twice as long, so a 100-character request is sent as the
@@ -696,7 +697,7 @@ namespace NavigatorLibInternal
                         clientStream.Flush();
                         // Waits until the server has read the request before reading the reply on
                         // the same duplex pipe.
-                        clientStream.WaitForPipeDrain();
+                        if (Environment.OSVersion.Platform == PlatformID.Win32NT) clientStream.WaitForPipeDrain();
 
                         responseStr = readPipeResponseStr(clientStream);
                         // A response string that is empty because of bad framing makes LoadXml
