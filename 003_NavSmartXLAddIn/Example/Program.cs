@@ -137,6 +137,9 @@ internal static class Program
             }
         }
         Console.WriteLine("  workbooks: " + string.Join(", ", excel.Workbooks.Cast<Workbook>().Select(b => b.Name)));
+        Console.WriteLine("Agent entry points:");
+        Console.WriteLine("  LoginViaAgent(admin) = " + excel.Run("LoginViaAgent", "admin", "admin1", "TRTR", "DORLEVEL"));
+        Console.WriteLine("  RefreshViaAgent(Rapor4242.xlsx) = " + excel.Run("RefreshViaAgent", reportPath));
     }
 
     /// <summary>Photographs each new window of the add-in, presses its buttons and closes it; answers a message box with OK or Yes, a save dialog with a file of the temporary folder.</summary>

@@ -74,8 +74,10 @@ namespace NavSmartLib.LinkedTables
         /// <summary>Drops the linked server with its logins; false with errStr set when it cannot.</summary>
         public bool dropLinkedServer(string serverName, ref string errStr)
         {
-            return AppGlobal.ExecuteNonQueryFromBaseConnection("EXEC sp_dropserver @server = @server, @droplogins = 'droplogins'",
-                new[] { new SqlParameter("@server", serverName) }, ref errStr) != -1;
+            errStr = string.Empty;
+            AppGlobal.ExecuteNonQueryFromBaseConnection("EXEC sp_dropserver @server = @server, @droplogins = 'droplogins'",
+                new[] { new SqlParameter("@server", serverName) }, ref errStr);
+            return string.IsNullOrEmpty(errStr);
         }
 
         /// <summary>The tables of the linked server's catalog (TABLE_CAT, TABLE_SCHEM, TABLE_NAME, TABLE_TYPE, REMARKS), or null with errStr set.</summary>
