@@ -33,7 +33,7 @@ namespace XLAddIn.Tests
         public RibbonCommandTests()
         {
             _xll = XllAddIn.Open(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "NavSmartXLAddIn.dna"), _excel);
-            Assert.StartsWith("TRUE;", (string)_excel.Run("LoginViaAgent", "admin", "admin1", "TRTR", "DORLEVEL"));
+            Assert.StartsWith("TRUE;", FunctionHelperGeneral.LoginViaAgent("admin", "admin1", "TRTR", new object[] { "DORLEVEL" }));
         }
 
         public void Dispose() => _xll.Close();
