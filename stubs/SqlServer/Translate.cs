@@ -172,6 +172,7 @@ partial class Engine
                           + string.Concat(_data.LinkedServers().Select((s, k) => $" UNION ALL SELECT {k + 1}, " + string.Join(", ", s.Select(v => v == null ? "NULL" : Literal(v))) + ", 1")) + ")";
             else if (obj.Equals("sysobjects", StringComparison.OrdinalIgnoreCase))
                 special = $"(SELECT name, rowid AS id, CASE type WHEN 'table' THEN 'U' ELSE 'V' END AS xtype FROM {prefix}sqlite_master WHERE type IN ('table', 'view') AND name NOT LIKE 'sqlite%' AND name <> '__procs'"
+                          + (prefix == "" ? " UNION ALL SELECT name, 1000000 + rowid, 'U' FROM qrtz.sqlite_master WHERE type = 'table' AND name <> '__procs'" : "")
                           + $" UNION ALL SELECT name, -rowid, 'P' FROM {prefix}__procs)";
             else if (obj.Equals("syscolumns", StringComparison.OrdinalIgnoreCase))
                 special = $"(SELECT p.name AS name, m.rowid AS id, xtype_of(p.type) AS xtype, p.cid + 1 AS colid, p.\"notnull\" = 0 AS isnullable"

@@ -126,8 +126,6 @@ namespace XLAddIn.Tests
             json["Port"] = port;
             File.WriteAllText(settings, json.ToString());
             string errStr = string.Empty;
-            // The portal drops a deleted report's snapshot from its snapshot database.
-            AppGlobal.ExecuteNonQueryFromBaseConnection("IF NOT EXISTS (SELECT name FROM sys.databases WHERE name = 'PRINELIN_SNAPSHOTS') CREATE DATABASE PRINELIN_SNAPSHOTS", null, ref errStr);
             int workbookId = new Random().Next(1000, int.MaxValue);
             AppGlobal.ExecuteNonQueryFromBaseConnection("INSERT INTO QDM_XLSMART (WORKBOOKID, REPORTNAME, REPORTTYPE, SHEET) VALUES (@id, @name, 2, N'Sheet1')",
                 new[] { new SqlParameter("@id", workbookId), new SqlParameter("@name", "Pivot " + workbookId) }, ref errStr);
