@@ -159,6 +159,7 @@ namespace XLAddIn.Tests
                 finally
                 {
                     portal.Kill();
+                    portal.WaitForExit();
                     File.Delete(settings);
                 }
             }
