@@ -39,7 +39,7 @@ internal static partial class Program
         string dna = args.Length > 0 ? args[0]
             : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "bin", "Debug", "net48", "NavSmartXLAddIn.dna");
         var typist = new Timer { Interval = 200 };
-        typist.Tick += (s, e) => { AnswerLoginWindow(); Windows.Answer(); };
+        typist.Tick += (s, e) => { AnswerLoginWindow(); Windows.Answer(); AnswerWindows(); };
         typist.Start();
 
         Application excel = new Application();
@@ -70,6 +70,7 @@ internal static partial class Program
         for (int i = 0; i < formulas.Length; i++) Console.WriteLine($"  A{i + 1} {formulas[i]} = {sheet.Range["A" + (i + 1)].Value2}");
 
         Reports(ribbon, excel, book);
+        RunCommands(excel, ribbon);
 
         Console.WriteLine("Logout:");
         Call(ribbon, "showLogout", new RibbonControl("btnLogout"));
