@@ -25,6 +25,8 @@ internal static partial class Program
     };
 
     private static readonly HashSet<Form> Answered = new HashSet<Form>();
+    // The report jobs before the commands answer their own windows (Windows.cs).
+    private static bool _commandsRunning;
     private static int _shots;
 
     /// <summary>
@@ -38,6 +40,7 @@ internal static partial class Program
         // An error of a window's event is printed; the window stays, to be answered and closed.
         System.Windows.Forms.Application.ThreadException += (s, e) => Console.WriteLine($"    raised {e.Exception.GetType().Name}: {e.Exception.Message}");
         Console.WriteLine("Ribbon commands:");
+        _commandsRunning = true;
         Console.WriteLine("  active cell: " + excel.ActiveCell.Formula);
         Call(ribbon, "showFormula", new RibbonControl("btnInsertFunction"));
         while (System.Windows.Forms.Application.OpenForms.Cast<Form>().Any(f => f.Name == "FunctionDialog"))
@@ -71,6 +74,7 @@ internal static partial class Program
     /// <summary>Photographs each new window of the add-in, presses its buttons and closes it; answers a message box with OK or Yes, a save dialog with a file of the temporary folder.</summary>
     private static void AnswerWindows()
     {
+        if (!_commandsRunning) return;
         foreach (Form form in System.Windows.Forms.Application.OpenForms.Cast<Form>().Where(f => f.Visible && !Answered.Contains(f) && f.Name != "NavigatorLogin").ToList())
         {
             Answered.Add(form);

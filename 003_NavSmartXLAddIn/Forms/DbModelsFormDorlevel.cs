@@ -21,8 +21,11 @@ namespace NavSmartLib.Management
             cmbDatabase = BrowserLayout.AddChooser(this, "cmbDatabase", (s, e) =>
             {
                 var db = _databases[cmbDatabase.SelectedIndex];
-                gridControl.DataSource = _helper.getStandardModels(db.DBType, System.Convert.ToInt32(db.DbID), 0, 0, AppGlobal.ErpInfo.isAdminUser)
-                    .Select(m => new { m.nodeTitle, m.nodeType, m.modelPHYSICALNAME }).ToList();
+                // Every firm's and period's models of the database.
+                gridControl.DataSource = (from firm in _helper.getFirms(db) ?? new List<Firm>()
+                                          from period in _helper.getPeriods(db, firm.Nr) ?? new List<Period>()
+                                          from m in _helper.getStandardModels(db.DBType, System.Convert.ToInt32(db.DbID), firm.Nr, period.Nr, AppGlobal.ErpInfo.isAdminUser) ?? new List<StandardModelTreeNodeRec>()
+                                          select new { firm.Name, period.PeriodRangeTxt, m.nodeTitle, m.nodeType, m.modelPHYSICALNAME }).ToList();
             });
             Load += (s, e) =>
             {

@@ -6,11 +6,11 @@ using NavSmartLib.Shared.Enums;
 
 namespace NavSmartLib.LinkedTables
 {
-    /// <summary>The ERP kinds a linked server is made for.</summary>
+    /// <summary>The ERP kinds a linked server and the standard models are made for, by the database type ModelsForm reads them with.</summary>
     public enum ErpTypeOptions
     {
-        ErpType_Logo = ErpType.Logo,
-        ErpType_Dorlevel = ErpType.Dorlevel
+        ErpType_Logo = 12,
+        ErpType_Dorlevel = 32
     }
 
     /// <summary>A linked server's data source.</summary>
