@@ -42,7 +42,7 @@ wait_port "$sql_port" || echo "SQL Server stand-in did not start (see $RUN/sqlse
 # The Navigator database as NavSmartConfig makes it, with the run data (the bridge stand-in's users).
 sqlcmd=(dotnet stubs/SqlCmd/bin/Debug/net10.0/SqlCmd.dll -S "127.0.0.1,$sql_port" -U sa -P "$sql_password")
 { "${sqlcmd[@]}" -Q "CREATE DATABASE DORLEVEL" &&
-  "${sqlcmd[@]}" -d DORLEVEL -i NavSmartLib.Shared/DataAccess/Schema.sql,tests/DataLayer.Tests/run-data.sql; } >"$RUN/sqlcmd.log" 2>&1 ||
+  "${sqlcmd[@]}" -d DORLEVEL -i NavSmartLib.Shared/DataAccess/Schema.sql,tests/DataLayer.Tests/run-data.sql,tests/DataLayer.Tests/run-snapshots.sql; } >"$RUN/sqlcmd.log" 2>&1 ||
   echo "the Navigator database was not made (see $RUN/sqlcmd.log)"
 
 # ERP bridge stand-in, at ErpBridgeServicePort of the settings file.

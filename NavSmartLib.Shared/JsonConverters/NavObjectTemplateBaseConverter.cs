@@ -21,7 +21,7 @@ namespace NavSmartLib.Shared.JsonConverters
             if (reader.TokenType == JsonToken.Null) return null;
 
             var json = JObject.Load(reader);
-            var type = json[nameof(NavObjectTemplateBase.ObjectType)]?.ToObject<NavObjectType>() ?? NavObjectType.Undefined;
+            var type = json.GetValue(nameof(NavObjectTemplateBase.ObjectType), StringComparison.OrdinalIgnoreCase)?.ToObject<NavObjectType>() ?? NavObjectType.Undefined;
             NavObjectTemplateBase template;
             switch (type)
             {
@@ -33,6 +33,7 @@ namespace NavSmartLib.Shared.JsonConverters
                     template = new NavPivotTable();
                     break;
                 case NavObjectType.PivotChart:
+                case NavObjectType.Dashboard:
                     template = new NavPivotChart();
                     break;
                 case NavObjectType.QueryTable:

@@ -15,7 +15,8 @@ namespace TelleRel.Common.Models
         public bool IsTopLevel { get; set; }
         public bool Visible { get; set; } = true;
         public bool Expanded { get; set; }
-        public bool HasNavigation { get; set; }
+        /// <summary>Whether the node leads to a page (a node without one only opens its sub-nodes).</summary>
+        public bool HasNavigation => !string.IsNullOrEmpty(NavigateUrl);
         public List<NavMenuItem> SubNodes { get; set; } = new();
     }
 

@@ -23,13 +23,13 @@ public class NavMenuTelerikBase: FluxorComponent
     {
         SideMenuState.StateChanged += OnSideMenuStateChanged;
         SideMenuFacade.FetchFolders();
-        // Body is copied only here, so later Body values do not change BodyContent.
-        BodyContent = Body;
         await base.OnInitializedAsync();
     }
 
     protected override void OnParametersSet()
     {
+        // The page the layout hands on now, after each navigation.
+        BodyContent = Body;
         // Clears a caught error on every parameter set so the body is rendered again.
         ErrorBoundary?.Recover();
     }

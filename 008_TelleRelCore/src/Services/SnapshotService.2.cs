@@ -259,6 +259,13 @@ namespace TelleRel.Core.Services
                 {
                     var equals = string.Empty;
 
+                    // As in the other copy of this service: a filter with no value (a filter field
+                    // the report offers, not yet used) narrows nothing.
+                    if (string.IsNullOrEmpty(filter.FirstValue))
+                    {
+                        continue;
+                    }
+
                     if (!string.IsNullOrEmpty(builder.ToString()))
                     {
                         builder.Append(" AND ");

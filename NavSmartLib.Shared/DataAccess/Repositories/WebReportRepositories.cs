@@ -9,9 +9,10 @@ namespace NavSmartLib.Shared.DataAccess.Repositories
 {
     public class WebReportRepository : RepositoryBase, IWebReportRepository
     {
-        // A report of the folder is authorized through a right detail on it under the right of the
-        // user or of one of its groups; members of an admin group see every report.
-        private const string AuthorizedByUser = @"SELECT r.* FROM QDMWebReport r WHERE r.FolderId = @FolderId AND (
+        // A report of the folder (folder 0: of every folder) is authorized through a right detail on
+        // it under the right of the user or of one of its groups; members of an admin group see
+        // every report.
+        private const string AuthorizedByUser = @"SELECT r.* FROM QDMWebReport r WHERE (@FolderId = 0 OR r.FolderId = @FolderId) AND (
     EXISTS (SELECT 1 FROM NavigatorUserGroupMember m JOIN NavigatorUserGroup g ON g.Id = m.GroupId WHERE m.UserId = @UserId AND g.IsAdmin = 1)
     OR EXISTS (SELECT 1 FROM NSRightDetail d JOIN NSRight n ON n.Id = d.RightId
         WHERE d.ObjectRef = r.Id AND d.RightType = @RightType AND (
@@ -19,7 +20,7 @@ namespace NavSmartLib.Shared.DataAccess.Repositories
             OR (n.LRTYP = @GroupType AND n.GroupId IN (SELECT GroupId FROM NavigatorUserGroupMember WHERE UserId = @UserId)))))
 ORDER BY r.Id";
 
-        private const string AuthorizedByGroups = @"SELECT r.* FROM QDMWebReport r WHERE r.FolderId = @FolderId AND (
+        private const string AuthorizedByGroups = @"SELECT r.* FROM QDMWebReport r WHERE (@FolderId = 0 OR r.FolderId = @FolderId) AND (
     EXISTS (SELECT 1 FROM NavigatorUserGroup WHERE Id IN @GroupIds AND IsAdmin = 1)
     OR EXISTS (SELECT 1 FROM NSRightDetail d JOIN NSRight n ON n.Id = d.RightId
         WHERE d.ObjectRef = r.Id AND d.RightType = @RightType AND n.LRTYP = @GroupType AND n.GroupId IN @GroupIds))

@@ -16,7 +16,7 @@ namespace TelleRel.Shared.Components.Popups
         protected override void BuildRenderTree(RenderTreeBuilder builder)
         {
             builder.OpenElement(0, "div");
-            builder.AddAttribute(1, "class", "d-flex justify-content-between align-items-center");
+            builder.AddAttribute(1, "class", "d-flex justify-content-between align-items-center w-100");
             builder.OpenElement(2, "b");
             builder.AddContent(3, Text);
             builder.CloseElement();

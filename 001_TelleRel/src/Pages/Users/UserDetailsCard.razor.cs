@@ -89,7 +89,7 @@ namespace TelleRel.Pages.Users
             ModalState.StateChanged += OnModalStateChanged;
 
             Dispatcher.Dispatch(new FetchUserDetailsAction() { UserId = UserId });
-            Dispatcher.Dispatch(new FetchAuthorizedReportsAction());
+            Dispatcher.Dispatch(new FetchAuthorizedReportsAction { UserId = UserId });
             Dispatcher.Dispatch(new FetchFavoriteReportsAction());
 
             await base.OnParametersSetAsync();

@@ -157,8 +157,9 @@ public class ReportBase : AuthorizedPageBase
     private bool firstInitialized;
 
     /// <summary>
-    /// Table and List get the DataGrid, fed through the CustomData callback instead of DataSource.
-    /// Pivot and chart components get DataSource.
+    /// Table, List and QueryTable get the DataGrid, fed through the CustomData callback instead of
+    /// DataSource. Pivot and chart components get DataSource; a dashboard shows its pivot with its
+    /// chart.
     /// </summary>
     protected RenderFragment RenderReportComponent(NavObjectTemplateBase template, PaginatedList<System.Dynamic.ExpandoObject> dataSource, Func<DataSourceLoadOptionsBase, CancellationToken, Task<LoadResult>> CustomData) => builder =>
     {
@@ -175,6 +176,7 @@ public class ReportBase : AuthorizedPageBase
         {
             case NavObjectType.Table:
             case NavObjectType.List:
+            case NavObjectType.QueryTable:
                 componentType = typeof(Shared.Components.Grids.DataGrid);
                 attributes.Remove("DataSource");
                 attributes.Add("CustomData", CustomData);
@@ -185,6 +187,7 @@ public class ReportBase : AuthorizedPageBase
                 componentType = typeof(Shared.Components.Grids.PivotGrid);
                 break;
             case NavObjectType.PivotChart:
+            case NavObjectType.Dashboard:
                 componentType = typeof(Shared.Components.Grids.PivotChart);
                 break;
             case NavObjectType.Chart:

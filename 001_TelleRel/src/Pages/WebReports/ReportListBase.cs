@@ -1,6 +1,5 @@
 using Fluxor;
 using Microsoft.AspNetCore.Components;
-using Microsoft.AspNetCore.Components.Routing;
 using NavSmartLib.Shared.Enums;
 using NavSmartLib.Shared.Extensions;
 using NavSmartLib.Shared.Localization;
@@ -52,8 +51,20 @@ public class ReportListBase : AuthorizedPageBase
         await base.OnInitializedAsync();
         WebReportState.StateChanged += OnWebReportStateChanged;
         ModalState.StateChanged += OnModalStateChanged;
-        NavigationManager.LocationChanged += OnLocationChanged;
-        
+    }
+
+    /// <summary>
+    /// The page stays when the link of another folder is followed and only its route values
+    /// change; "/reports" gives none, which is folder 0: every folder.
+    /// </summary>
+    public override Task SetParametersAsync(ParameterView parameters)
+    {
+        FolderId = 0;
+        return base.SetParametersAsync(parameters);
+    }
+
+    protected override void OnParametersSet()
+    {
         WebReportFacade.FetchReportInfoList(FolderId);
     }
 
@@ -65,14 +76,6 @@ public class ReportListBase : AuthorizedPageBase
         StateHasChanged();
     }
     
-    private void OnLocationChanged(object? sender, LocationChangedEventArgs e)
-    {
-        // Navigating to a report, a URL containing "view", skips the reload; any other location
-        // change reloads the folder list.
-        if (e.Location.Contains("view")) return;
-        WebReportFacade.FetchReportInfoList(FolderId);
-    }
-
     private void OnWebReportStateChanged(object? sender, EventArgs args)
     {
         var state = WebReportState.Value;
@@ -90,7 +93,6 @@ public class ReportListBase : AuthorizedPageBase
         base.Dispose(disposing);
         WebReportState.StateChanged -= OnWebReportStateChanged;
         ModalState.StateChanged -= OnModalStateChanged;
-        NavigationManager.LocationChanged -= OnLocationChanged;
     }
 
     protected void HandleInfoButtonClick(WebReportBrowserDto report)

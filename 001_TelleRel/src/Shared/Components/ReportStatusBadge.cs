@@ -19,11 +19,13 @@ namespace TelleRel.Shared.Components
         protected string CssClass { get; set; }
 
         /// <summary>
-        /// Classes are set only at initialisation, so a later change of Status keeps the old
-        /// colour. A status matching none of these gets no badge class.
+        /// Classes follow each Status handed in (a grid hands a kept badge the status of another
+        /// row). A status matching none of these gets no badge class.
         /// </summary>
-        protected override void OnInitialized()
+        protected override void OnParametersSet()
         {
+            CssClass = null;
+            Tooltip = null;
             if (Status == _localizer["Report.DataStatus.Updated"])
             {
                 CssClass = "badge badge-success";
@@ -43,7 +45,7 @@ namespace TelleRel.Shared.Components
                 Tooltip = _localizer["Report.DataStatus.NotCreatedTooltip"];
             }
 
-            base.OnInitialized();
+            base.OnParametersSet();
         }
 
         protected override void BuildRenderTree(RenderTreeBuilder __builder)

@@ -137,6 +137,8 @@ namespace TelleRel.Shared.Layouts
             ImageDataUri = UserState.Value.User?.Photo == null
                 ? "/img/default_avatar.png"
                 : "data:image/jpeg;base64," + Convert.ToBase64String(UserState.Value.User?.Photo);
+            // The frame re-rendered for this change before these fields were set.
+            StateHasChanged();
         }
     }
 }

@@ -69,15 +69,16 @@ namespace NavSmartLib.Shared.Models.DTOs.WebReports
     }
 
     /// <summary>
-    /// A filter on a report's data: OperandName is a FilterOperandType name, SecondValue the upper
-    /// bound of a range, FirstValue a comma list for IN. FilterValues are the values to choose from.
+    /// A filter on a report's data: OperandName is a FilterOperandType name (CLEAR: a filter field
+    /// offered, not applied), SecondValue the upper bound of a range, FirstValue a comma list for
+    /// IN. FilterValues are the values to choose from.
     /// </summary>
     public class WebReportFilterDto
     {
         public string FieldName { get; set; }
         public string Caption { get; set; }
         public string FieldType { get; set; }
-        public string OperandName { get; set; }
+        public string OperandName { get; set; } = nameof(FilterOperandType.CLEAR);
         public string FirstValue { get; set; }
         public string SecondValue { get; set; }
         public WebReportFilterType Type { get; set; }
@@ -90,13 +91,32 @@ namespace NavSmartLib.Shared.Models.DTOs.WebReports
         public string Value { get; set; }
     }
 
-    /// <summary>A column of a report's stored data; FieldXType is SQL Server's type number of the column.</summary>
+    /// <summary>
+    /// A column of a report's stored data; FieldXType is SQL Server's type number of the column,
+    /// FieldType the .NET type name of its values (as in the snapshot service's table of types).
+    /// </summary>
     public class WebReportFieldsDto
     {
         public string FieldName { get; set; }
         public string Caption { get; set; }
-        public string FieldType { get; set; }
         public int FieldXType { get; set; }
+
+        public string FieldType => (FieldXType switch
+        {
+            104 => typeof(bool),
+            48 => typeof(byte),
+            52 => typeof(short),
+            56 => typeof(int),
+            127 => typeof(long),
+            62 => typeof(double),
+            106 => typeof(decimal),
+            61 => typeof(DateTime),
+            43 => typeof(DateTimeOffset),
+            41 => typeof(TimeSpan),
+            36 => typeof(Guid),
+            165 => typeof(byte[]),
+            _ => typeof(string)
+        }).FullName;
     }
 
     public class ColumnOrderByDto

@@ -25,7 +25,7 @@ public class FetchAuthorizedReportsEffect : Effect<FetchAuthorizedReportsAction>
         {
             // Unlike the favorites query, this passes no filter, so the result is the unfiltered
             // list the service returns.
-            var result = await _folderService.GetWebReportsAsync(0, null, null, null);
+            var result = await _folderService.GetWebReportsAsync(0, null, action.UserId, null);
             if (!result.Succeeded)
                 throw new AppException(result.Message);
 

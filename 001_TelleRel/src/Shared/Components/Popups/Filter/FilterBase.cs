@@ -671,7 +671,8 @@ namespace TelleRel.Shared.Components.Popups.Filter
             {
                 filterTypes.Add(GetFilterStringByFilter(filter));
             }
-            var result = filterTypes.ToList();
+            // Each text once: the enum names most operators several ways.
+            var result = filterTypes.Distinct().ToList();
             return result;
         }
 
