@@ -12,7 +12,8 @@ namespace TelleRel.Tests;
 /// The portal as Program starts it, over the settings file of test.sh (NAVSMART_CONFIG: the SQL
 /// Server stand-in with the Navigator database and its run data, and the bridge stand-in).
 /// </summary>
-public class PortalTests : IClassFixture<WebApplicationFactory<Program>>
+[Collection(nameof(Portal))]
+public class PortalTests
 {
     private readonly WebApplicationFactory<Program> _factory;
 
