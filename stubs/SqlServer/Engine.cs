@@ -1,5 +1,5 @@
 // Stand-in for Microsoft SQL Server: runs the statements of one session on SQLite - batches,
-// sp_executesql and stored procedures, variables, IF/BEGIN/END, transactions and bulk loads -
+// sp_executesql and stored procedures, variables, IF/BEGIN/END, SELECT INTO, transactions and bulk loads -
 // and writes their results as TDS tokens.
 using System.Data;
 using Microsoft.Data.Sqlite;
@@ -16,7 +16,7 @@ sealed partial class Engine(Databases data, string database, int spid) : IDispos
     readonly Dictionary<SqliteConnection, HashSet<string>> _attached = [];
     readonly Dictionary<string, Dictionary<string, string>> _declared = new(StringComparer.OrdinalIgnoreCase);
     string _db = database, _text, _bulkTarget;
-    bool _tran, _noCount, _fmtOnly;
+    bool _tran, _locked, _noCount, _fmtOnly;
     long _rowCount, _tranId;
     int _procDepth;
     public Tokens Out;
@@ -27,7 +27,7 @@ sealed partial class Engine(Databases data, string database, int spid) : IDispos
     public void Reset()
     {
         Dispose();
-        (_db, _tran, _noCount, _fmtOnly, _bulkTarget) = (_loginDb, false, false, false, null);
+        (_db, _tran, _locked, _noCount, _fmtOnly, _bulkTarget) = (_loginDb, false, false, false, false, null);
     }
 
     public void Dispose()
@@ -66,7 +66,11 @@ sealed partial class Engine(Databases data, string database, int spid) : IDispos
             case If f when Truth(f.Cond, v): Run(f.Then, v); break;
             case If f: if (f.Else != null) Run(f.Else, v); break;
             case Plain p:
-                try { Statement(p.Toks, v); }
+                try
+                {
+                    if (_tran && !_locked && !p.Toks[0].Is("COMMIT") && !p.Toks[0].Is("ROLLBACK")) Lock(p.Toks);
+                    Statement(p.Toks, v);
+                }
                 catch (SqliteException e) { throw Map(e); }
                 break;
         }
@@ -78,6 +82,7 @@ sealed partial class Engine(Databases data, string database, int spid) : IDispos
         var second = t.Count > 1 ? t[1] : h;
         switch (h.U)
         {
+            case "SELECT" when t.FindIndex(x => x.Is("INTO")) is var into and > 0: SelectInto(t, into, v); break;
             case "SELECT" or "WITH": Select(t, v); break;
             case "INSERT" when second.Is("BULK"):
                 var names = t.Skip(2).TakeWhile(x => x.IsName || x.K == TK.Dot).ToList();
@@ -95,13 +100,13 @@ sealed partial class Engine(Databases data, string database, int spid) : IDispos
                 break;
             case "CREATE" or "ALTER" when second.Is("PROC") || second.Is("PROCEDURE"): CreateProc(t); break;
             case "CREATE" or "ALTER" when second.Is("FUNCTION"): CreateFunction(t); break;
-            case "CREATE" when second.Is("TABLE"): Ddl(TableDefinition(t), v); break;
+            case "CREATE" when second.Is("TABLE"): Ddl(TableDefinition(JobStore(t)), v); break;
             case "DROP" when second.Is("PROC") || second.Is("PROCEDURE"):
                 Scalar($"DELETE FROM __procs WHERE name = {Literal(t[^1].Text)}");
                 Done(0, 0, false);
                 break;
             case "DROP" when second.Is("FUNCTION"): Ddl([h, new(TK.Word, "VIEW", 0, 0), .. t.Skip(2)], v); break;
-            case "CREATE" or "DROP" or "ALTER": Ddl(t, v); break;
+            case "CREATE" or "DROP" or "ALTER": Ddl(JobStore(t), v); break;
             case "DECLARE":
                 foreach (var d in TSql.SplitCommas(t.GetRange(1, t.Count - 1)))
                 {
@@ -274,7 +279,7 @@ sealed partial class Engine(Databases data, string database, int spid) : IDispos
         var defs = TSql.SplitCommas(t.GetRange(open + 1, close - open - 1));
         var identity = defs.Any(d => d.Any(x => x.Is("IDENTITY")));
         var result = t.Take(open + 1).ToList();
-        if (t[2].Text.StartsWith('#')) result.Insert(1, new(TK.Word, "TEMP", 0, 0));
+        if (IsTemp(t[2])) result.Insert(1, new(TK.Word, "TEMP", 0, 0));
         foreach (var d in defs)
         {
             if (identity && (d[0].Is("PRIMARY") || d[0].Is("CONSTRAINT") && d.Any(x => x.Is("PRIMARY")))) continue;
@@ -292,6 +297,14 @@ sealed partial class Engine(Databases data, string database, int spid) : IDispos
         result.AddRange(t.Skip(close));
         return result;
     }
+
+    /// <summary>A #temporary table is the session's own; a ##global one every session sees, as an ordinary table of the database.</summary>
+    static bool IsTemp(Tok name) => name.Text.StartsWith('#') && !name.Text.StartsWith("##");
+
+    /// <summary>SELECT ... INTO table ...: the table is made from the result (SQLite's CREATE TABLE AS).</summary>
+    void SelectInto(List<Tok> t, int into, Dictionary<string, (object Value, string Type)> v) =>
+        Ddl([new(TK.Word, "CREATE", 0, 0), .. IsTemp(t[into + 1]) ? [new(TK.Word, "TEMP", 0, 0)] : new List<Tok>(), new(TK.Word, "TABLE", 0, 0), t[into + 1],
+            new(TK.Word, "AS", 0, 0), .. t.Take(into), .. t.Skip(into + 2)], v);
 
     /// <summary>CREATE PROCEDURE name [@p type [= default] [OUTPUT], ...] AS body: kept as text in __procs.</summary>
     void CreateProc(List<Tok> t)
@@ -365,6 +378,30 @@ sealed partial class Engine(Databases data, string database, int spid) : IDispos
                 case "sp_addlogin":
                     _data.AddLogin(Values.ToText(Arg("@loginame", 0)), Values.ToText(Arg("@passwd", 1) ?? ""), Values.ToText(Arg("@defdb", 2) ?? "master"));
                     break;
+                case "sp_addlinkedserver":
+                    _data.AddLinkedServer(Text(Arg("@server", 0)), Text(Arg("@srvproduct", 1)), Text(Arg("@provider", 2)), Text(Arg("@datasrc", 3)), Text(Arg("@location", 4)), Text(Arg("@catalog", 6)));
+                    break;
+                case "sp_addlinkedsrvlogin":
+                    if (!_data.OnLinkedServer("UPDATE __servers SET remote_name = @v WHERE name = @n", Text(Arg("@rmtsrvname", 0)), Text(Arg("@rmtuser", 3))))
+                        throw NoServer(Text(Arg("@rmtsrvname", 0)));
+                    break;
+                case "sp_dropserver":
+                    if (!_data.OnLinkedServer("DELETE FROM __servers WHERE name = @n", Text(Arg("@server", 0))))
+                        throw NoServer(Text(Arg("@server", 0)));
+                    break;
+                case "sp_tables_ex":
+                    var server = _data.LinkedServers().FirstOrDefault(s => s[0].Equals(Text(Arg("@table_server", 0)), StringComparison.OrdinalIgnoreCase)) ?? throw NoServer(Text(Arg("@table_server", 0)));
+                    var catalog = _data.Find(Text(Arg("@table_catalog", 3)) ?? server[5] ?? "") ?? throw NoDatabase(server[5]);
+                    var tables = new List<object[]>();
+                    using (var c = _data.Open(catalog))
+                    using (var cmd = c.CreateCommand())
+                    {
+                        cmd.CommandText = "SELECT name, type FROM sqlite_master WHERE type IN ('table', 'view') AND name NOT LIKE 'sqlite%' AND name NOT LIKE '\\_\\_%' ESCAPE '\\' ORDER BY name";
+                        using var r = cmd.ExecuteReader();
+                        while (r.Read()) tables.Add([catalog, "dbo", r.GetString(0), r.GetString(1) == "table" ? "TABLE" : "VIEW", null]);
+                    }
+                    Result([new("TABLE_CAT", SqlType.NVarChar), new("TABLE_SCHEM", SqlType.NVarChar), new("TABLE_NAME", SqlType.NVarChar), new("TABLE_TYPE", SqlType.NVarChar), new("REMARKS", SqlType.NVarChar)], tables);
+                    break;
                 case "sp_tablecollations_100" or "sp_tablecollations_90":
                     var table = Values.ToText(Arg("@object", 0)).Split('.')[^1].Trim('[', ']');
                     var rows = new List<object[]>();
@@ -416,18 +453,18 @@ sealed partial class Engine(Databases data, string database, int spid) : IDispos
         RunText(body, scope);
     }
 
+    /// <summary>SQLite's transaction begins with the transaction's first statement (see Lock).</summary>
     public void BeginTran()
     {
         if (_tran) return;
-        Scalar("BEGIN IMMEDIATE");
-        _tran = true;
+        (_tran, _locked) = (true, false);
         Out.EnvChange(8, BitConverter.GetBytes(++_tranId), []);
     }
 
     public void Commit()
     {
         if (!_tran) throw new SqlError(3902, "The COMMIT TRANSACTION request has no corresponding BEGIN TRANSACTION.");
-        Scalar("COMMIT");
+        if (_locked) Scalar("COMMIT");
         _tran = false;
         Out.EnvChange(9, [], BitConverter.GetBytes(_tranId));
     }
@@ -435,9 +472,33 @@ sealed partial class Engine(Databases data, string database, int spid) : IDispos
     public void Rollback()
     {
         if (!_tran) throw new SqlError(3903, "The ROLLBACK TRANSACTION request has no corresponding BEGIN TRANSACTION.");
-        Scalar("ROLLBACK");
+        if (_locked) Scalar("ROLLBACK");
         _tran = false;
         Out.EnvChange(10, [], BitConverter.GetBytes(_tranId));
+    }
+
+    /// <summary>
+    /// SQLite locks a whole file where SQL Server locks rows, and the portal calls the scheduler while
+    /// its own transaction is open; so Quartz's job store (the *QRTZ_* tables) is a file of its own
+    /// (Databases.Open), and a transaction takes the write lock of one file at its first statement,
+    /// as BEGIN IMMEDIATE would: the job store's when that statement names a Quartz table, else the
+    /// database's. Writes to the other file wait for its lock when they come.
+    /// </summary>
+    void Lock(List<Tok> t)
+    {
+        _locked = true;
+        Scalar("BEGIN");
+        Scalar($"DELETE FROM {(t.Any(IsJobStore) ? "qrtz" : "main")}.__procs WHERE 0");
+    }
+
+    static bool IsJobStore(Tok x) => x.IsName && x.Text.Contains("QRTZ_", StringComparison.OrdinalIgnoreCase);
+
+    /// <summary>CREATE TABLE or INDEX of a Quartz job-store object makes it in the job store's file.</summary>
+    static List<Tok> JobStore(List<Tok> t)
+    {
+        var k = t.FindIndex(x => x.Is("TABLE") || x.Is("INDEX")) + 1;
+        return t[0].Is("CREATE") && k > 0 && k + 1 < t.Count && IsJobStore(t[k]) && t[k + 1].K != TK.Dot
+            ? [.. t.Take(k), new(TK.Word, "qrtz", 0, 0), new(TK.Dot, ".", 0, 0), .. t.Skip(k)] : t;
     }
 
     /// <summary>The rows of a bulk load into the table the preceding INSERT BULK named.</summary>
@@ -476,6 +537,10 @@ sealed partial class Engine(Databases data, string database, int spid) : IDispos
         if (set.Add(name)) Scalar($"ATTACH DATABASE {Literal(_data.PathOf(name))} AS {Quote(name)}");
         return Quote(name) + ".";
     }
+
+    static SqlError NoServer(string server) => new(7202, $"Could not find server '{server}' in sys.servers.");
+
+    static string Text(object value) => value == null || value is DBNull ? null : Values.ToText(value);
 
     static SqlError NoDatabase(string db) => new(911, $"Database '{db}' does not exist. Make sure that the name is entered correctly.");
 
