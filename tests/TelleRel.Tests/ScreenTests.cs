@@ -142,13 +142,13 @@ public class ScreenTests
         var report = screens.Render<Report>(p => p.Add(c => c.ReportId, 1));
         Shows(report, "Müşteri 1<");
 
-        Button(report, "›").Click();
+        await report.InvokeAsync(() => Button(report, "›").Click());
         Shows(report, "Müşteri 51<");
 
-        report.FindAll("thead a").First(a => a.TextContent.Contains("Cari Adı")).Click();
+        await report.InvokeAsync(() => report.FindAll("thead a").First(a => a.TextContent.Contains("Cari Adı")).Click());
         report.WaitForAssertion(() => Assert.Contains("Müşteri 10", report.FindAll(".card-body tbody tr")[1].TextContent), TimeSpan.FromSeconds(20));
 
-        report.WaitForAssertion(() => report.FindAll("thead input")[1].Change("Müşteri 5"), TimeSpan.FromSeconds(20));
+        await report.InvokeAsync(() => report.FindAll("thead input")[1].Change("Müşteri 5"));
         report.WaitForAssertion(() => Assert.Equal(11, Rows(report)), TimeSpan.FromSeconds(20));
     }
 
@@ -159,18 +159,19 @@ public class ScreenTests
         var report = screens.Render<Report>(p => p.Add(c => c.ReportId, 1));
         Shows(report, "Müşteri 1<");
 
-        Button(report, null, "le-filter").Click();
+        await report.InvokeAsync(() => Button(report, null, "le-filter").Click());
         Shows(report, "Filtreyi İptal Et");
-        Button(report, "Filtreyi İptal Et").Click();
+        await report.InvokeAsync(() => Button(report, "Filtreyi İptal Et").Click());
         Assert.Empty(report.FindAll(".nav-popup-filter"));
 
-        Button(report, null, "le-filter").Click();
-        report.WaitForAssertion(() => report.FindAll(".filterGrid tbody tr")[1].QuerySelector("button").Click(), TimeSpan.FromSeconds(20));
+        await report.InvokeAsync(() => Button(report, null, "le-filter").Click());
+        report.WaitForAssertion(() => Assert.True(report.FindAll(".filterGrid tbody tr").Count > 1), TimeSpan.FromSeconds(20));
+        await report.InvokeAsync(() => report.FindAll(".filterGrid tbody tr")[1].QuerySelector("button").Click());
         AngleSharp.Dom.IElement Select(int i) => report.FindAll(".filterGrid tbody tr")[1].QuerySelectorAll("select")[i];
-        Select(0).Change(Select(0).QuerySelectorAll("option").First(o => o.TextContent == "=").GetAttribute("value"));
-        Select(1).Change(Select(1).QuerySelectorAll("option").First(o => o.TextContent == "Müşteri 5").GetAttribute("value"));
-        report.FindAll(".filterGrid tbody tr")[1].QuerySelector("button").Click();
-        Button(report, "Filtreyi Uygula").Click();
+        await report.InvokeAsync(() => Select(0).Change(Select(0).QuerySelectorAll("option").First(o => o.TextContent == "=").GetAttribute("value")));
+        await report.InvokeAsync(() => Select(1).Change(Select(1).QuerySelectorAll("option").First(o => o.TextContent == "Müşteri 5").GetAttribute("value")));
+        await report.InvokeAsync(() => report.FindAll(".filterGrid tbody tr")[1].QuerySelector("button").Click());
+        await report.InvokeAsync(() => Button(report, "Filtreyi Uygula").Click());
 
         report.WaitForAssertion(() => Assert.Equal(1, Rows(report)), TimeSpan.FromSeconds(20));
         Assert.Contains("Müşteri 5<", report.Markup);
@@ -186,9 +187,12 @@ public class ScreenTests
         var shown = Count();
         AngleSharp.Dom.IElement Star() => home.FindAll("tr").Last(r => r.TextContent.Contains("Kasa Özeti")).QuerySelector("button");
 
-        Star().Click();
+        // Found and clicked in one renderer turn: the home page re-renders as its lists arrive.
+        await home.InvokeAsync(() => Star().Click());
         home.WaitForAssertion(() => Assert.Equal(shown + 1, Count()), TimeSpan.FromSeconds(20));
-        Star().Click();
+        // The star's list is reloaded apart from the favourites: the second click must see it starred.
+        home.WaitForAssertion(() => Assert.Contains("oi-star", Star().OuterHtml), TimeSpan.FromSeconds(20));
+        await home.InvokeAsync(() => Star().Click());
         home.WaitForAssertion(() => Assert.Equal(shown, Count()), TimeSpan.FromSeconds(20));
     }
 
@@ -199,12 +203,12 @@ public class ScreenTests
         screens.JSInterop.Setup<string>("navigatorInterop.getBrowserLanguage").SetResult("tr");
         var login = screens.Render<Login>();
 
-        Button(login, "Giriş Yap").Click();
+        await login.InvokeAsync(() => Button(login, "Giriş Yap").Click());
         Shows(login, "Kullanıcı adını girin.");
 
-        login.FindAll("input")[0].Change("admin");
-        login.FindAll("input")[1].Change("wrong");
-        Button(login, "Giriş Yap").Click();
+        await login.InvokeAsync(() => login.FindAll("input")[0].Change("admin"));
+        await login.InvokeAsync(() => login.FindAll("input")[1].Change("wrong"));
+        await login.InvokeAsync(() => Button(login, "Giriş Yap").Click());
         Shows(login, "Kullanıcı adı veya şifre hatalı.");
     }
 
@@ -218,8 +222,8 @@ public class ScreenTests
         var layout = screens.Render<MainLayout>(p => p.Add(l => l.Body, "<p>sayfa</p>"));
         Shows(layout, "Favoriler");
 
-        layout.Find(".btn-group button").Click();
-        layout.FindAll("a").First(a => a.TextContent == "Çıkış Yap").Click();
+        await layout.InvokeAsync(() => layout.Find(".btn-group button").Click());
+        await layout.InvokeAsync(() => layout.FindAll("a").First(a => a.TextContent == "Çıkış Yap").Click());
         await WaitFor(() => Refused(screens));
 
         await using var again = await Screens("ayse");
@@ -248,8 +252,8 @@ public class ScreenTests
 
         var popup = screens.Render<UserProfileModal>(p => p.Add(m => m.PopupVisible, true));
         Shows(popup, "data:image/jpeg;base64,AQID");
-        Button(popup, "Fotoğrafı Kaldır").Click();
-        Button(popup, "Kaydet").Click();
+        await popup.InvokeAsync(() => Button(popup, "Fotoğrafı Kaldır").Click());
+        await popup.InvokeAsync(() => Button(popup, "Kaydet").Click());
 
         await WaitFor(() => user.Value.User.Photo == null);
         Assert.Null((await screens.Services.GetRequiredService<INavClient>().GetAsync<UserDto>("api/Users/ByUsername/ayse")).Data.Photo);
