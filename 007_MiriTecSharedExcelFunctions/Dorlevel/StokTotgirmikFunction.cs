@@ -1,65 +1,20 @@
-using DevExpress.Spreadsheet.Functions;
 using NavSmartLib.Shared.HttpClients;
-using System.Collections.Generic;
 
 namespace MiriTec.Shared.ExcelFunctions.Dorlevel
 {
     /// <summary>
-    /// Spreadsheet formula STOK_TOTGIRMIK, which sends its 17 arguments to the bridge
-    /// "Nsttot" call with selector 1; a fixed 0 follows the unit and an empty price kind
-    /// precedes the company.
+    /// Spreadsheet formula STOK_TOTGIRMIK, which sends the arguments of STOK_TOTCIKMIK to
+    /// the bridge "Nsttot" call with selector 1.
     /// </summary>
-    public class StokTotgirmikFunction : FunctionBase
+    public class StokTotgirmikFunction : StokTotcikmikFunction
     {
         public override string FunctionName => "STOK_TOTGIRMIK";
 
-        public override ParameterInfo[] FunctionParameters =>
-            new ParameterInfo[]
-            {
-                new ParameterInfo(ParameterType.Variant, 0),
-                new ParameterInfo(ParameterType.Variant, 0),
-                new ParameterInfo(ParameterType.Variant, 0),
-                new ParameterInfo(ParameterType.Variant, 0),
-                new ParameterInfo(ParameterType.Variant, 0),
-                new ParameterInfo(ParameterType.Variant, 0),
-                new ParameterInfo(ParameterType.Variant, 0),
-                new ParameterInfo(ParameterType.Variant, 0),
-                new ParameterInfo(ParameterType.Variant, 0),
-                new ParameterInfo(ParameterType.Variant, 0),
-                new ParameterInfo(ParameterType.Variant, 0),
-                new ParameterInfo(ParameterType.Variant, 0),
-                new ParameterInfo(ParameterType.Variant, 0),
-                new ParameterInfo(ParameterType.Variant, 0),
-                new ParameterInfo(ParameterType.Variant, 0),
-                new ParameterInfo(ParameterType.Variant, 0),
-                new ParameterInfo(ParameterType.Variant, 0)
-            };
+        protected override int Selector => 1;
 
         public StokTotgirmikFunction(IBridgeServiceClient bridgeServiceClient, string sessionId, string instanceName)
             : base(bridgeServiceClient, sessionId, instanceName)
         {
-        }
-
-        public override ParameterValue EvaluateFunction(IList<ParameterValue> parameters, EvaluationContext context)
-        {
-            var stkodbas = GetParameterValue(parameters[0]);
-            var stkodson = GetParameterValue(parameters[1]);
-            var grupkodu = GetParameterValue(parameters[2]);
-            var kod1 = GetParameterValue(parameters[3]);
-            var kod2 = GetParameterValue(parameters[4]);
-            var kod3 = GetParameterValue(parameters[5]);
-            var kod4 = GetParameterValue(parameters[6]);
-            var kod5 = GetParameterValue(parameters[7]);
-            var tarihbas = GetParameterValue(parameters[8]);
-            var tarihson = GetParameterValue(parameters[9]);
-            var sube = GetParameterValue(parameters[10]);
-            var olcu = GetIntParameterValue(parameters[11]);
-            var tipbas = GetParameterValue(parameters[12]);
-            var tipson = GetParameterValue(parameters[13]);
-            var depokodu = GetIntParameterValue(parameters[14]);
-            var prokodu = GetIntParameterValue(parameters[15]);
-            var sirket = GetParameterValue(parameters[16]);
-            return GetFormulaResult("Nsttot", 1, stkodbas, stkodson, grupkodu, kod1, kod2, kod3, kod4, kod5, tarihbas, tarihson, sube, olcu, 0, tipbas, tipson, depokodu, prokodu, "", sirket);
         }
     }
 }

@@ -34,6 +34,11 @@ namespace MiriTec.Shared.ExcelFunctions.Dorlevel
                 new ParameterInfo(ParameterType.Variant, 0)
             };      
 
+        /// <summary>
+        /// The selector of the "Nsttot" call: 3 for issues, 1 for receipts (STOK_TOTGIRMIK).
+        /// </summary>
+        protected virtual int Selector => 3;
+
         public StokTotcikmikFunction(IBridgeServiceClient bridgeServiceClient, string sessionId, string instanceName)
             : base(bridgeServiceClient, sessionId, instanceName)
         {
@@ -66,7 +71,7 @@ namespace MiriTec.Shared.ExcelFunctions.Dorlevel
             // The forwarded list is positional. A constant 0 sits between periyotTipi and
             // subeKodu, and an empty string sits before fCampaignCodes. Inserting a new argument
             // must keep these two fixed slots in place.
-            var result = GetFormulaResult("Nsttot", 3, firmaKodu, stokKodu, tarihTipi, tarih, aylikMi, depo, ozelKod, turTuketim, reverseStok, kampanyaIcinStok,
+            var result = GetFormulaResult("Nsttot", Selector, firmaKodu, stokKodu, tarihTipi, tarih, aylikMi, depo, ozelKod, turTuketim, reverseStok, kampanyaIcinStok,
                 newStok, periyotTipi, 0, subeKodu, stokDepo, vadeTarihi, gunSayisi, "", fCampaignCodes);
             return result;
         }
