@@ -50,6 +50,11 @@ namespace MiriTec.Shared.ExcelFunctions.Dorlevel
         }
 
         /// <summary>
+        /// The selector of the "Nesneksttot" call: 3 for issues, 1 for receipts (ESNEK_STOK_TOTGIRMIK).
+        /// </summary>
+        protected virtual int Selector => 3;
+
+        /// <summary>
         /// Constructor
         /// </summary>
         /// <param name="bridgeServiceClient"></param>
@@ -90,7 +95,7 @@ namespace MiriTec.Shared.ExcelFunctions.Dorlevel
             // Last sheet argument, sent in the final position after a fixed empty string.
             var malzemeDonemFirmaVeritabaniTipi = GetParameterValue(parameters[18]);
             //Sanki ExceldeEsnekstok(X;Y;....Z) parametreleri sırayla sonuna ekleniyor.
-            var formulaResult = GetFormulaResult("Nesneksttot", new object[] { 3, alanAdi, deger, depo, maliYil, degerVeritabani, degerFirmaVeritabaniTipi, miktar, tarih, miktarVeritabani, miktarFirmaVeritabaniTipi, miktarFirmaGuncellemeVeritabaniTipi, depoVeritabani, depoFirmaVeritabani, depoFirmaVeritabaniTipi, 0, malzemeFirmaVeritabani, depoFirmaVeritabani2, malzemeFirmaVeritabaniTipi, depoFirmaVeritabaniTipi2, "", malzemeDonemFirmaVeritabaniTipi });
+            var formulaResult = GetFormulaResult("Nesneksttot", new object[] { Selector, alanAdi, deger, depo, maliYil, degerVeritabani, degerFirmaVeritabaniTipi, miktar, tarih, miktarVeritabani, miktarFirmaVeritabaniTipi, miktarFirmaGuncellemeVeritabaniTipi, depoVeritabani, depoFirmaVeritabani, depoFirmaVeritabaniTipi, 0, malzemeFirmaVeritabani, depoFirmaVeritabani2, malzemeFirmaVeritabaniTipi, depoFirmaVeritabaniTipi2, "", malzemeDonemFirmaVeritabaniTipi });
             // The bridge result is returned to the cell unchanged.
             return formulaResult;
         }
