@@ -15,25 +15,26 @@ stop_standins() { for p in "${pids[@]:-}"; do [ -n "$p" ] && kill "$p" 2>/dev/nu
 trap stop_standins EXIT
 free_port() { python3 -c 'import socket; s = socket.socket(); s.bind(("127.0.0.1", 0)); print(s.getsockname()[1])'; }
 wait_port() { for _ in $(seq 150); do (exec 3<>"/dev/tcp/127.0.0.1/$1") 2>/dev/null && return 0; sleep 0.2; done; return 1; }
+# start NAME ARGS...: runs the stand-in stubs/NAME in the background, its output in $RUN/<name>.log.
+start() { local name=$1; shift; dotnet "stubs/$name/bin/Debug/net10.0/$name.dll" "$@" >"$RUN/${name,,}.log" 2>&1 & pids+=($!); }
+# ready PORT NAME: waits until the stand-in NAME listens on PORT, else says where its log is.
+ready() { wait_port "$1" || echo "stand-in $2 did not start (see $RUN/${2,,}.log)"; }
 
 # Dorlevel ERP REST stand-in, for NavSmartConfig's ERP check.
 port=$(free_port)
-dotnet stubs/DorlevelRest/bin/Debug/net10.0/DorlevelRest.dll --urls "http://127.0.0.1:$port" >"$RUN/dorlevelrest.log" 2>&1 &
-pids+=($!)
-wait_port "$port" || echo "Dorlevel REST stand-in did not start (see $RUN/dorlevelrest.log)"
+start DorlevelRest --urls "http://127.0.0.1:$port"
+ready "$port" DorlevelRest
 export DORLEVEL_REST_URL="http://127.0.0.1:$port"
 
 # SQL Server stand-in: a fresh data folder, sa's password made up for this run.
 sql_port=$(free_port)
 sql_password="Sa-$RANDOM$RANDOM"
 rm -rf "$RUN/sqlserver"
-dotnet stubs/SqlServer/bin/Debug/net10.0/SqlServer.dll "$sql_port" "$RUN/sqlserver" "$sql_password" >"$RUN/sqlserver.log" 2>&1 &
-pids+=($!)
+start SqlServer "$sql_port" "$RUN/sqlserver" "$sql_password"
 
 # Tiger REST stand-in, for the portal's Tiger report refresh (ErpRestServiceAddress below).
 tiger_port=$(free_port)
-dotnet stubs/TigerRest/bin/Debug/net10.0/TigerRest.dll --urls "http://127.0.0.1:$tiger_port" >"$RUN/tigerrest.log" 2>&1 &
-pids+=($!)
+start TigerRest --urls "http://127.0.0.1:$tiger_port"
 
 # The settings file every program reads (DbConfigCls), pointing at the stand-ins on this machine.
 export NAVSMART_CONFIG="$RUN/NavSmartConfig.json"
@@ -43,8 +44,8 @@ cat >"$NAVSMART_CONFIG" <<EOF
   "Address": "127.0.0.1", "ErpBridgeServicePort": $bridge_port, "ErpType": 2, "ErpRestServiceAddress": "http://127.0.0.1:$tiger_port",
   "ErpUsername": "admin", "ErpPassword": "admin1", "ErpDatabaseName": "DORLEVEL" }
 EOF
-wait_port "$tiger_port" || echo "Tiger REST stand-in did not start (see $RUN/tigerrest.log)"
-wait_port "$sql_port" || echo "SQL Server stand-in did not start (see $RUN/sqlserver.log)"
+ready "$tiger_port" TigerRest
+ready "$sql_port" SqlServer
 # The Navigator database as NavSmartConfig makes it, with the run data (the bridge stand-in's users).
 sqlcmd=(dotnet stubs/SqlCmd/bin/Debug/net10.0/SqlCmd.dll -S "127.0.0.1,$sql_port" -U sa -P "$sql_password")
 { "${sqlcmd[@]}" -Q "CREATE DATABASE DORLEVEL" &&
@@ -52,22 +53,19 @@ sqlcmd=(dotnet stubs/SqlCmd/bin/Debug/net10.0/SqlCmd.dll -S "127.0.0.1,$sql_port
   echo "the Navigator database was not made (see $RUN/sqlcmd.log)"
 
 # ERP bridge stand-in, at ErpBridgeServicePort of the settings file.
-dotnet stubs/BridgeService/bin/Debug/net10.0/BridgeService.dll >"$RUN/bridgeservice.log" 2>&1 &
-pids+=($!)
-wait_port "$bridge_port" || echo "bridge service stand-in did not start (see $RUN/bridgeservice.log)"
+start BridgeService
+ready "$bridge_port" BridgeService
 
 # Tiger ERP pipe stand-in (a server without licence), for the add-in's Tiger login: its pipe is a
 # socket in this run's temporary folder, under the name Mono's add-in asks for (session 0).
 export TMPDIR="$RUN/tmp"
 mkdir -p "$TMPDIR"
-dotnet stubs/TigerPipe/bin/Debug/net10.0/TigerPipe.dll DORLEVEL_EXTEND0 "127.0.0.1,$sql_port" DORLEVEL sa "$sql_password" admin:admin1 >"$RUN/tigerpipe.log" 2>&1 &
-pids+=($!)
+start TigerPipe DORLEVEL_EXTEND0 "127.0.0.1,$sql_port" DORLEVEL sa "$sql_password" admin:admin1
 
 # Video service stand-in, for 009's video executers.
 video_port=$(free_port)
-dotnet stubs/VideoService/bin/Debug/net10.0/VideoService.dll "$video_port" >"$RUN/videoservice.log" 2>&1 &
-pids+=($!)
-wait_port "$video_port" || echo "video service stand-in did not start (see $RUN/videoservice.log)"
+start VideoService "$video_port"
+ready "$video_port" VideoService
 export DORLEVEL_VIDEO_SERVICE="http://127.0.0.1:$video_port/YouTube"
 
 runner=$(ls -d "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
