@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Windows.Forms;
 using NavSmartConfig;
@@ -52,9 +54,31 @@ namespace NavSmartConfig.Tests
 
         public void Set(string editor, string text) => Field<Control>(editor).Text = text;
 
-        public void Click(string handler) => typeof(frmDbCnfg).GetMethod(handler, Members).Invoke(Form, new object[] { Form, EventArgs.Empty });
+        public void Click(string handler) => Invoke(handler, EventArgs.Empty);
 
         public void Invoke(string handler, EventArgs e) => typeof(frmDbCnfg).GetMethod(handler, Members).Invoke(Form, new object[] { Form, e });
+
+        /// <summary>Fills in the ERP login of the Dorlevel REST stand-in that test.sh starts, with the given password.</summary>
+        public void FillErp(string password)
+        {
+            Set("edtDorlevelServiceAddress", Environment.GetEnvironmentVariable("DORLEVEL_REST_URL"));
+            Set("edtDorlevelBranchCode", "0");
+            Set("edtDorlevelDatabaseName", "DORLEVEL");
+            Set("edtDorlevelDatabaseUser", "erpdb");
+            Set("edtDorlevelDatabasePassword", "erpdb1");
+            Set("edtDorlevelUsername", "admin");
+            Set("edtDorlevelPassword", password);
+        }
+
+        /// <summary>A port nothing listens on now.</summary>
+        public static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
 
         public DbConfigCls Saved() => File.Exists(ConfigPath) ? JsonConvert.DeserializeObject<DbConfigCls>(File.ReadAllText(ConfigPath)) : null;
 

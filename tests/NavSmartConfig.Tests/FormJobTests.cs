@@ -15,28 +15,6 @@ namespace NavSmartConfig.Tests
     /// <summary>The jobs of the settings window that need no SQL Server: load, ERP check, web check, certificate, backup flags.</summary>
     public class FormJobTests
     {
-        private static readonly string ErpUrl = Environment.GetEnvironmentVariable("DORLEVEL_REST_URL");
-
-        private static void FillErp(ConfigFormRun run, string password)
-        {
-            run.Set("edtDorlevelServiceAddress", ErpUrl);
-            run.Set("edtDorlevelBranchCode", "0");
-            run.Set("edtDorlevelDatabaseName", "DORLEVEL");
-            run.Set("edtDorlevelDatabaseUser", "erpdb");
-            run.Set("edtDorlevelDatabasePassword", "erpdb1");
-            run.Set("edtDorlevelUsername", "admin");
-            run.Set("edtDorlevelPassword", password);
-        }
-
-        private static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
-        }
-
         [Fact]
         public void Load_FillsTheFieldsFromTheSavedSettings()
         {
@@ -78,7 +56,7 @@ namespace NavSmartConfig.Tests
         {
             using (var run = new ConfigFormRun())
             {
-                FillErp(run, "admin1");
+                run.FillErp("admin1");
                 run.Click("btnCheckErpService_Click");
                 Assert.Equal(LocalizationHelper.localize("FrmDbCnfg_ConnectionSucced"), run.LastMessage);
 
@@ -93,8 +71,8 @@ namespace NavSmartConfig.Tests
         {
             using (var run = new ConfigFormRun())
             {
-                run.Set("edtPort", FreePort().ToString());
-                run.Set("edtErpBridgeServicePort", FreePort().ToString());
+                run.Set("edtPort", ConfigFormRun.FreePort().ToString());
+                run.Set("edtErpBridgeServicePort", ConfigFormRun.FreePort().ToString());
                 run.Click("btnCheck_Click");
                 Assert.Equal(LocalizationHelper.localize("FrmDbCnfg_WebSettingsConnectionSuccessed"), run.LastMessage);
 
@@ -118,7 +96,7 @@ namespace NavSmartConfig.Tests
         {
             using (var run = new ConfigFormRun())
             {
-                var port = FreePort().ToString();
+                var port = ConfigFormRun.FreePort().ToString();
                 run.Set("edtPort", port);
                 run.Set("edtErpBridgeServicePort", port);
                 run.Click("btnCheck_Click");

@@ -1,8 +1,6 @@
 using System;
 using System.Data.SqlClient;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
@@ -49,15 +47,6 @@ namespace NavSmartConfig.Tests
             return DbConfigHelper.LogoMindNavigatorExists();
         }
 
-        private static string FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port.ToString();
-        }
-
         /// <summary>Fills in the stand-in, the database and free web ports.</summary>
         private static void Fill(ConfigFormRun run, string database, string password = null)
         {
@@ -65,8 +54,8 @@ namespace NavSmartConfig.Tests
             run.Set("edtUserName", User);
             run.Set("edtPassword", password ?? Password);
             run.Set("edtDbName", database);
-            run.Set("edtPort", FreePort());
-            run.Set("edtErpBridgeServicePort", FreePort());
+            run.Set("edtPort", ConfigFormRun.FreePort().ToString());
+            run.Set("edtErpBridgeServicePort", ConfigFormRun.FreePort().ToString());
         }
 
         [Fact]
@@ -160,12 +149,7 @@ namespace NavSmartConfig.Tests
             using (var run = new ConfigFormRun())
             {
                 Fill(run, CreateDatabase());
-                run.Set("edtDorlevelServiceAddress", Environment.GetEnvironmentVariable("DORLEVEL_REST_URL"));
-                run.Set("edtDorlevelBranchCode", "0");
-                run.Set("edtDorlevelDatabaseName", "DORLEVEL");
-                run.Set("edtDorlevelDatabaseUser", "erpdb");
-                run.Set("edtDorlevelUsername", "admin");
-                run.Set("edtDorlevelPassword", "wrong");
+                run.FillErp("wrong");
                 run.Click("btnSave_Click");
                 Assert.Equal(LocalizationHelper.localize("FrmDbCnfg_CheckWebSettingsInfo"), run.LastMessage);
                 Assert.Null(run.Saved());
