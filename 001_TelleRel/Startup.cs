@@ -1,6 +1,5 @@
 using Microsoft.AspNetCore.Builder;
 using Microsoft.Extensions.DependencyInjection;
-using MiriTec.Shared;
 using TelleRel.Common.Extensions;
 using TelleRel.Core;
 using TelleRel.Core.Services;
@@ -24,7 +23,6 @@ namespace TelleRel
                 .AddNavHttpClient()
                 .AddTigerRestClient()
                 .AddSwagger()
-                .AddPelveTixShared()
                 .AddNavigatorWebCore()
                 .AddNavClientServices();
         }
