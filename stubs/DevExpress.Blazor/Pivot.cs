@@ -107,6 +107,25 @@ namespace DevExpress.Blazor
         void SetFields(IEnumerable<DxPivotGridField> fields);
     }
 
+    /// <summary>Keeps a component's handler on the Changed event of the provider view handed to it as Data, if any.</summary>
+    internal sealed class ProviderViewSubscription(Action changed) : IDisposable
+    {
+        public IProviderView View { get; private set; }
+
+        public void Follow(object data)
+        {
+            if (ReferenceEquals(View, data as IProviderView)) return;
+            Dispose();
+            View = data as IProviderView;
+            if (View != null) View.Changed += changed;
+        }
+
+        public void Dispose()
+        {
+            if (View != null) View.Changed -= changed;
+        }
+    }
+
     public class DxPivotGridDataProvider<T>
     {
         private readonly Task<List<T>> data;
