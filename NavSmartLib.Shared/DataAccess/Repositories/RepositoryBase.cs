@@ -40,8 +40,5 @@ namespace NavSmartLib.Shared.DataAccess.Repositories
         /// <summary>Runs an INSERT into a table with an IDENTITY column and gives the new row's id.</summary>
         protected Task<int> InsertAsync(string sql, object param) =>
             _unitOfWork.RunAsync(true, (connection, transaction) => connection.ExecuteScalarAsync<int>(sql + "; SELECT CAST(SCOPE_IDENTITY() AS int)", param, transaction));
-
-        protected int Insert(string sql, object param) =>
-            _unitOfWork.Run(true, (connection, transaction) => connection.ExecuteScalar<int>(sql + "; SELECT CAST(SCOPE_IDENTITY() AS int)", param, transaction));
     }
 }
