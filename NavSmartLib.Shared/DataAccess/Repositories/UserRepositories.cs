@@ -65,28 +65,19 @@ namespace NavSmartLib.Shared.DataAccess.Repositories
 
     public class UserPermissionRepository : RepositoryBase, IUserPermissionRepository
     {
-        private const string RightOf = "SELECT TOP 1 * FROM NSRight WHERE GroupId = @id AND LRTYP = @type ORDER BY Id";
-        private const string DetailsOf = "SELECT * FROM NSRightDetail WHERE RightId = @Id ORDER BY Id";
-
         public UserPermissionRepository(UnitOfWork unitOfWork) : base(unitOfWork)
         {
         }
 
         public async Task<NSRight> FindByGroupIdAsync(int id, AuthorityType type)
         {
-            var right = await FirstAsync<NSRight>(RightOf, new { id, type });
+            var right = await FirstAsync<NSRight>("SELECT TOP 1 * FROM NSRight WHERE GroupId = @id AND LRTYP = @type ORDER BY Id", new { id, type });
             if (right != null)
-                right.Details = (await QueryAsync<NSRightDetail>(DetailsOf, new { right.Id })).ToList();
+                right.Details = (await QueryAsync<NSRightDetail>("SELECT * FROM NSRightDetail WHERE RightId = @Id ORDER BY Id", new { right.Id })).ToList();
             return right;
         }
 
-        public NSRight FindByGroupId(int id, AuthorityType type)
-        {
-            var right = First<NSRight>(RightOf, new { id, type });
-            if (right != null)
-                right.Details = Query<NSRightDetail>(DetailsOf, new { right.Id }).ToList();
-            return right;
-        }
+        public NSRight FindByGroupId(int id, AuthorityType type) => Helpers.AsyncHelper.RunSync(() => FindByGroupIdAsync(id, type));
 
         public async Task SaveAsync(NSRight right)
         {
