@@ -48,21 +48,11 @@ namespace NavSmartLib.Shared.HttpClients
         public Task<Result<BridgeMethodResponse>> GetFormulaResultAsync(BridgeFunctionRequest request, CancellationToken cancellationToken = default)
             => PostAsync<BridgeMethodResponse>("formula", request, cancellationToken);
 
-        /// <summary>
-        /// An answer that is no JSON Result (a proxy's error page, an empty body) becomes a failed
-        /// Result with the HTTP status.
-        /// </summary>
         private async Task<Result<T>> PostAsync<T>(string action, object request, CancellationToken cancellationToken)
         {
             using (var content = new StringContent(request.ToJson(), Encoding.UTF8, "application/json"))
             using (var response = await _httpClient.PostAsync(RoutePrefix + action, content, cancellationToken).ConfigureAwait(false))
-            {
-                var json = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
-                var result = response.Content.Headers.ContentType?.MediaType == "application/json"
-                    ? JsonConvert.DeserializeObject<Result<T>>(json, ResultSettings)
-                    : null;
-                return result ?? new ErrorResult<T>($"{(int)response.StatusCode} {response.ReasonPhrase}");
-            }
+                return await NavClient.ReadResultAsync<T>(response, ResultSettings).ConfigureAwait(false);
         }
     }
 }

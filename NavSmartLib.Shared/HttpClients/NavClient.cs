@@ -37,7 +37,6 @@ namespace NavSmartLib.Shared.HttpClients
         public Task<Result<T>> DeleteAsync<T>(string requestUri, CancellationToken cancellationToken = default)
             => SendAsync<T>(HttpMethod.Delete, requestUri, null, cancellationToken);
 
-        /// <summary>An answer that is no JSON Result becomes a failed Result with the HTTP status.</summary>
         private async Task<Result<T>> SendAsync<T>(HttpMethod method, string requestUri, object content, CancellationToken cancellationToken)
         {
             using (var request = new HttpRequestMessage(method, requestUri))
@@ -50,14 +49,21 @@ namespace NavSmartLib.Shared.HttpClients
                     request.Content = new StringContent(content.ToJson(), Encoding.UTF8, "application/json");
 
                 using (var response = await _httpClient.SendAsync(request, cancellationToken).ConfigureAwait(false))
-                {
-                    var json = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
-                    var result = response.Content.Headers.ContentType?.MediaType == "application/json"
-                        ? JsonConvert.DeserializeObject<Result<T>>(json)
-                        : null;
-                    return result ?? new ErrorResult<T>($"{(int)response.StatusCode} {response.ReasonPhrase}");
-                }
+                    return await ReadResultAsync<T>(response).ConfigureAwait(false);
             }
+        }
+
+        /// <summary>
+        /// The Result an API answered with; an answer that is no JSON Result (a proxy's error page,
+        /// an empty body) becomes a failed Result with the HTTP status.
+        /// </summary>
+        internal static async Task<Result<T>> ReadResultAsync<T>(HttpResponseMessage response, JsonSerializerSettings settings = null)
+        {
+            var json = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
+            var result = response.Content.Headers.ContentType?.MediaType == "application/json"
+                ? JsonConvert.DeserializeObject<Result<T>>(json, settings)
+                : null;
+            return result ?? new ErrorResult<T>($"{(int)response.StatusCode} {response.ReasonPhrase}");
         }
     }
 }
