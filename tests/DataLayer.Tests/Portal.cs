@@ -1,27 +1,24 @@
 using System.Security.Claims;
 using MediatR;
 using Microsoft.AspNetCore.Http;
-using Microsoft.Data.SqlClient;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Localization;
 using MiriTec.Shared.Configuration;
-using NavSmartLib.Shared.DataAccess.Contracts;
 using NavSmartLib.Shared.HttpClients;
 using NavSmartLib.Shared.Localization;
 using NavSmartLib.Shared.Models.WrapperModels;
 using NSubstitute;
 using TelleRel.Core;
 using TelleRel.Core.Scheduler.Contracts;
-using TelleRel.Core.Services;
 
 namespace DataLayer.Tests;
 
 /// <summary>
 /// The core as AddNavigatorWebCore joins it, with the real UnitOfWork on the SQL Server stand-in
-/// that test.sh starts (NAVSMART_CONFIG). The database is made as NavSmartConfig makes it (the
-/// schema script, batch by batch) and filled with the run data. The bridge client talks to the
-/// bridge stand-in as the web host joins it; the scheduler (issue 10) is a double that accepts
-/// every job.
+/// that test.sh starts (NAVSMART_CONFIG) and on the database test.sh makes there as NavSmartConfig
+/// makes it (the schema script, batch by batch), filled with the run data. The bridge client talks
+/// to the bridge stand-in as the web host joins it; the scheduler (issue 10) is a double that
+/// accepts every job.
 /// </summary>
 public static class Portal
 {
@@ -37,22 +34,6 @@ public static class Portal
         Scheduler.AddCronJobAsync(default!, default).ReturnsForAnyArgs(new SuccessResult<bool>(true));
         Scheduler.AddOneTimeJobAsync(default!, default).ReturnsForAnyArgs(new SuccessResult<bool>(true));
         Scheduler.DeleteJobAsync(default!, default).ReturnsForAnyArgs(new SuccessResult<bool>(true));
-
-        var config = Provider.GetRequiredService<INavigatorConfiguration>();
-        var database = new SqlConnectionStringBuilder(config.ConnectionString).InitialCatalog;
-        using (var master = new SqlConnection(config.MasterDatabaseConnectionString))
-        {
-            master.Open();
-            var create = new SqlCommand($"IF NOT EXISTS (SELECT name FROM sys.databases WHERE name = @name) CREATE DATABASE [{database}]", master);
-            create.Parameters.AddWithValue("@name", database);
-            create.ExecuteNonQuery();
-        }
-        using var connection = new SqlConnection(config.ConnectionString);
-        connection.Open();
-        using (var schema = new StreamReader(typeof(IUnitOfWork).Assembly.GetManifestResourceStream("NavSmartLib.Shared.DataAccess.Schema.sql")!))
-            SqlCmdStandIn.Program.Run(connection, schema.ReadToEnd());
-        SqlCmdStandIn.Program.Run(connection, File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "run-data.sql")));
-        Provider.GetRequiredService<ISnapshotService>().ConfigureDatabase();
     }
 
     /// <summary>Sends the request as the signed-in user (its token's claims), in a scope of its own.</summary>
