@@ -18,10 +18,13 @@ if (args.Length < 5)
 }
 var users = args.Skip(5).Select(u => u.Split(':', 2)).ToDictionary(u => u[0], u => u[1], StringComparer.OrdinalIgnoreCase);
 var sessions = new Dictionary<string, int>();
+// An instance that takes no connection keeps the pipe's socket listening between two calls: a
+// client connecting while the last served instance is disposed would otherwise be dropped.
+using var keeper = new NamedPipeServerStream(args[0], PipeDirection.InOut, NamedPipeServerStream.MaxAllowedServerInstances, PipeTransmissionMode.Byte);
 Console.WriteLine($"listening on pipe {args[0]}");
 while (true)
 {
-    using var pipe = new NamedPipeServerStream(args[0], PipeDirection.InOut, 1, PipeTransmissionMode.Byte);
+    using var pipe = new NamedPipeServerStream(args[0], PipeDirection.InOut, NamedPipeServerStream.MaxAllowedServerInstances, PipeTransmissionMode.Byte);
     pipe.WaitForConnection();
     try
     {
