@@ -15,7 +15,7 @@ namespace DevExpress.XtraEditors
         public ComboBoxEdit()
         {
             Properties = new RepositoryItemComboBox(this);
-            Properties.Buttons.Changed += (s, e) => ShowButtons();
+            Properties.Buttons.CollectionChanged += (s, e) => ShowButtons();
         }
 
         public RepositoryItemComboBox Properties { get; }

@@ -13,7 +13,7 @@ namespace DevExpress.XtraEditors
         {
             DropDownStyle = ComboBoxStyle.DropDownList;
             Properties = new RepositoryItemImageComboBox();
-            Properties.Items.Changed += (s, e) =>
+            Properties.Items.CollectionChanged += (s, e) =>
             {
                 Items.Clear();
                 foreach (var item in Properties.Items)

@@ -28,26 +28,12 @@ namespace DevExpress.XtraEditors.Controls
         public override string ToString() => Description;
     }
 
-    public class ImageComboBoxItemCollection : Collection<ImageComboBoxItem>
+    public class ImageComboBoxItemCollection : ObservableCollection<ImageComboBoxItem>
     {
-        internal event EventHandler Changed;
-
         public void AddRange(ImageComboBoxItem[] items)
         {
             foreach (var item in items)
                 Add(item);
-        }
-
-        protected override void InsertItem(int index, ImageComboBoxItem item)
-        {
-            base.InsertItem(index, item);
-            Changed?.Invoke(this, EventArgs.Empty);
-        }
-
-        protected override void ClearItems()
-        {
-            base.ClearItems();
-            Changed?.Invoke(this, EventArgs.Empty);
         }
     }
 
