@@ -8,12 +8,12 @@ namespace ExcelDna.Integration.CustomUI
     public class ExcelRibbon
     {
         /// <summary>The ribbon XML; by default the &lt;CustomUI&gt; of the .dna file, if it has one.</summary>
-        public virtual string GetCustomUI(string RibbonID) => DnaLibrary.Read(ExcelDnaUtil.XllPath).CustomUI;
+        public virtual string GetCustomUI(string RibbonID) => DnaLibrary.Loaded.CustomUI;
 
         /// <summary>The image the .dna file names imageId (a ribbon's loadImage callback); null for an unknown name.</summary>
         public virtual object LoadImage(string imageId)
         {
-            string path = DnaLibrary.Read(ExcelDnaUtil.XllPath).ImagePath(imageId);
+            string path = DnaLibrary.Loaded.ImagePath(imageId);
             return path == null ? null : new Bitmap(path);
         }
     }

@@ -39,7 +39,8 @@ namespace ExcelDna.Integration
                 string file = Path.Combine(folder, new AssemblyName(args.Name).Name + ".dll");
                 return File.Exists(file) ? Assembly.LoadFrom(file) : null;
             };
-            List<Type> types = DnaLibrary.Read(ExcelDnaUtil.XllPath).Libraries.SelectMany(path => Assembly.LoadFrom(path).GetExportedTypes()).ToList();
+            DnaLibrary.Loaded = DnaLibrary.Read(ExcelDnaUtil.XllPath);
+            List<Type> types = DnaLibrary.Loaded.Libraries.SelectMany(path => Assembly.LoadFrom(path).GetExportedTypes()).ToList();
             foreach (MethodInfo method in types.SelectMany(t => t.GetMethods(BindingFlags.Public | BindingFlags.Static)))
             {
                 bool function = method.IsDefined(typeof(ExcelFunctionAttribute), false);
@@ -113,6 +114,9 @@ namespace ExcelDna.Integration
         }
 
         internal static DnaLibrary Read(string xllPath) => new DnaLibrary(Path.ChangeExtension(xllPath, ".dna"));
+
+        /// <summary>The .dna file of the add-in Excel loaded last, read once as it opens.</summary>
+        internal static DnaLibrary Loaded { get; set; }
 
         internal IEnumerable<string> Libraries => _root.Elements("ExternalLibrary").Select(e => FullPath((string)e.Attribute("Path")));
 
