@@ -15,18 +15,13 @@ namespace DevExpress.XtraBars
         public BarManager(IContainer container) { container?.Add(this); }
 
         public List<BarDockControl> DockControls { get; } = new List<BarDockControl>();
-        public ItemCollection Items { get; } = new ItemCollection();
+        public List<BarItem> Items { get; } = new List<BarItem>();
         public Control Form { get; set; }
         public int MaxItemId { get; set; }
 
         public void BeginInit() { }
 
         public void EndInit() { }
-
-        public class ItemCollection : List<BarItem>
-        {
-            public void AddRange(BarItem[] items) => base.AddRange(items);
-        }
     }
 
     /// <summary>An edge of the form where bars dock; takes no room here.</summary>
@@ -61,7 +56,7 @@ namespace DevExpress.XtraBars
 
         public PopupMenu(IContainer container) { container?.Add(this); }
 
-        public LinkCollection LinksPersistInfo { get; } = new LinkCollection();
+        public List<LinkPersistInfo> LinksPersistInfo { get; } = new List<LinkPersistInfo>();
         public BarManager Manager { get; set; }
         public string Name { get; set; }
 
@@ -77,11 +72,6 @@ namespace DevExpress.XtraBars
         public void BeginInit() { }
 
         public void EndInit() { }
-
-        public class LinkCollection : List<LinkPersistInfo>
-        {
-            public void AddRange(LinkPersistInfo[] links) => base.AddRange(links);
-        }
     }
 
     public class ItemClickEventArgs : EventArgs
