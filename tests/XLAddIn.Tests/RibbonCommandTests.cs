@@ -39,12 +39,6 @@ namespace XLAddIn.Tests
 
         public void Dispose() => _xll.Close();
 
-        private static DataTable Table(string sql, params SqlParameter[] parameters)
-        {
-            string errStr = string.Empty;
-            return new NavSmartLib.Helper.LThreadSafeDBIO(AppGlobal.baseConnectionString).GetDataTableOfQueryFromBaseConnection(sql, parameters, 0, ref errStr) ?? throw new Exception(errStr);
-        }
-
         [Fact]
         public void FunctionDialogOpensOnTheCellsFunctionWithItsHelpAndWritesItBack()
         {
