@@ -98,7 +98,7 @@ internal static partial class Program
                     form.ActiveControl.Text = Path.Combine(Path.GetTempPath(), "TuikFormu.xlsx");
                     Console.WriteLine("      file name " + form.ActiveControl.Text);
                 }
-                Descendants(form).OfType<Button>().First(b => new[] { "Save", "OK", "Yes" }.Contains(b.Text)).PerformClick();
+                Windows.All(form).OfType<Button>().First(b => new[] { "Save", "OK", "Yes" }.Contains(b.Text)).PerformClick();
                 return;
             }
             Console.WriteLine($"    window {form.Name} '{form.Text}'");
@@ -123,8 +123,6 @@ internal static partial class Program
             form.Close();
         }
     }
-
-    private static IEnumerable<Control> Descendants(Control parent) => parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
 
     /// <summary>Writes a picture of the screen to the SCREENSHOTS folder, when it is set.</summary>
     private static void Screenshot(string name)

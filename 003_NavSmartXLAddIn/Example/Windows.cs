@@ -65,7 +65,7 @@ internal static class Windows
     internal static void Press(Form form, string button) =>
         form.Controls.Find(button, true).OfType<Button>().Concat(All(form).OfType<Button>().Where(b => b.Text == button)).First().PerformClick();
 
-    private static IEnumerable<Control> All(Control parent) => parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
+    internal static IEnumerable<Control> All(Control parent) => parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
 
     internal static DataTable Fields(Form form) => (DataTable)((DataGridView)Find(form, "gridFields")).DataSource;
 
