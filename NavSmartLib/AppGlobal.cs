@@ -71,13 +71,14 @@ namespace NavSmartLib
         {
             try
             {
-                var connection = new SqlConnection(DbConfigHelper.getConnStr(appDBInfo));
+                string connectionString = DbConfigHelper.getConnStr(appDBInfo);
+                var connection = new SqlConnection(connectionString);
                 connection.Open();
                 baseConnection?.Dispose();
                 baseConnection = connection;
                 // The string as built: an open connection's own leaves the password out.
-                baseConnectionString = DbConfigHelper.getConnStr(appDBInfo);
-                var pivot = new SqlConnectionStringBuilder(DbConfigHelper.getConnStr(appDBInfo));
+                baseConnectionString = connectionString;
+                var pivot = new SqlConnectionStringBuilder(connectionString);
                 if (appDBInfo.PivotUseDifferentUser)
                 {
                     pivot.UserID = appDBInfo.PivotSqlUser;
