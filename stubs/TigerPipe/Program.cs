@@ -49,8 +49,8 @@ while (true)
             var name => Error($"Bilinmeyen yöntem: {name}")
         };
         var reply = Encoding.Unicode.GetBytes(answer);
-        pipe.Write(BitConverter.GetBytes(reply.Length));
-        pipe.Write(reply);
+        // Length and text in one write: the client reads the text with a single read.
+        pipe.Write([.. BitConverter.GetBytes(reply.Length), .. reply]);
         pipe.Flush();
         // The client reads the reply before it closes its end.
         pipe.ReadByte();
