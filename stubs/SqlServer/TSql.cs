@@ -35,25 +35,14 @@ static class TSql
             if (c == '\'' || ((c == 'N' || c == 'n') && At(s, i + 1) == '\''))
             {
                 i += c == '\'' ? 1 : 2;
-                var sb = new StringBuilder();
-                while (i < s.Length)
-                {
-                    if (s[i] == '\'') { if (At(s, i + 1) == '\'') { sb.Append('\''); i += 2; continue; } i++; break; }
-                    sb.Append(s[i++]);
-                }
-                list.Add(new(TK.Str, sb.ToString(), start, i));
+                var text = Delimited('\'');
+                list.Add(new(TK.Str, text, start, i));
             }
             else if (c == '[' || c == '"')
             {
-                var close = c == '[' ? ']' : '"';
-                var sb = new StringBuilder();
                 i++;
-                while (i < s.Length)
-                {
-                    if (s[i] == close) { if (At(s, i + 1) == close) { sb.Append(close); i += 2; continue; } i++; break; }
-                    sb.Append(s[i++]);
-                }
-                list.Add(new(TK.Quoted, sb.ToString(), start, i));
+                var name = Delimited(c == '[' ? ']' : '"');
+                list.Add(new(TK.Quoted, name, start, i));
             }
             else if (c == '0' && (At(s, i + 1) == 'x' || At(s, i + 1) == 'X'))
             {
@@ -82,6 +71,18 @@ static class TSql
             }
         }
         return list;
+
+        // The text up to the closing character, which stands doubled for itself inside.
+        string Delimited(char close)
+        {
+            var sb = new StringBuilder();
+            while (i < s.Length)
+            {
+                if (s[i] == close) { if (At(s, i + 1) == close) { sb.Append(close); i += 2; continue; } i++; break; }
+                sb.Append(s[i++]);
+            }
+            return sb.ToString();
+        }
     }
 
     static char At(string s, int i) => i < s.Length ? s[i] : '\0';
