@@ -41,7 +41,6 @@ sealed partial class Engine(Databases data, string database, int spid) : IDispos
     {
         try { RunText(sql, new(StringComparer.OrdinalIgnoreCase)); }
         catch (ReturnSignal) { }
-        catch (SqlError e) { Out.SqlError(e); Out.WriteDone(Tokens.Done, Tokens.Error); }
     }
 
     public void Rpc(string db, string proc, List<(string Name, object Value)> args)
