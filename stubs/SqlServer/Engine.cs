@@ -14,7 +14,7 @@ sealed partial class Engine(Databases data, string database, int spid) : IDispos
     readonly string _loginDb = database;
     readonly Dictionary<string, SqliteConnection> _conns = new(StringComparer.OrdinalIgnoreCase);
     readonly Dictionary<SqliteConnection, HashSet<string>> _attached = [];
-    readonly Dictionary<string, Dictionary<string, string>> _declared = new(StringComparer.OrdinalIgnoreCase);
+    readonly Dictionary<string, Dictionary<string, SqlType>> _declared = new(StringComparer.OrdinalIgnoreCase);
     string _db = database, _text, _bulkTarget;
     bool _tran, _locked, _noCount, _fmtOnly;
     long _rowCount, _tranId;
@@ -226,10 +226,10 @@ sealed partial class Engine(Databases data, string database, int spid) : IDispos
             using var cmd = Conn.CreateCommand();
             cmd.CommandText = $"PRAGMA {Quote(catalog ?? "main")}.table_info({Quote(table)})";
             using var r = cmd.ExecuteReader();
-            while (r.Read()) types[r.GetString(1)] = r.GetString(2);
+            while (r.Read()) types[r.GetString(1)] = SqlType.FromDeclared(r.GetString(2));
             _declared[key] = types;
         }
-        return types.TryGetValue(column, out var declared) ? SqlType.FromDeclared(declared) : null;
+        return types.GetValueOrDefault(column);
     }
 
     void Change(List<Tok> t, Dictionary<string, (object Value, string Type)> v, byte curCmd)
