@@ -109,9 +109,8 @@ sealed partial class Engine(Databases data, string database, int spid) : IDispos
             case "DECLARE":
                 foreach (var d in TSql.SplitCommas(t.GetRange(1, t.Count - 1)))
                 {
-                    var eq = d.FindIndex(x => x.Text == "=");
-                    var type = string.Concat(d.Skip(1).Take((eq < 0 ? d.Count : eq) - 1).Where(x => !x.Is("AS")).Select(x => x.Text));
-                    v[d[0].Text] = (eq < 0 ? null : Convert(type, Eval(d.GetRange(eq + 1, d.Count - eq - 1), v)), type);
+                    var (type, initial) = Declaration(d);
+                    v[d[0].Text] = (initial == null ? null : Convert(type, Eval(initial, v)), type);
                 }
                 break;
             case "SET" when second.K == TK.Var:
@@ -181,6 +180,14 @@ sealed partial class Engine(Databases data, string database, int spid) : IDispos
     bool Truth(List<Tok> cond, Dictionary<string, (object Value, string Type)> v) =>
         Values.ToLong(Eval([new(TK.Word, "CASE", 0, 0), new(TK.Word, "WHEN", 0, 0), .. cond, new(TK.Word, "THEN", 0, 0), new(TK.Num, "1", 0, 0),
             new(TK.Word, "ELSE", 0, 0), new(TK.Num, "0", 0, 0), new(TK.Word, "END", 0, 0)], v)) == 1;
+
+    /// <summary>A declaration "@name [AS] type [= expression] [OUTPUT]": its type text and the expression (null without one).</summary>
+    static (string Type, List<Tok> Initial) Declaration(List<Tok> d)
+    {
+        var eq = d.FindIndex(x => x.Text == "=");
+        var type = string.Concat(d.Skip(1).Take((eq < 0 ? d.Count : eq) - 1).Where(x => !x.Is("OUTPUT") && !x.Is("OUT") && !x.Is("AS")).Select(x => x.Text));
+        return (type, eq < 0 ? null : d.GetRange(eq + 1, d.Count - eq - 1));
+    }
 
     static object Convert(string type, object value) => value == null || string.IsNullOrEmpty(type) ? value : Functions.Convert(type, value);
 
@@ -442,12 +449,11 @@ sealed partial class Engine(Databases data, string database, int spid) : IDispos
         for (var k = 0; k < declared.Count; k++)
         {
             var p = declared[k];
-            var eq = p.FindIndex(x => x.Text == "=");
-            var type = string.Concat(p.Skip(1).Take((eq < 0 ? p.Count : eq) - 1).Where(x => !x.Is("OUTPUT") && !x.Is("OUT") && !x.Is("AS")).Select(x => x.Text));
+            var (type, defaultExpression) = Declaration(p);
             var given = args.FindIndex(a => a.Name.Equals(p[0].Text, StringComparison.OrdinalIgnoreCase));
             if (given < 0 && k < args.Count && args[k].Name == "") given = k;
-            if (given < 0 && eq < 0) throw new SqlError(201, $"Procedure or function '{proc}' expects parameter '{p[0].Text}', which was not supplied.");
-            scope[p[0].Text] = (Convert(type, given >= 0 ? args[given].Value : Eval(p.GetRange(eq + 1, p.Count - eq - 1), scope)), type);
+            if (given < 0 && defaultExpression == null) throw new SqlError(201, $"Procedure or function '{proc}' expects parameter '{p[0].Text}', which was not supplied.");
+            scope[p[0].Text] = (Convert(type, given >= 0 ? args[given].Value : Eval(defaultExpression, scope)), type);
         }
         RunText(body, scope);
     }
