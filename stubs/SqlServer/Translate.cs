@@ -127,8 +127,8 @@ partial class Engine
                         }
                         else
                         {
-                            var comma = t.FindIndex(i + 2, k => k.K == TK.Comma);
                             var parts = TSql.SplitCommas(t.GetRange(i + 2, close - i - 2));
+                            var comma = i + 2 + parts[0].Count;
                             (typeFrom, typeTo, exprFrom, exprTo) = (i + 2, comma, comma + 1, comma + 1 + parts[1].Count);
                         }
                         var type = string.Concat(t.GetRange(typeFrom, typeTo - typeFrom).Select(k => k.Text));
