@@ -64,8 +64,6 @@ namespace DevExpress.Spreadsheet
     {
         private readonly Dictionary<string, ICustomFunction> _functions = new Dictionary<string, ICustomFunction>(StringComparer.OrdinalIgnoreCase);
 
-        public int Count => _functions.Count;
-
         public void Add(ICustomFunction function) => _functions.Add(function.Name, function);
 
         public bool Contains(string name) => _functions.ContainsKey(name);
