@@ -178,11 +178,11 @@ sealed class Session(TcpClient client, Databases data, int spid)
         return true;
     }
 
-    /// <summary>The reply as full packets, each in one write.</summary>
+    /// <summary>The reply as full packets, each in one write, cut at the Tokens' PacketData (where WritePlp ends its chunks).</summary>
     void Send(Tokens t)
     {
         var data = t.Ms.ToArray();
-        var max = _packetSize - 8;
+        var max = t.PacketData;
         byte id = 1;
         var offset = 0;
         do
