@@ -59,12 +59,14 @@ sealed class Databases(string folder)
         return c;
     }
 
-    /// <summary>master with its logins; sa gets the given password when master is new.</summary>
+    /// <summary>master with its logins and linked servers; sa gets the given password when master is new.</summary>
     public void CreateMaster(string saPassword)
     {
         using var c = Open("master");
         using var cmd = c.CreateCommand();
         cmd.CommandText = "CREATE TABLE IF NOT EXISTS syslogins (name nvarchar(128) PRIMARY KEY COLLATE NOCASE, password varbinary(32), isntname int NOT NULL, dbname nvarchar(128));"
+                          + "CREATE TABLE IF NOT EXISTS __servers (name nvarchar(128) PRIMARY KEY COLLATE NOCASE, product nvarchar(128), provider nvarchar(128),"
+                          + " data_source nvarchar(4000), location nvarchar(4000), catalog nvarchar(128), remote_name nvarchar(128));"
                           + "INSERT OR IGNORE INTO syslogins VALUES ('sa', @p, 0, 'master')";
         cmd.Parameters.AddWithValue("@p", Hash(saPassword));
         cmd.ExecuteNonQuery();
@@ -98,9 +100,7 @@ sealed class Databases(string folder)
     {
         using var c = Open("master");
         using var cmd = c.CreateCommand();
-        cmd.CommandText = "CREATE TABLE IF NOT EXISTS __servers (name nvarchar(128) PRIMARY KEY COLLATE NOCASE, product nvarchar(128), provider nvarchar(128),"
-                          + " data_source nvarchar(4000), location nvarchar(4000), catalog nvarchar(128), remote_name nvarchar(128));"
-                          + "INSERT INTO __servers (name, product, provider, data_source, location, catalog) VALUES (@n, @pr, @pv, @d, @l, @c)";
+        cmd.CommandText = "INSERT INTO __servers (name, product, provider, data_source, location, catalog) VALUES (@n, @pr, @pv, @d, @l, @c)";
         foreach (var (key, value) in new[] { ("@n", name), ("@pr", product), ("@pv", provider), ("@d", dataSource), ("@l", location), ("@c", catalog) })
             cmd.Parameters.AddWithValue(key, (object)value ?? DBNull.Value);
         try { cmd.ExecuteNonQuery(); }
@@ -112,8 +112,6 @@ sealed class Databases(string folder)
     {
         using var c = Open("master");
         using var cmd = c.CreateCommand();
-        cmd.CommandText = "SELECT COUNT(*) FROM sqlite_master WHERE name = '__servers'";
-        if ((long)cmd.ExecuteScalar() == 0) return false;
         cmd.CommandText = sql;
         cmd.Parameters.AddWithValue("@n", name);
         cmd.Parameters.AddWithValue("@v", (object)value ?? DBNull.Value);
@@ -126,8 +124,6 @@ sealed class Databases(string folder)
         var servers = new List<string[]>();
         using var c = Open("master");
         using var cmd = c.CreateCommand();
-        cmd.CommandText = "SELECT COUNT(*) FROM sqlite_master WHERE name = '__servers'";
-        if ((long)cmd.ExecuteScalar() == 0) return servers;
         cmd.CommandText = "SELECT name, product, provider, data_source, location, catalog FROM __servers ORDER BY rowid";
         using var r = cmd.ExecuteReader();
         while (r.Read()) servers.Add(Enumerable.Range(0, 6).Select(i => r.IsDBNull(i) ? null : r.GetString(i)).ToArray());
