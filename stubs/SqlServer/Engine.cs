@@ -91,7 +91,7 @@ sealed partial class Engine(Databases data, string database, int spid) : IDispos
             case "INSERT": Change(SkipIdentity(t), v, 0xC3); break;
             case "UPDATE": Change(t, v, 0xC5); break;
             case "DELETE": Change(t, v, 0xC4); break;
-            case "TRUNCATE": Change([new(TK.Word, "DELETE", 0, 0), new(TK.Word, "FROM", 0, 0), .. t.Skip(2)], v, 0xC4); break;
+            case "TRUNCATE": Change([new(TK.Word, "DELETE", 0), new(TK.Word, "FROM", 0), .. t.Skip(2)], v, 0xC4); break;
             case "CREATE" or "ALTER" when second.Is("DATABASE"):
                 if (_data.Find(t[2].Text) != null) throw new SqlError(1801, $"Database '{t[2].Text}' already exists. Choose a different database name.");
                 _data.Open(t[2].Text).Dispose();
@@ -104,7 +104,7 @@ sealed partial class Engine(Databases data, string database, int spid) : IDispos
                 Scalar($"DELETE FROM __procs WHERE name = {Literal(t[^1].Text)}");
                 Done(0, 0, false);
                 break;
-            case "DROP" when second.Is("FUNCTION"): Ddl([h, new(TK.Word, "VIEW", 0, 0), .. t.Skip(2)], v); break;
+            case "DROP" when second.Is("FUNCTION"): Ddl([h, new(TK.Word, "VIEW", 0), .. t.Skip(2)], v); break;
             case "CREATE" or "DROP" or "ALTER": Ddl(JobStore(t), v); break;
             case "DECLARE":
                 foreach (var d in TSql.SplitCommas(t.GetRange(1, t.Count - 1)))
@@ -172,14 +172,14 @@ sealed partial class Engine(Databases data, string database, int spid) : IDispos
 
     object Eval(List<Tok> expr, Dictionary<string, (object Value, string Type)> v)
     {
-        using var cmd = Command([new(TK.Word, "SELECT", 0, 0), .. expr], v);
+        using var cmd = Command([new(TK.Word, "SELECT", 0), .. expr], v);
         var r = cmd.ExecuteScalar();
         return r is DBNull ? null : r;
     }
 
     bool Truth(List<Tok> cond, Dictionary<string, (object Value, string Type)> v) =>
-        Values.ToLong(Eval([new(TK.Word, "CASE", 0, 0), new(TK.Word, "WHEN", 0, 0), .. cond, new(TK.Word, "THEN", 0, 0), new(TK.Num, "1", 0, 0),
-            new(TK.Word, "ELSE", 0, 0), new(TK.Num, "0", 0, 0), new(TK.Word, "END", 0, 0)], v)) == 1;
+        Values.ToLong(Eval([new(TK.Word, "CASE", 0), new(TK.Word, "WHEN", 0), .. cond, new(TK.Word, "THEN", 0), new(TK.Num, "1", 0),
+            new(TK.Word, "ELSE", 0), new(TK.Num, "0", 0), new(TK.Word, "END", 0)], v)) == 1;
 
     /// <summary>A declaration "@name [AS] type [= expression] [OUTPUT]": its type text and the expression (null without one).</summary>
     static (string Type, List<Tok> Initial) Declaration(List<Tok> d)
@@ -260,10 +260,10 @@ sealed partial class Engine(Databases data, string database, int spid) : IDispos
         using (var r = cmd.ExecuteReader())
             while (r.Read())
                 if (r.GetBoolean(1)) identity = true;
-                else cols.AddRange([new(TK.Comma, ",", 0, 0), new(TK.Quoted, r.GetString(0), 0, 0)]);
+                else cols.AddRange([new(TK.Comma, ",", 0), new(TK.Quoted, r.GetString(0), 0)]);
         if (!identity) return t;
-        cols[0] = new(TK.LP, "(", 0, 0);
-        return [.. t.Take(end + 1), .. cols, new(TK.RP, ")", 0, 0), .. t.Skip(end + 1)];
+        cols[0] = new(TK.LP, "(", 0);
+        return [.. t.Take(end + 1), .. cols, new(TK.RP, ")", 0), .. t.Skip(end + 1)];
     }
 
     void Ddl(List<Tok> t, Dictionary<string, (object Value, string Type)> v)
@@ -285,17 +285,17 @@ sealed partial class Engine(Databases data, string database, int spid) : IDispos
         var defs = TSql.SplitCommas(t.GetRange(open + 1, close - open - 1));
         var identity = defs.Any(d => d.Any(x => x.Is("IDENTITY")));
         var result = t.Take(open + 1).ToList();
-        if (IsTemp(t[2])) result.Insert(1, new(TK.Word, "TEMP", 0, 0));
+        if (IsTemp(t[2])) result.Insert(1, new(TK.Word, "TEMP", 0));
         foreach (var d in defs)
         {
             if (identity && (d[0].Is("PRIMARY") || d[0].Is("CONSTRAINT") && d.Any(x => x.Is("PRIMARY")))) continue;
-            if (result[^1].K != TK.LP) result.Add(new(TK.Comma, ",", 0, 0));
+            if (result[^1].K != TK.LP) result.Add(new(TK.Comma, ",", 0));
             // Text compares without case, as under SQL Server's default collation.
             if (d.Count > 1 && SqlType.FromDeclared(d[1].Text)?.Kind == Kind.Text && !d.Any(x => x.Is("COLLATE")))
-                d.AddRange([new(TK.Word, "COLLATE", 0, 0), new(TK.Word, "CI", 0, 0)]);
+                d.AddRange([new(TK.Word, "COLLATE", 0), new(TK.Word, "CI", 0)]);
             if (!d.Any(x => x.Is("IDENTITY"))) { result.AddRange(d); continue; }
             result.Add(d[0]);
-            result.AddRange("INTEGER PRIMARY KEY AUTOINCREMENT".Split(' ').Select(w => new Tok(TK.Word, w, 0, 0)));
+            result.AddRange("INTEGER PRIMARY KEY AUTOINCREMENT".Split(' ').Select(w => new Tok(TK.Word, w, 0)));
             var k = d.FindIndex(x => x.Is("IDENTITY"));
             if (k + 1 < d.Count && d[k + 1].K == TK.LP) k = TSql.Close(d, k + 1);
             result.AddRange(d.Skip(k + 1).Where(x => !x.Is("PRIMARY") && !x.Is("KEY") && !x.Is("CLUSTERED")));
@@ -309,8 +309,8 @@ sealed partial class Engine(Databases data, string database, int spid) : IDispos
 
     /// <summary>SELECT ... INTO table ...: the table is made from the result (SQLite's CREATE TABLE AS).</summary>
     void SelectInto(List<Tok> t, int into, Dictionary<string, (object Value, string Type)> v) =>
-        Ddl([new(TK.Word, "CREATE", 0, 0), .. IsTemp(t[into + 1]) ? [new(TK.Word, "TEMP", 0, 0)] : new List<Tok>(), new(TK.Word, "TABLE", 0, 0), t[into + 1],
-            new(TK.Word, "AS", 0, 0), .. t.Take(into), .. t.Skip(into + 2)], v);
+        Ddl([new(TK.Word, "CREATE", 0), .. IsTemp(t[into + 1]) ? [new(TK.Word, "TEMP", 0)] : new List<Tok>(), new(TK.Word, "TABLE", 0), t[into + 1],
+            new(TK.Word, "AS", 0), .. t.Take(into), .. t.Skip(into + 2)], v);
 
     /// <summary>CREATE PROCEDURE name [@p type [= default] [OUTPUT], ...] AS body: kept as text in __procs.</summary>
     void CreateProc(List<Tok> t)
@@ -337,7 +337,7 @@ sealed partial class Engine(Databases data, string database, int spid) : IDispos
         var select = t.GetRange(ret + 1, t.Count - ret - 1);
         if (select[0].K == TK.LP && TSql.Close(select, 0) == select.Count - 1) select = select.GetRange(1, select.Count - 2);
         Scalar($"DROP VIEW IF EXISTS {Quote(t[open - 1].Text)}");
-        Ddl([new(TK.Word, "CREATE", 0, 0), new(TK.Word, "VIEW", 0, 0), t[open - 1], new(TK.Word, "AS", 0, 0), .. select], []);
+        Ddl([new(TK.Word, "CREATE", 0), new(TK.Word, "VIEW", 0), t[open - 1], new(TK.Word, "AS", 0), .. select], []);
     }
 
     /// <summary>EXEC [@ret =] [db..]name args, or EXEC (sql text).</summary>
@@ -503,7 +503,7 @@ sealed partial class Engine(Databases data, string database, int spid) : IDispos
     {
         var k = t.FindIndex(x => x.Is("TABLE") || x.Is("INDEX")) + 1;
         return t[0].Is("CREATE") && k > 0 && k + 1 < t.Count && IsJobStore(t[k]) && t[k + 1].K != TK.Dot
-            ? [.. t.Take(k), new(TK.Word, "qrtz", 0, 0), new(TK.Dot, ".", 0, 0), .. t.Skip(k)] : t;
+            ? [.. t.Take(k), new(TK.Word, "qrtz", 0), new(TK.Dot, ".", 0), .. t.Skip(k)] : t;
     }
 
     /// <summary>The rows of a bulk load into the table the preceding INSERT BULK named.</summary>

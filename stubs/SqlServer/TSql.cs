@@ -7,7 +7,7 @@ namespace SqlServerStandIn;
 enum TK { Word, Quoted, Str, Num, Hex, Var, Op, LP, RP, Comma, Semi, Dot }
 
 /// <summary>A token; Text is the name without brackets, the string without quotes.</summary>
-sealed record Tok(TK K, string Text, int Pos, int End)
+sealed record Tok(TK K, string Text, int Pos)
 {
     public string U => Text.ToUpperInvariant();
     public bool Is(string word) => K == TK.Word && string.Equals(Text, word, StringComparison.OrdinalIgnoreCase);
@@ -35,39 +35,37 @@ static class TSql
             if (c == '\'' || ((c == 'N' || c == 'n') && At(s, i + 1) == '\''))
             {
                 i += c == '\'' ? 1 : 2;
-                var text = Delimited('\'');
-                list.Add(new(TK.Str, text, start, i));
+                list.Add(new(TK.Str, Delimited('\''), start));
             }
             else if (c == '[' || c == '"')
             {
                 i++;
-                var name = Delimited(c == '[' ? ']' : '"');
-                list.Add(new(TK.Quoted, name, start, i));
+                list.Add(new(TK.Quoted, Delimited(c == '[' ? ']' : '"'), start));
             }
             else if (c == '0' && (At(s, i + 1) == 'x' || At(s, i + 1) == 'X'))
             {
                 i += 2;
                 while (i < s.Length && Uri.IsHexDigit(s[i])) i++;
-                list.Add(new(TK.Hex, s[(start + 2)..i], start, i));
+                list.Add(new(TK.Hex, s[(start + 2)..i], start));
             }
             else if (char.IsDigit(c) || (c == '.' && char.IsDigit(At(s, i + 1))))
             {
                 while (i < s.Length && (char.IsDigit(s[i]) || s[i] == '.')) i++;
                 if (i < s.Length && (s[i] == 'e' || s[i] == 'E') && (char.IsDigit(At(s, i + 1)) || At(s, i + 1) is '+' or '-')) { i += 2; while (i < s.Length && char.IsDigit(s[i])) i++; }
-                list.Add(new(TK.Num, s[start..i], start, i));
+                list.Add(new(TK.Num, s[start..i], start));
             }
             else if (c == '@' || char.IsLetter(c) || c == '_' || c == '#')
             {
                 i++;
                 while (i < s.Length && (char.IsLetterOrDigit(s[i]) || s[i] is '_' or '#' or '$' or '@')) i++;
-                list.Add(new(c == '@' ? TK.Var : TK.Word, s[start..i], start, i));
+                list.Add(new(c == '@' ? TK.Var : TK.Word, s[start..i], start));
             }
             else
             {
                 i++;
                 var kind = c switch { '(' => TK.LP, ')' => TK.RP, ',' => TK.Comma, ';' => TK.Semi, '.' => TK.Dot, _ => TK.Op };
                 if (kind == TK.Op && i < s.Length && s.Substring(i - 1, 2) is "<>" or "!=" or "<=" or ">=" or "!<" or "!>" or "+=" or "-=") i++;
-                list.Add(new(kind, s[start..i], start, i));
+                list.Add(new(kind, s[start..i], start));
             }
         }
         return list;
