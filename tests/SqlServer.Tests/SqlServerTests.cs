@@ -15,42 +15,14 @@ using Xunit;
 namespace SqlServer.Tests;
 
 /// <summary>
-/// Runs against the SQL Server stand-in that test.sh starts: NAVSMART_CONFIG names the settings
-/// file pointing at it; the services are the web core's, as AddNavigatorWebCore joins them.
+/// Runs against the SQL Server stand-in that test.sh starts, in the Navigator database it makes from
+/// Schema.sql: NAVSMART_CONFIG names the settings file pointing at it; the services are the web
+/// core's, as AddNavigatorWebCore joins them.
 /// </summary>
 public class SqlServerTests
 {
     static readonly ServiceProvider Services = new ServiceCollection().AddLogging().AddNavigatorWebCore().BuildServiceProvider();
     static INavigatorConfiguration Config => Services.GetRequiredService<INavigatorConfiguration>();
-
-    static SqlServerTests()
-    {
-        // The Navigator database and its cache table, as Microsoft.Extensions.Caching.SqlServer's tool creates it.
-        var database = new SqlConnectionStringBuilder(Config.ConnectionString).InitialCatalog;
-        Execute(Config.MasterDatabaseConnectionString, $"IF NOT EXISTS(SELECT NAME FROM sys.databases WHERE NAME = @name) BEGIN CREATE DATABASE [{database}] END", ("@name", database));
-        Execute(Config.ConnectionString, """
-            IF NOT EXISTS (SELECT 1 FROM dbo.sysobjects WHERE xtype = 'U' AND name = 'NavigatorCache')
-            BEGIN
-                CREATE TABLE [dbo].[NavigatorCache](
-                    [Id] nvarchar(449) COLLATE SQL_Latin1_General_CP1_CS_AS NOT NULL,
-                    [Value] varbinary(MAX) NOT NULL,
-                    [ExpiresAtTime] datetimeoffset NOT NULL,
-                    [SlidingExpirationInSeconds] bigint NULL,
-                    [AbsoluteExpiration] datetimeoffset NULL,
-                    PRIMARY KEY (Id))
-                CREATE NONCLUSTERED INDEX Index_ExpiresAtTime ON [dbo].[NavigatorCache](ExpiresAtTime)
-            END
-            """);
-    }
-
-    static void Execute(string connectionString, string sql, params (string Name, object Value)[] parameters)
-    {
-        using var connection = new SqlConnection(connectionString);
-        connection.Open();
-        using var command = new SqlCommand(sql, connection);
-        foreach (var (name, value) in parameters) command.Parameters.AddWithValue(name, value);
-        command.ExecuteNonQuery();
-    }
 
     public class Entry
     {
