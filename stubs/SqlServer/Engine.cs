@@ -226,7 +226,7 @@ sealed partial class Engine(Databases data, string database, int spid) : IDispos
     SqlType Declared(string catalog, string table, string column)
     {
         if (table == null || column == null) return null;
-        var key = catalog + "." + table;
+        var key = _db + "." + catalog + "." + table;
         if (!_declared.TryGetValue(key, out var types))
         {
             types = new(StringComparer.OrdinalIgnoreCase);
