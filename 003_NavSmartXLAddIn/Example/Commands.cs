@@ -21,7 +21,6 @@ internal static partial class Program
         ["TasksBrowser"] = new[] { "btnAdd" },
         ["DatabaseBackupBrowser"] = new[] { "btnOpen" },
         ["WizardReportPage"] = new[] { "colPublish", "btnPublish" },
-        ["WebReportBrowser"] = new[] { "btnDelete" },
     };
 
     private static readonly HashSet<Form> Answered = new HashSet<Form>();

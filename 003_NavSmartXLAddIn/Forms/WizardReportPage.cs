@@ -44,7 +44,7 @@ namespace NavSmartLib.WebReportWizard
             {
                 if (!Convert.ToBoolean(row.Cells["colPublish"].Value)) continue;
                 var item = (WizardReportItem)row.DataBoundItem;
-                var result = _helper.PublishReport(item, folder.Id, item.ReportName);
+                var result = _helper.PublishReport(_container.WorkbookId, item, folder.Id, item.ReportName);
                 if (!result.Succeeded) { AppGlobal.ShowError(item.ReportName + ": " + result.Message); return; }
                 published.Add(item.ReportName);
             }

@@ -145,8 +145,8 @@ namespace NavSmartLib.WebReportWizard
             return new SuccessResult<List<WebReportBrowserDto>>(list);
         }
 
-        /// <summary>Publishes the workbook's report in the folder under the name: a web report whose template names the report and its sheet; its id.</summary>
-        public Result<int> PublishReport(WizardReportItem item, int folderId, string name)
+        /// <summary>Publishes the report of the workbook in the folder under the name: a web report of that workbook whose template names the report and its sheet; its id.</summary>
+        public Result<int> PublishReport(int workbookId, WizardReportItem item, int folderId, string name)
         {
             var signedIn = signIn();
             if (!signedIn.Succeeded)
@@ -162,7 +162,7 @@ namespace NavSmartLib.WebReportWizard
             // A refusal comes back without an id (its data null).
             var created = AsyncHelper.RunSync(() => _client.PostAsync<int?>("api/WebReports", new
             {
-                FolderId = folderId, Name = name, Template = template.ToJson(), Type = item.ObjectType.ToString(),
+                FolderId = folderId, Name = name, Template = template.ToJson(), Type = item.ObjectType.ToString(), WorkbookId = workbookId,
                 Authorities = new AuthorityItemDto[0], ScheduledTasks = new WebReportTaskRequestDto[0]
             }));
             return created.Succeeded ? new SuccessResult<int>(created.Data.Value) : (Result<int>)new ErrorResult<int>(created.Message);

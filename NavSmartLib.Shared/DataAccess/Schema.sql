@@ -218,7 +218,7 @@ CREATE TABLE QDM_TASKS (
 )
 GO
 
--- The columns and filter fields of the add-in's reports (QDM_XLSMART.ID).
+-- The columns of the add-in's reports (QDM_XLSMART.ID).
 IF NOT EXISTS (SELECT * FROM dbo.sysobjects WHERE name = 'QDMXlSmartColumn' AND xtype = 'U')
 CREATE TABLE QDMXlSmartColumn (
     Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
@@ -227,6 +227,7 @@ CREATE TABLE QDMXlSmartColumn (
 )
 GO
 
+-- The filter fields of the web reports (QDMWebReport.Id), written from their report's columns when the add-in publishes it.
 IF NOT EXISTS (SELECT * FROM dbo.sysobjects WHERE name = 'QDMXlSmartFilter' AND xtype = 'U')
 CREATE TABLE QDMXlSmartFilter (
     Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,

@@ -132,6 +132,8 @@ public class RefreshTests
         Assert.True(watch.Elapsed < TimeSpan.FromSeconds(10), $"{watch.Elapsed}");
         using var scope = Scope();
         var task = Assert.Single(await scope.ServiceProvider.GetRequiredService<IUnitOfWork>().WebReportTasks.FindByReportIdAsync(id));
+        // A report without a workbook is an ERP report: refreshed by Tiger jobs.
+        Assert.Equal(((int)ReportSourceType.TigerDataQueryEngineSQL, (int)TaskJobType.TigerDataRefresh), ((await Report(id)).Source, task.JobClassType));
         var scheduler = Get<ISchedulerManager>();
         var next = (await scheduler.GetTriggerInfo(task.JobKey)).Data.NextFireTime;
         Assert.Equal((6, 30), (next?.Hour, next?.Minute));

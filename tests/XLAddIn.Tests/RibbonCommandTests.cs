@@ -1,9 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net.Http;
 using System.Net.Sockets;
 using System.Threading;
 using System.Windows.Forms;
@@ -16,6 +18,10 @@ using NavSmartLib.Agent;
 using NavSmartLib.DatabaseBackup;
 using NavSmartLib.DbConfig;
 using NavSmartLib.LinkedTables;
+using NavSmartLib.Shared.Helpers;
+using NavSmartLib.Shared.HttpClients;
+using NavSmartLib.Shared.HttpClients.Services;
+using NavSmartLib.Shared.Models.Commands.Auth;
 using NavSmartLib.WebReportWizard;
 using NavSmartXLAddIn;
 using Newtonsoft.Json.Linq;
@@ -107,9 +113,12 @@ namespace XLAddIn.Tests
             Assert.Throws<InvalidOperationException>(() => helper.OpenBackup(id));
         }
 
-        /// <summary>The portal (001) on a free port of this machine, over the same settings and stand-ins.</summary>
+        /// <summary>
+        /// The portal (001) on a free port of this machine, over the same settings and stand-ins: the published report
+        /// of a workbook gets its first refresh from its query and its fields as filter fields.
+        /// </summary>
         [Fact]
-        public void WorkbooksReportIsPublishedOnThePortalListedAndDeleted()
+        public void WorkbooksReportIsPublishedOnThePortalRefreshedListedAndDeleted()
         {
             string root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", ".."));
             var listener = new TcpListener(System.Net.IPAddress.Loopback, 0);
@@ -122,7 +131,10 @@ namespace XLAddIn.Tests
             File.WriteAllText(settings, json.ToString());
             string errStr = string.Empty;
             int workbookId = new Random().Next(1000, int.MaxValue);
-            AppGlobal.ExecuteNonQueryFromBaseConnection("INSERT INTO QDM_XLSMART (WORKBOOKID, REPORTNAME, REPORTTYPE, SHEET) VALUES (@id, @name, @type, N'Sheet1')",
+            AppGlobal.ExecuteNonQueryFromBaseConnection("INSERT INTO QDM_XLSMART (WORKBOOKID, REPORTNAME, REPORTTYPE, SHEET, MODELTYPE, REPORTSQL) " +
+                "VALUES (@id, @name, @type, N'Sheet1', 0, N'SELECT Name AS Firma, Title AS Unvan FROM NavigatorFirm ORDER BY Id'); " +
+                "INSERT INTO QDMXlSmartColumn (ReportId, Name) SELECT ID, N'[Firma]' FROM QDM_XLSMART WHERE WORKBOOKID = @id; " +
+                "INSERT INTO QDMXlSmartColumn (ReportId, Name) SELECT ID, N'[Unvan]' FROM QDM_XLSMART WHERE WORKBOOKID = @id",
                 new[] { new SqlParameter("@id", workbookId), new SqlParameter("@name", "Pivot " + workbookId), new SqlParameter("@type", (int)ResultTypeOptions.PIVOT) }, ref errStr);
             var start = new ProcessStartInfo("dotnet", "\"" + Path.Combine(root, "001_TelleRel", "bin", "Debug", "net10.0", "TelleRel.dll") + "\"")
             {
@@ -142,11 +154,22 @@ namespace XLAddIn.Tests
                         Assert.True(helper.CheckService());
                         WizardReportItem item = helper.GetReportContainer(workbookId).Items.Single();
                         Assert.Equal(NavSmartLib.Shared.Enums.NavObjectType.PivotTable, item.ObjectType);
-                        var created = helper.PublishReport(item, 1, item.ReportName);
+                        var created = helper.PublishReport(workbookId, item, 1, item.ReportName);
                         Assert.True(created.Succeeded, created.Message);
-                        Assert.False(helper.PublishReport(item, 1, item.ReportName).Succeeded);
+                        Assert.False(helper.PublishReport(workbookId, item, 1, item.ReportName).Succeeded);
                         var listed = helper.GetWebReports().Data.Single(r => r.Id == created.Data);
                         Assert.Equal(item.ReportName, listed.Name);
+                        for (int i = 0; i < 300 && listed.DataStatusType != "Güncel"; i++, Thread.Sleep(200))
+                            listed = helper.GetWebReports().Data.Single(r => r.Id == created.Data);
+                        Assert.Equal("Güncel", listed.DataStatusType);
+
+                        var client = new NavClient(new HttpClient(), "http://127.0.0.1:" + port);
+                        client.AuthenticationToken = AsyncHelper.RunSync(() => new AuthenticationService(client).GetAccessTokenAsync(
+                            new GenerateTokenCommand { Username = "admin", Password = "admin1", Companies = new[] { "DORLEVEL" }, Language = "TRTR" })).Data.AccessToken;
+                        var reports = new WebReportService(client);
+                        var rows = AsyncHelper.RunSync(() => reports.GetWebReportDataAsync(created.Data, 1, 50, false, null, null)).Data.Items.Cast<IDictionary<string, object>>();
+                        Assert.Equal(new[] { "DORLEVEL Dorlevel Ticaret A.Ş.", "DORLEVEL2 Dorlevel Sanayi A.Ş." }, rows.Select(r => r["Firma"] + " " + r["Unvan"]));
+                        Assert.Equal(new[] { "Firma", "Unvan" }, AsyncHelper.RunSync(() => reports.GetWebReportFilterAsync(created.Data)).Data.Select(f => f.FieldName));
                         Assert.True(helper.DeleteWebReport(created.Data).Succeeded);
                         Assert.DoesNotContain(helper.GetWebReports().Data, r => r.Id == created.Data);
                     }

@@ -125,7 +125,7 @@ namespace NavSmartLib.Shared.DataAccess.Entities
         public string Name { get; set; }
     }
 
-    /// <summary>A filter field chosen for a query report (table QDMXlSmartFilter); FieldType is a NavFieldType.</summary>
+    /// <summary>A filter field of a web report (table QDMXlSmartFilter, ReportId the web report's id); FieldType is a NavFieldType.</summary>
     public class QDMXlSmartFilter
     {
         public int Id { get; set; }

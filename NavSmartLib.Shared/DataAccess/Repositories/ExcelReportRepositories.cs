@@ -36,6 +36,9 @@ namespace NavSmartLib.Shared.DataAccess.Repositories
 
         public Task<IEnumerable<QDMXlSmartFilter>> GetSelectedFilterFieldList(int reportId) =>
             QueryAsync<QDMXlSmartFilter>("SELECT * FROM QDMXlSmartFilter WHERE ReportId = @reportId ORDER BY Id", new { reportId });
+
+        public Task InsertFilterAsync(QDMXlSmartFilter filter) =>
+            ExecuteAsync("INSERT INTO QDMXlSmartFilter (ReportId, Name, Caption, FieldType) VALUES (@ReportId, @Name, @Caption, @FieldType)", filter);
     }
 
     public class ReportViewerRepository : RepositoryBase, IReportViewerRepository

@@ -107,6 +107,7 @@ namespace NavSmartLib.Shared.DataAccess.Repositories.Contracts
         Task<QDMXlSmartReport> FindByIdAsync(int id);
         Task<IEnumerable<QDMXlSmartColumn>> GetColumnsAsync(int reportId);
         Task<IEnumerable<QDMXlSmartFilter>> GetSelectedFilterFieldList(int reportId);
+        Task InsertFilterAsync(QDMXlSmartFilter filter);
     }
 
     public interface IReportViewerRepository

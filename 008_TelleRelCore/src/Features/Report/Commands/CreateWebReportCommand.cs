@@ -8,8 +8,10 @@ using NavSmartLib.Shared.Extensions;
 using NavSmartLib.Shared.Localization;
 using NavSmartLib.Shared.Models.DTOs;
 using NavSmartLib.Shared.Models.DTOs.WebReports;
+using NavSmartLib.Shared.Models.NavTemplates;
 using NavSmartLib.Shared.Models.WrapperModels;
 using TelleRel.Core.Exceptions;
+using TelleRel.Core.Features.Report.Events;
 using TelleRel.Core.Features.ScheduledTask.Commands;
 using TelleRel.Core.Scheduler.Contracts;
 using TelleRel.Core.Services;
@@ -27,6 +29,8 @@ namespace TelleRel.Core.Features.Report.Commands
         public string Template { get; set; }
         public string? AdditionalInfo { get; set; }
         public string Type { get; set; }
+        /// <summary>The add-in's workbook whose backup the report is refreshed from; none for an ERP report.</summary>
+        public int? WorkbookId { get; set; }
         public List<AuthorityItemDto> Authorities { get; set; }
         public List<WebReportTaskRequestDto> ScheduledTasks { get; set; }
 
@@ -77,11 +81,24 @@ namespace TelleRel.Core.Features.Report.Commands
                     TemplateJson = request.Template,
                     AdditionalInfo = request.AdditionalInfo,
                     Type = (int)request.Type.ToEnum(NavObjectType.Custom),
-                    Source = (int)ReportSourceType.TigerDataQueryEngineSQL,
-                    DataStatus = (int)WebReportUpdateStatus.Outdated
+                    Source = (int)(request.WorkbookId.HasValue ? ReportSourceType.TemplateFile : ReportSourceType.TigerDataQueryEngineSQL),
+                    DataStatus = (int)WebReportUpdateStatus.Outdated,
+                    WorkbookId = request.WorkbookId
                 };
+                var jobType = request.WorkbookId.HasValue ? TaskJobType.ExcelDataRefresh : TaskJobType.TigerDataRefresh;
 
                 var insertedReportId = await _uow.WebReports.InsertAsync(newReport);
+
+                // The add-in's fields of the report are the web report's filter fields.
+                var excelReportId = (newReport.Template as NavQueryTable)?.ReportId ?? (newReport.Template as NavPivotTable)?.ReportId;
+                if (request.WorkbookId.HasValue && excelReportId.HasValue)
+                {
+                    foreach (var column in await _uow.ExcelReports.GetColumnsAsync(excelReportId.Value))
+                    {
+                        var fieldName = column.Name.Replace("[", string.Empty).Replace("]", string.Empty).Trim();
+                        await _uow.ExcelReports.InsertFilterAsync(new QDMXlSmartFilter { ReportId = insertedReportId, Name = fieldName, Caption = fieldName });
+                    }
+                }
 
                 // ✅ Add current user and group id to authorities
                 request.Authorities = AddReportOwnerToAuthority(request.Authorities);
@@ -145,7 +162,7 @@ namespace TelleRel.Core.Features.Report.Commands
                             StartTime = startTime,
                             CronExpression = cronExpression,
                             JobKey = Guid.NewGuid().ToString(),
-                            JobClassType = (int)TaskJobType.TigerDataRefresh,
+                            JobClassType = (int)jobType,
                             CreatedDate = DateTime.Now,
                             CreatedBy = _currentUser.UserId,
                         };
@@ -186,6 +203,12 @@ namespace TelleRel.Core.Features.Report.Commands
                 }
 
                 _uow.Commit();
+
+                // A report of a workbook gets its first refresh after the commit, as UpdateWebReportCommand does.
+                if (request.WorkbookId.HasValue)
+                {
+                    await _mediator.Publish(new WebReportCreated { ReportId = insertedReportId, JobKey = Guid.NewGuid().ToString(), JobClassType = (int)jobType }, cancellationToken);
+                }
                 return new SuccessResult<int>(insertedReportId);
             }
         }
