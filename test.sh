@@ -26,11 +26,11 @@ start DorlevelRest --urls "http://127.0.0.1:$port"
 ready "$port" DorlevelRest
 export DORLEVEL_REST_URL="http://127.0.0.1:$port"
 
-# SQL Server stand-in: a fresh data folder, sa's password made up for this run.
+# SQL Server stand-in: a fresh data folder of its own (the README's Start keeps .run/sqlserver), sa's password made up for this run.
 sql_port=$(free_port)
 sql_password="Sa-$RANDOM$RANDOM"
-rm -rf "$RUN/sqlserver"
-start SqlServer "$sql_port" "$RUN/sqlserver" "$sql_password"
+rm -rf "$RUN/test-sqlserver"
+start SqlServer "$sql_port" "$RUN/test-sqlserver" "$sql_password"
 
 # Tiger REST stand-in, for the portal's Tiger report refresh (ErpRestServiceAddress below).
 tiger_port=$(free_port)
