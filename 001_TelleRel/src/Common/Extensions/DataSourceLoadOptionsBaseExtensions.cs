@@ -48,7 +48,7 @@ namespace TelleRel.Common.Extensions
                 if (operand == "=")
                 {
                     item.OperandName = FilterOperandType.EqualsTo.ToString();
-                    item.FirstValue = tmpItem[2].ToString();
+                    item.FirstValue = tmpItem[2]?.ToString();
                 }
                 else if (operand == "<")
                 {
@@ -115,10 +115,11 @@ namespace TelleRel.Common.Extensions
                 Type column = Type.GetType(type);
                 // Text operators make no sense on numeric columns: a value that parses as a number
                 // becomes an equality match with the % signs removed, and one that does not parse
-                // drops the filter.
-                if (column.IsNumeric())
+                // drops the filter; so does an equality value that does not parse. Range operators
+                // keep their bounds.
+                if (column.IsNumeric() && (item.OperandName == FilterOperandType.Like.ToString() || item.OperandName == FilterOperandType.NotLike.ToString() || item.OperandName == FilterOperandType.EqualsTo.ToString()))
                 {
-                    string value = item.FirstValue.Replace("%", "");
+                    string value = item.FirstValue?.Replace("%", "");
                     if (!double.TryParse(value, out double parsed))
                     {
                         removedFilters.Add(item.FieldName);
