@@ -87,7 +87,7 @@ namespace TelleRel.Common.Extensions
 
             // A second scheme used only where it is named explicitly, because it does not replace
             // the "Bearer" default.
-            services.AddAuthentication("Internal")
+            services.AddAuthentication()
                 .AddScheme<InternalAuthenticationSchemeOptions, InternalAuthenticationHandler>
                 ("Internal", o => { });
 
