@@ -44,9 +44,8 @@ namespace TelleRel.Middlewares
             // TryParse also fails when the header is missing, which falls through to the else
             // branch.
             var authorizationHeader = AuthenticationHeaderValue.TryParse(context.Request.Headers[HeaderNames.Authorization], out AuthenticationHeaderValue headerValue);
-            // The scheme comparison is case-sensitive: "bearer" is treated as no token and passes
-            // on.
-            if (authorizationHeader && headerValue.Scheme == "Bearer")
+            // The scheme comparison is case-insensitive, so "bearer" is checked like "Bearer".
+            if (authorizationHeader && string.Equals(headerValue.Scheme, "Bearer", System.StringComparison.OrdinalIgnoreCase))
             {
                 var accessToken = headerValue.Parameter;
                 // A token must be in the cache under "tokens:" plus the token text; unknown or
