@@ -87,6 +87,8 @@ public class PortalTests
         var refused = await client.GetAsync("api/Users/ByUsername/admin");
         Assert.Equal(HttpStatusCode.Unauthorized, refused.StatusCode);
         Assert.Equal("Token is revoked.", (await ReadResult<string>(refused)).Message);
+        client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("bearer", token.Data.AccessToken);
+        Assert.Equal(HttpStatusCode.Unauthorized, (await client.GetAsync("api/Users/ByUsername/admin")).StatusCode);
     }
 
     [Fact]

@@ -48,9 +48,9 @@ namespace TelleRel.Middlewares
             var authorizationHeader =
                 AuthenticationHeaderValue.TryParse(context.Request.Headers[HeaderNames.Authorization], out var headerValue);
             
-            // Only the exact scheme text "Bearer" triggers the checks. Any other header goes on
-            // unchecked.
-            if (authorizationHeader && headerValue.Scheme == "Bearer")
+            // Only the scheme "Bearer", in any letter case, triggers the checks. Any other header
+            // goes on unchecked.
+            if (authorizationHeader && string.Equals(headerValue.Scheme, "Bearer", StringComparison.OrdinalIgnoreCase))
             {
                 var accessToken = headerValue.Parameter;
 
