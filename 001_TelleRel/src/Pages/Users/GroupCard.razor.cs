@@ -133,8 +133,8 @@ public class GroupCard : AuthorizedPageBase
         builder.OpenComponent<NavAvatar>(7);
         builder.AddAttribute(8, "Size", 72);
         builder.AddAttribute(9, "Source", (string)null);
-        // Name must be non-empty here, because First() throws on an empty string.
-        builder.AddAttribute(10, "Initials", GroupInfo.Name.First().ToString());
+        // First() throws on an empty string, so a null or empty name gets empty initials.
+        builder.AddAttribute(10, "Initials", string.IsNullOrEmpty(GroupInfo.Name) ? "" : GroupInfo.Name.First().ToString());
         builder.AddAttribute(11, "AlternativeText", GroupInfo.Name ?? "");
         builder.CloseComponent();
         builder.CloseElement();
