@@ -57,8 +57,11 @@ namespace TelleRel.Pages.Users
 
         protected override async Task OnParametersSetAsync()
         {
-            // Handlers are attached on every parameter set, so a change of UserId on the same
-            // component adds them again; Dispose removes only one copy of each.
+            // Handlers are detached before being attached on every parameter set, so a change of
+            // UserId on the same component keeps a single copy of each.
+            UserBrowserState.StateChanged -= OnUserBrowserStateChanged;
+            HomeState.StateChanged -= OnWebReportStateChanged;
+            ModalState.StateChanged -= OnModalStateChanged;
             UserBrowserState.StateChanged += OnUserBrowserStateChanged;
             HomeState.StateChanged += OnWebReportStateChanged;
             ModalState.StateChanged += OnModalStateChanged;
