@@ -84,6 +84,9 @@ namespace TelleRel.Pages.Users
         {
             // Handlers are attached before the fetches are dispatched, so the state changes those
             // fetches cause reach this component.
+            UserBrowserState.StateChanged -= OnUserBrowserStateChanged;
+            HomeState.StateChanged -= OnWebReportStateChanged;
+            ModalState.StateChanged -= OnModalStateChanged;
             UserBrowserState.StateChanged += OnUserBrowserStateChanged;
             HomeState.StateChanged += OnWebReportStateChanged;
             ModalState.StateChanged += OnModalStateChanged;
