@@ -341,8 +341,16 @@ namespace TelleRel.Shared.Components.Grids
             AllReportList = ReportList;
 
             // Reapplies the current search so new data from the parent arrives already filtered.
-            if (!string.IsNullOrWhiteSpace(_searchText))
+            if (!string.IsNullOrWhiteSpace(_searchText) && AllReportList != null)
+            {
+                var infoDto = InfoDto;
                 OnTextChange(_searchText);
+                InfoDto = infoDto;
+            }
+
+            // Reapplies the chosen sort so new data from the parent keeps the order shown in the combo.
+            if (SelectedSortItem != null && DataSource != null)
+                DataSource = GetOrderedList(SelectedSortItem.FieldName, SelectedSortItem.AscendingSort);
 
             // Runs on every parameter set, so each sortable column gets one ascending and one
             // descending entry. Duplicates are detected by caption text, so a changed caption or
