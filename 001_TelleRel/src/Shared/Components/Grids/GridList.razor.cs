@@ -49,8 +49,14 @@ public partial class GridList : ComponentBase
         AllReportList = ReportList;
         // The search is reapplied to the new data so an active filter survives the parent passing
         // a fresh DataSource.
-        if (!string.IsNullOrWhiteSpace(_searchText))
+        if (!string.IsNullOrWhiteSpace(_searchText) && AllReportList != null)
+        {
+            var infoDto = InfoDto;
             OnTextChange(_searchText);
+            InfoDto = infoDto;
+        }
+        else if (SelectedSortItem != null && DataSource != null)
+            DataSource = GetOrderedList(SelectedSortItem.FieldName, SelectedSortItem.AscendingSort);
 
         foreach (var column in Columns.Where(f => f.IsSortEnabled))
         {
