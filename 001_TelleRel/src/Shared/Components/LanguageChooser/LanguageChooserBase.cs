@@ -21,8 +21,9 @@ namespace TelleRel.Shared.Components.LanguageChooser
         protected override void OnInitialized()
         {
             Cultures = WebConstants.SupportedCultures;
-            // SelectedCulture is set only here, so it stays null and the combo box shows NullText
-            // until AppState first changes.
+            // SelectedCulture starts from the current AppState and is kept in step
+            // whenever AppState changes.
+            SelectedCulture = AppState.Value.CurrentCulture;
             AppState.StateChanged += OnAppStateChanged;
             base.OnInitialized();
         }
