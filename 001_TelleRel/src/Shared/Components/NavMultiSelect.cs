@@ -19,7 +19,7 @@ namespace TelleRel.Shared.Components
     /// box and a checkbox list. The panel is closed through the script click hook registered at
     /// initialisation.
     /// </summary>
-    public class NavMultiSelect<T> : ComponentBase
+    public class NavMultiSelect<T> : ComponentBase, IDisposable
     {
         [Parameter]
         public int Width { get; set; } = 200;
@@ -72,6 +72,7 @@ namespace TelleRel.Shared.Components
 
         private List<ComboboxItem> _items;
         private List<ComboboxItem> _filteredItems;
+        private DotNetObjectReference<NavMultiSelect<T>> _objRef;
 
         private string Id { get; set; }
         private string SearchText { get; set; }
@@ -174,7 +175,8 @@ namespace TelleRel.Shared.Components
             Id = "nms-" + Guid.NewGuid().ToString().Replace("-", string.Empty);
             // The script receives a reference to this component so it can call InvokeClickEvent
             // back.
-            JsRuntime.InvokeAsync<object>("navigatorInterop.addClickEvent", new object[] { Id, DotNetObjectReference.Create(this) });
+            _objRef = DotNetObjectReference.Create(this);
+            JsRuntime.InvokeAsync<object>("navigatorInterop.addClickEvent", new object[] { Id, _objRef });
 
             // A non-empty SelectedPivotFilterItems replaces SelectedItems only here at
             // initialisation; later parameter sets do not reapply it.
@@ -215,6 +217,11 @@ namespace TelleRel.Shared.Components
                 // Not awaited, so the toggle does not wait for the handler to finish.
                 OnClicked.InvokeAsync(currentObj);
             }
+        }
+
+        public void Dispose()
+        {
+            _objRef?.Dispose();
         }
 
         private void OnTextChanged(string text)
