@@ -243,9 +243,9 @@ namespace TelleRel.Shared.Components.Popups.Filter
                         // through OnValueCheckChanged. It does not read the grid's own selection.
                         __builder2.AddAttribute(99, "SelectionMode", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<DevExpress.Blazor.DataGridSelectionMode>(DevExpress.Blazor.DataGridSelectionMode.OptimizedMultipleSelection));
                         __builder2.AddAttribute(100, "CssClass", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.String>("filterGrid"));
-                        // With the pager hidden, PageSize 10 still splits GridData into pages of
-                        // 10 rows.
-                        __builder2.AddAttribute(101, "ShowPager", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Boolean>(false));
+                        // PageSize 10 splits GridData into pages of 10 rows, and the pager moves
+                        // between them.
+                        __builder2.AddAttribute(101, "ShowPager", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Boolean>(true));
                         __builder2.AddAttribute(102, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder3) => {
                             __builder3.OpenComponent<DevExpress.Blazor.DxDataGridColumn>(103);
                             // A 1px width keeps the checkbox column as narrow as the checkbox
