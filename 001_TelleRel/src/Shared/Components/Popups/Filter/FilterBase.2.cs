@@ -98,10 +98,10 @@ namespace TelleRel.Shared.Components.Popups.Filter
         protected List<PivotFieldFilter> SelectedPivotItems { get; set; }
 
         /// <summary>
-        /// Static, so the value list shown for a pivot field is shared by every instance of this
-        /// component.
+        /// Per instance, so the value list shown for a pivot field belongs to this instance of
+        /// the component only.
         /// </summary>
-        protected static List<string> PivotFieldValues { get; set; }
+        protected List<string> PivotFieldValues { get; set; }
 
         protected IEnumerable<string> PivotRowFields { get; set; }
 
@@ -433,7 +433,10 @@ namespace TelleRel.Shared.Components.Popups.Filter
             }
             else
             {
+                List<PivotFieldFilter> pivotItems = SelectedPivotItems;
+                SelectedPivotItems = new List<PivotFieldFilter>();
                 List<FilterDataForEdit> dataList = await CreateGridDataAsync();
+                SelectedPivotItems = pivotItems;
                 FilterDataForEdit updatedItem = dataList.FirstOrDefault(x => x.FieldName == item.FieldName);
                 item.FieldName = updatedItem.FieldName;
                 item.Filter = updatedItem.Filter;
@@ -592,7 +595,7 @@ namespace TelleRel.Shared.Components.Popups.Filter
                             .FindAll(p => p.FieldName == row.Name)
                             .ForEach(c => c.Selected = true);
 
-                        foreach (var filter in Filters)
+                        foreach (var filter in Filters ?? new List<WebReportFilterDto>())
                         {
                             foreach (var filteredRow in dataList.FindAll(p => p.FieldName == filter.FieldName.Replace("[", string.Empty)
                                                     .Replace("]", string.Empty).Trim()))
