@@ -25,7 +25,7 @@ namespace TelleRel.Store.GroupBrowserUseCase.FetchGroupsDetails
             _folderService = folderService;
         }
 
-        protected override async Task HandleAsync(FetchGroupDetailsAction action, IDispatcher dispatcher)
+        public override async Task HandleAsync(FetchGroupDetailsAction action, IDispatcher dispatcher)
         {
             try
             {
