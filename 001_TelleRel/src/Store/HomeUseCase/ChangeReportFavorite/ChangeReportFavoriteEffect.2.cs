@@ -29,7 +29,7 @@ namespace TelleRel.Store.HomeUseCase.ChangeReportFavorite
             _folderService = folderService;
         }
 
-        protected override async Task HandleAsync(ChangeReportFavoriteAction action, IDispatcher dispatcher)
+        public override async Task HandleAsync(ChangeReportFavoriteAction action, IDispatcher dispatcher)
         {
             try
             {
