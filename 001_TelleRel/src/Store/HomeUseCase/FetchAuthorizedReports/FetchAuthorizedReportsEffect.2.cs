@@ -24,7 +24,7 @@ namespace TelleRel.Store.HomeUseCase.FetchAuthorizedReports
             _logger = logger;
             _folderService = folderService;
         }
-        protected override async Task HandleAsync(FetchAuthorizedReportsAction action, IDispatcher dispatcher)
+        public override async Task HandleAsync(FetchAuthorizedReportsAction action, IDispatcher dispatcher)
         {
             try
             {
