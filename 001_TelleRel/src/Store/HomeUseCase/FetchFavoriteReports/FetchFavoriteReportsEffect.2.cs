@@ -26,7 +26,7 @@ namespace TelleRel.Store.HomeUseCase.FetchFavoriteReports
         /// <summary>
         /// Loads reports filtered on favorite = "true" from folder id 0, as passed here.
         /// </summary>
-        protected override async Task HandleAsync(FetchFavoriteReportsAction action, IDispatcher dispatcher)
+        public override async Task HandleAsync(FetchFavoriteReportsAction action, IDispatcher dispatcher)
         {
             try
             {
