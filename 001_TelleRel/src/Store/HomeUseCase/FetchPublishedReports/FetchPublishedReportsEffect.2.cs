@@ -24,7 +24,7 @@ namespace TelleRel.Store.HomeUseCase.FetchPublishedReports
         /// Loads reports whose createdBy equals the given user name, starting from folder id 0 as
         /// passed here.
         /// </summary>
-        protected override async Task HandleAsync(FetchPublishedReportsAction action, IDispatcher dispatcher)
+        public override async Task HandleAsync(FetchPublishedReportsAction action, IDispatcher dispatcher)
         {
             try
             {
