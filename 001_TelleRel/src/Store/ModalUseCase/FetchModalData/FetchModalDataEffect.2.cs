@@ -22,7 +22,7 @@ namespace TelleRel.Store.ModalUseCase.FetchModalData
         /// <summary>
         /// Loads the data for a dialog. Every path ends in exactly one success or failure dispatch.
         /// </summary>
-        protected override async Task HandleAsync(FetchModalDataAction action, IDispatcher dispatcher)
+        public override async Task HandleAsync(FetchModalDataAction action, IDispatcher dispatcher)
         {
             try
             {
