@@ -28,7 +28,7 @@ namespace TelleRel.Store.NavigatedItemUseCase.SetNavigatedItem
         /// Builds the breadcrumb trail for the current address from the side-menu tree and, for
         /// report pages, from the current report's folder.
         /// </summary>
-        protected override Task HandleAsync(SetNavigatedItemAction action, IDispatcher dispatcher)
+        public override Task HandleAsync(SetNavigatedItemAction action, IDispatcher dispatcher)
         {
             try
             {
