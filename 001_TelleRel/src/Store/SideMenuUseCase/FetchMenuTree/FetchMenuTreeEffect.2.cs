@@ -45,7 +45,7 @@ namespace TelleRel.Store.SideMenuUseCase.FetchMenuTree
         /// Every failure, including a service result that did not succeed, ends up as a
         /// FailureAction carrying the exception message.
         /// </summary>
-        protected override async Task HandleAsync(FetchMenuTreeAction action, IDispatcher dispatcher)
+        public override async Task HandleAsync(FetchMenuTreeAction action, IDispatcher dispatcher)
         {
             try
             {
