@@ -143,6 +143,7 @@ namespace NavSmartConfig
                         }
                         catch (Exception ex)
                         {
+                            SplashScreenManager.CloseForm();
                             string s = ex.Message;
                             AppGlobal.ShowError(string.Format(LocalizationHelper.localize("FrmDbCnfg_TableCreationError") + " {0}{1}",
                                                             Environment.NewLine, s));
@@ -179,6 +180,7 @@ namespace NavSmartConfig
                         }
                         catch (Exception ex)
                         {
+                            SplashScreenManager.CloseForm();
                             string s = ex.Message;
                             AppGlobal.ShowError(string.Format(LocalizationHelper.localize("FrmDbCnfg_TableCreationError") + " {0}{1}",
                                                 Environment.NewLine, s));
