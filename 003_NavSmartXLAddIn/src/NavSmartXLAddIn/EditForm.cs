@@ -375,8 +375,8 @@ namespace NavSmartXLAddIn
             (sender as GridView).PostEditor();
             List<DynamicModelRec> dynamicModels = _dynamicModelHelper.getDynamicModels(reNew: true);
             GridHitInfo hitInfo = e.HitInfo;
-            // The report is taken from the row under the mouse, which may differ from the focused
-            // row the menu action later uses.
+            // The report is taken from the row under the mouse, and that row is focused before the
+            // menu is shown so the menu action uses the same row.
             Report report = new Report(gridViewReports.GetDataRow(hitInfo.RowHandle));
             DynamicModelRec dynamicModelRec = dynamicModels?.FirstOrDefault((DynamicModelRec r) => r.RPG_PHYSICAL_NAME == report.modelName);
             // Without a matching model the grid's own menu is hidden and no custom menu is shown.
@@ -392,6 +392,7 @@ namespace NavSmartXLAddIn
                 int num = Convert.ToInt32(dynamicModelRec.RPG_TYPE);
                 if (num == 2 || num == 6)
                 {
+                    gridViewReports.FocusedRowHandle = hitInfo.RowHandle;
                     popupEditFormMenu.ShowPopup(gridControlReports.PointToScreen(e.Point));
                 }
             }
