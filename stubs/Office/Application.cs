@@ -24,6 +24,7 @@ namespace Microsoft.Office.Interop.Excel
         Worksheet ActiveSheet { get; }
         Range ActiveCell { get; }
         bool ScreenUpdating { get; set; }
+        bool DisplayAlerts { get; set; }
         bool UserControl { get; set; }
         string Version { get; }
         XlCalculationState CalculationState { get; }
@@ -33,6 +34,7 @@ namespace Microsoft.Office.Interop.Excel
         object Run(object Macro, params object[] args);
         void OnTime(object EarliestTime, string Procedure, object LatestTime = null, object Schedule = null);
         void CalculateFull();
+        void Quit();
     }
 
     public class ApplicationClass : Application
@@ -51,6 +53,7 @@ namespace Microsoft.Office.Interop.Excel
         public Worksheet ActiveSheet => ActiveWorkbook?.ActiveSheet;
         public Range ActiveCell => ActiveSheet?.ActiveCell;
         public bool ScreenUpdating { get; set; } = true;
+        public bool DisplayAlerts { get; set; } = true;
         /// <summary>True while a user works the application (not started by automation).</summary>
         public bool UserControl { get; set; } = true;
         public string Version => "16.0";
@@ -122,6 +125,13 @@ namespace Microsoft.Office.Interop.Excel
             {
                 CalculationState = XlCalculationState.xlDone;
             }
+        }
+
+        /// <summary>Ends the application: its open workbooks close without being saved.</summary>
+        public void Quit()
+        {
+            foreach (Workbook workbook in Workbooks)
+                Workbooks.Closed(workbook);
         }
     }
 

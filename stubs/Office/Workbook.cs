@@ -33,7 +33,7 @@ namespace Microsoft.Office.Interop.Excel
             _pivotCaches = new PivotCaches();
         }
 
-        internal ApplicationClass Application => _application;
+        public ApplicationClass Application => _application;
 
         public string Name { get; private set; }
         /// <summary>The file's full path once saved or opened, else the name.</summary>

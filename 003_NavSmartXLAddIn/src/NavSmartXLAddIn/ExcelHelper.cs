@@ -47,7 +47,23 @@ namespace NavSmartXLAddIn
             // Each call starts a separate Excel process to open the file, independent of the host
             // Excel.
             Microsoft.Office.Interop.Excel.Application tempApp = new Microsoft.Office.Interop.Excel.Application();
-            return tempApp.Application.Workbooks.Open(excelFilePath);
+            try
+            {
+                return tempApp.Application.Workbooks.Open(excelFilePath);
+            }
+            catch
+            {
+                quitTempApp(tempApp);
+                throw;
+            }
+        }
+
+        private void quitTempApp(Microsoft.Office.Interop.Excel.Application app)
+        {
+            if (app == null) return;
+            app.DisplayAlerts = false;
+            app.Quit();
+            taskHelper.releaseObject(app);
         }
 
         /// <summary>
@@ -127,21 +143,26 @@ namespace NavSmartXLAddIn
                 setWorkbookId(wb, report.workbookId);
             }
 
-            // Screen updating is switched back on only after a successful refresh; if the query
-            // throws it stays off.
+            // Screen updating is switched back on after the refresh, also when the query throws.
             xlApp.ScreenUpdating = false;
-            QueryTable qt = (QueryTable)ws.QueryTables.Add("OLEDB;Provider=SQLOLEDB.1;Auto Translate=False;Persist Security Info = True;"
-                + NavSmartLib.AppGlobal.baseConnectionStringWithoutApplicationNameForPivot, getDestinationCell(xlApp.ActiveCell), report.reportSql);
-            qt.SavePassword = true;
-            // The "QT_LOGO_" + report id name is what getActivePivotAndTables later parses back
-            // into a report id, so the format must stay in step with it.
-            string pivotName = string.Format("{0}{1}", _tablePrefix, report.reportId);
-            qt.Name = pivotName;
-            qt.RefreshStyle = XlCellInsertionMode.xlInsertEntireRows;
-            // Refresh(false) runs the query synchronously so the table is filled before the method
-            // returns.
-            qt.Refresh(false);
-            xlApp.ScreenUpdating = true;
+            try
+            {
+                QueryTable qt = (QueryTable)ws.QueryTables.Add("OLEDB;Provider=SQLOLEDB.1;Auto Translate=False;Persist Security Info = True;"
+                    + NavSmartLib.AppGlobal.baseConnectionStringWithoutApplicationNameForPivot, getDestinationCell(xlApp.ActiveCell), report.reportSql);
+                qt.SavePassword = true;
+                // The "QT_LOGO_" + report id name is what getActivePivotAndTables later parses back
+                // into a report id, so the format must stay in step with it.
+                string pivotName = string.Format("{0}{1}", _tablePrefix, report.reportId);
+                qt.Name = pivotName;
+                qt.RefreshStyle = XlCellInsertionMode.xlInsertEntireRows;
+                // Refresh(false) runs the query synchronously so the table is filled before the method
+                // returns.
+                qt.Refresh(false);
+            }
+            finally
+            {
+                xlApp.ScreenUpdating = true;
+            }
             return true;
         }
 
@@ -285,7 +306,7 @@ namespace NavSmartXLAddIn
                             {
                                 pivot.PivotCache().Refresh();
                             }
-                            else if (pivot.Name.Split('_')[2].Equals(Convert.ToString(workBookID)))
+                            else if (pivot.Name.Split('_').Length > 2 && pivot.Name.Split('_')[2].Equals(Convert.ToString(workBookID)))
                             {
                                 pivot.PivotCache().Refresh();
                             }
@@ -316,6 +337,7 @@ namespace NavSmartXLAddIn
         public void StartFirmTransition(string excelDestinationFolder, XlsmartViewModel worksheet, NavSmartLib.Helper.Report report)
         {
             Workbook wb = null;
+            Microsoft.Office.Interop.Excel.Application tempApp = null;
             try
             {
 
@@ -330,6 +352,7 @@ namespace NavSmartXLAddIn
                 {
                     wb = getWorkBookByPath(worksheet.OLDMODELPATH);
                 }
+                tempApp = wb.Application;
                 // The new workbook id is stored before any rewiring, so the saved file always
                 // carries the id of the transitioned report. When the Category marker is present,
                 // getWorkbookId reports that id instead, so the stored value is not read back.
@@ -419,12 +442,13 @@ namespace NavSmartXLAddIn
                 if (wb != null)
                 {
                     // The workbook COM object is released whether or not the transition succeeded;
-                    // the temporary Excel instance created by getWorkBookByPath is not released
-                    // here.
+                    // the temporary Excel instance created by getWorkBookByPath is closed as well,
+                    // discarding any unsaved changes.
                     taskHelper.releaseObject(wb);
 
 
                 }
+                quitTempApp(tempApp);
             }
         }
 
@@ -516,10 +540,14 @@ namespace NavSmartXLAddIn
         public void setWorkbookId(Workbook wb, int workbookId)
         {
             var CustomProperties = wb.CustomDocumentProperties;
-            // Existence is judged through getWorkbookId, which also answers from the Category
-            // property; a workbook with the Category marker but no custom "ID" property takes the
-            // update branch.
-            if (getWorkbookId(wb) != -1)
+            // Existence is judged by the custom "ID" property alone, so a workbook with the
+            // Category marker but no such property gets it added.
+            bool hasId = false;
+            foreach (var objProp in CustomProperties)
+            {
+                if (objProp.Name.Equals("ID")) { hasId = true; break; }
+            }
+            if (hasId)
             {
                 CustomProperties["ID"].Value = workbookId;
             }
@@ -788,6 +816,7 @@ namespace NavSmartXLAddIn
             List<XlsmartViewModel> returnResult = new List<XlsmartViewModel>();
 
             Workbook wb = null;
+            Microsoft.Office.Interop.Excel.Application tempApp = null;
             try
             {
                 NavSmartLib.Helper.ModelExecHelper agent = new NavSmartLib.Helper.ModelExecHelper();
@@ -806,6 +835,7 @@ namespace NavSmartXLAddIn
                     // Each file is opened in a new Excel process and closed without saving after
                     // its id is read; an exception stops processing the remaining paths.
                     wb = getWorkBookByPath(excelPath);
+                    tempApp = wb.Application;
                     int workBookId = getWorkbookId(wb);
 
                     var tempQuery = result.Where(x => x.WORKBOOKID == workBookId).ToList();
@@ -825,11 +855,17 @@ namespace NavSmartXLAddIn
                         wb.Close(false, System.Type.Missing, System.Type.Missing);
                         taskHelper.releaseObject(wb);
                     }
+                    quitTempApp(tempApp);
+                    tempApp = null;
                 }
             }
             catch (Exception ex)
             {
                 NavSmartLib.logUtil.Error(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType, "TermTransitionForm_ExcelError", ex);
+            }
+            finally
+            {
+                quitTempApp(tempApp);
             }
             return returnResult;
         }
