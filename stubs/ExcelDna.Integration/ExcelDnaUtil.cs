@@ -1,8 +1,10 @@
-// Stand-in for ExcelDna's ExcelDnaUtil and XlCall: the Excel the add-in is loaded in, the path of
-// its .xll and Excel's version; and the two C API calls the add-in makes, the calling cell of a
-// worksheet function and the name of a cell's sheet.
+// Stand-in for ExcelDna's ExcelDnaUtil, XlCall and ExcelAsyncUtil: the Excel the add-in is loaded
+// in, the path of its .xll and Excel's version; the two C API calls the add-in makes, the calling
+// cell of a worksheet function and the name of a cell's sheet; and a macro queued to run after the
+// calculation.
 using System;
 using System.Globalization;
+using System.Threading;
 using Microsoft.Office.Interop.Excel;
 
 namespace ExcelDna.Integration
@@ -16,6 +18,22 @@ namespace ExcelDna.Integration
 
         /// <summary>Excel's major and minor version, e.g. 16.0.</summary>
         public static double ExcelVersion => double.Parse(((Application)Application).Version, CultureInfo.InvariantCulture);
+    }
+
+    public delegate void ExcelAction();
+
+    public static class ExcelAsyncUtil
+    {
+        /// <summary>
+        /// Runs the action as a macro once the running calculation is over: posted to the calling
+        /// thread when that one has a message loop, else run at once.
+        /// </summary>
+        public static void QueueAsMacro(ExcelAction action)
+        {
+            SynchronizationContext context = SynchronizationContext.Current;
+            if (context != null) context.Post(_ => action(), null);
+            else action();
+        }
     }
 
     public static class XlCall

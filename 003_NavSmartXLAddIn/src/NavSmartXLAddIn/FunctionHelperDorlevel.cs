@@ -87,7 +87,7 @@ namespace NavSmartXLAddIn
                 if (((object[,])tempData).GetLength(0) > 0 && ((object[,])tempData).GetLength(1) > 0)
                 {
                     var yazdirilacakDeger = (object[,])tempData;
-                    xlApp.Run("DORLEVEL_DATACMD", yazworksheet, bashucre, kayitsayisi, yazdirilacakDeger);
+                    ExcelAsyncUtil.QueueAsMacro(() => xlApp.Run("DORLEVEL_DATACMD", yazworksheet, bashucre, kayitsayisi, yazdirilacakDeger));
                 }
             }
 
