@@ -187,5 +187,20 @@ namespace XLAddIn.Tests
             Assert.False(LBridgeUtil.CheckBridgeProccessRunning(missing));
             LBridgeUtil.KillBridgeProccess(missing);
         }
+
+        [Fact]
+        public void KilledBridgeIsStartedAgain()
+        {
+            string bridge = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            File.WriteAllText(bridge, "#!/bin/sh\nexec sleep 30\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + bridge).WaitForExit();
+
+            Assert.True(LBridgeUtil.ensureBridgeIsStarted(bridge));
+            LBridgeUtil.KillBridgeProccess(bridge);
+            LBridgeUtil.KillBridgeProccess(bridge);
+            Assert.True(LBridgeUtil.ensureBridgeIsStarted(bridge));
+            Assert.True(LBridgeUtil.CheckBridgeProccessRunning(bridge));
+            LBridgeUtil.KillBridgeProccess(bridge);
+        }
     }
 }

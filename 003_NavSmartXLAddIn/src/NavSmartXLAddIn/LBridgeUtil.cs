@@ -59,6 +59,7 @@ namespace NavSmartXLAddIn
                         // Errors from killing or closing the process are only logged.
                         bridgeAddindProc.Kill();
                         bridgeAddindProc.Close();
+                        bridgeAddindProc = null;
                     }
                     catch (Exception ex)
                     {
