@@ -98,7 +98,7 @@ namespace NavSmartXLAddIn.TermTransition
             {
                 // Raises cmbStdModelFirm_SelectedIndexChanged, which reloads the period combo for
                 // the firm now selected.
-                combo.SelectedIndex = activeFirmIndex;
+                combo.SelectedIndex = (activeFirmIndex >= 0 && activeFirmIndex < combo.Properties.Items.Count) ? activeFirmIndex : 0;
             }
         }
 
@@ -117,7 +117,7 @@ namespace NavSmartXLAddIn.TermTransition
             {
                 // Raises cmbStdModelPeriod_SelectedIndexChanged, which stores the index and
                 // reloads the standard model tree.
-                combo.SelectedIndex = activePeriodIndex;
+                combo.SelectedIndex = (activePeriodIndex >= 0 && activePeriodIndex < combo.Properties.Items.Count) ? activePeriodIndex : 0;
             }
         }
 
@@ -230,7 +230,7 @@ namespace NavSmartXLAddIn.TermTransition
                 // Setting SelectedIndex raises cmdStdModelDb_SelectedIndexChanged. That handler
                 // fills the firm combo, and through it the period combo, so the three combos are
                 // filled in database, firm, period order.
-                combo.SelectedIndex = activeDBIndex;
+                combo.SelectedIndex = (activeDBIndex >= 0 && activeDBIndex < combo.Properties.Items.Count) ? activeDBIndex : 0;
             }
         }
 
@@ -311,8 +311,12 @@ namespace NavSmartXLAddIn.TermTransition
         private void treeListStdModels_Click(object sender, EventArgs e)
         {
             var tml = this.treeListStdModels.Selection;
-            // Column 3 is read as the model name and column 0 as its caption. Nothing checks the
-            // selection before reading it here.
+            // Column 3 is read as the model name and column 0 as its caption. A click that leaves
+            // no node selected does nothing.
+            if (tml == null || tml.Count == 0)
+            {
+                return;
+            }
             selectedModel = tml[0].GetValue(treeListStdModels.Columns[3]).ToString();
             selectedModelCaption = tml[0].GetValue(treeListStdModels.Columns[0]).ToString();
             this.Close();
