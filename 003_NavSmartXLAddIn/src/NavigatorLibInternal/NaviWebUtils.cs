@@ -40,6 +40,9 @@ namespace NavigatorLibInternal
         private static string ms_CurrentSessionId;
         private static string ms_xllDirectory;
 
+        [ThreadStatic]
+        private static System.Collections.Generic.HashSet<string> ms_ResolvingCells;
+
         private static BridgeClientHelper dorlevelBridgeClient;
 
         private static byte[] delphiPipeBlockStart = new byte[] { 16, 0, 0, 0, 77, 65, 71, 67, 83, 84, 77, 66, 77, 65, 71, 67 };
@@ -1068,7 +1071,7 @@ namespace NavigatorLibInternal
         /// <summary>
         /// Replaces every $ColRow token, for example $C21, with the value of that cell. The
         /// replacement text is expanded again, so a cell whose text contains a $ reference is
-        /// resolved too. A cell that refers back to itself recurses without end.
+        /// resolved too. A cell that is already being expanded is inserted with its plain value.
         /// </summary>
         private static string fillReferenceParams(string strValue, bool isFuncCall)
         {
@@ -1087,10 +1090,29 @@ namespace NavigatorLibInternal
                     itemExpression = mat.Groups[0].Value; // tum degisken adi orn:$C21'in kendisi
                     itemColumn = mat.Groups[1].Value; // colName orn: $'C21'deki C
                     itemRow = mat.Groups[2].Value; // rowNum orn: $'C21'deki 21
-                    itemValue = fillReferenceParams(Convert.ToString(getCellValue(itemColumn, itemRow, isFuncCall)), isFuncCall);
-                    // Replace changes every occurrence of the token, including longer tokens that
-                    // start with it. Replacing $C2 also changes the start of $C21.
-                    strValue = strValue.Replace(itemExpression, itemValue);
+                    string cellKey = (itemColumn + itemRow).ToUpperInvariant();
+                    if (ms_ResolvingCells == null)
+                    {
+                        ms_ResolvingCells = new System.Collections.Generic.HashSet<string>();
+                    }
+                    if (ms_ResolvingCells.Add(cellKey))
+                    {
+                        try
+                        {
+                            itemValue = fillReferenceParams(Convert.ToString(getCellValue(itemColumn, itemRow, isFuncCall)), isFuncCall);
+                        }
+                        finally
+                        {
+                            ms_ResolvingCells.Remove(cellKey);
+                        }
+                    }
+                    else
+                    {
+                        itemValue = Convert.ToString(getCellValue(itemColumn, itemRow, isFuncCall));
+                    }
+                    // Only whole tokens are replaced, so replacing $C2 leaves $C21 untouched.
+                    string tokenPattern = Regex.Escape(itemExpression) + (itemRow.Length > 0 ? "(?![0-9])" : "(?![a-zA-Z0-9])");
+                    strValue = Regex.Replace(strValue, tokenPattern, m => itemValue);
                 }
             }
 
