@@ -55,10 +55,10 @@ namespace MiriTec.Shared.ExcelFunctions.Tiger
     {
       var company = GetIntParameterValue(parameters[0]); //Empresa
       var date = GetParameterValue(parameters[1]); //Fecha
-      var stateCode = GetDateTimeParameterValue(parameters[2]); //Est - Código de Estado
-      var precio = GetDateTimeParameterValue(parameters[3]); //Por Tipo de Precio
+      var stateCode = GetParameterValue(parameters[2]); //Est - Código de Estado
+      var precio = GetParameterValue(parameters[3]); //Por Tipo de Precio
       var articleCode = GetParameterValue(parameters[4]); //OPCIONAL Artículo
-      var talla = GetIntParameterValue(parameters[5]);//OPCIONAL Talla
+      var talla = GetParameterValue(parameters[5]);//OPCIONAL Talla
       var color = GetParameterValue(parameters[6]);//OPCIONAL color
 
       // Positional call: the order here must match the order the bridge expects for this function
