@@ -44,15 +44,15 @@ namespace MiriTec.Shared.ExcelFunctions.Tiger
     }
 
     /// <summary>
-    /// Unlike _STCNUM, slot 2 and slot 3 are read here with the date-time reader. The two functions
-    /// do not convert their shared leading arguments identically.
+    /// Unlike _STCNUM, slot 2 is read here with the date-time reader. The two functions do not
+    /// convert their shared leading arguments identically.
     /// </summary>
     public override ParameterValue EvaluateFunction(IList<ParameterValue> parameters, EvaluationContext context)
     {
       var company = GetIntParameterValue(parameters[0]);
       var date = GetParameterValue(parameters[1]);
       var dateTime = GetDateTimeParameterValue(parameters[2]);
-      var value = GetDateTimeParameterValue(parameters[3]);
+      var value = GetIntParameterValue(parameters[3]);
       var parameterValue1 = GetParameterValue(parameters[4]);
       var par1 = GetParameterValue(parameters[5]);
 
