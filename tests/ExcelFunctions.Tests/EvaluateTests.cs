@@ -35,6 +35,19 @@ public class EvaluateTests
     }
 
     [Fact]
+    public void StateSizeAndColourCodesArePassedAsTheyAre()
+    {
+        var bridge = new FakeBridge();
+        var arguments = new List<ParameterValue> { Number(1), Text("x"), Text("A"), Text("P1"), Text("ART"), Text("M"), Text("007") };
+
+        new SrvPriceFunction(new TigerFunctionsMap(), bridge, "S1", "I1").Evaluate(arguments, new EvaluationContext());
+        new StdCostFunction(new TigerFunctionsMap(), bridge, "S1", "I1").Evaluate(arguments.GetRange(0, 6), new EvaluationContext());
+
+        Assert.Equal(new object[] { "A", "P1", "ART", "M", "007" }, bridge.Calls[0].Parameters[2..]);
+        Assert.Equal(new object[] { "P1", "ART", "M" }, bridge.Calls[1].Parameters[3..]);
+    }
+
+    [Fact]
     public void ADateThatCannotBeReadStopsTheCalculation()
     {
         var function = new OrdCalcFunction(new TigerFunctionsMap(), new FakeBridge(), "S1", "I1");

@@ -20,7 +20,7 @@ namespace MiriTec.Shared.ExcelFunctions.Tiger
     /// </summary>
     public override string FunctionName { get { return "_STDCOST"; } }
     /// <summary>
-    /// Six arguments. Slots 4 and 5 are read as integers in EvaluateFunction.
+    /// Six arguments. Slots 4 and 5 are read as plain values in EvaluateFunction.
     /// </summary>
     public override ParameterInfo[] FunctionParameters
     {
@@ -43,8 +43,8 @@ namespace MiriTec.Shared.ExcelFunctions.Tiger
     }
 
     /// <summary>
-    /// The last two slots use the integer reader, while the article code in slot 3 is passed as a
-    /// plain value. Keep each reader tied to its slot when editing.
+    /// The last two slots, like the article code in slot 3, are passed as plain values. Keep each
+    /// reader tied to its slot when editing.
     /// </summary>
     public override ParameterValue EvaluateFunction(IList<ParameterValue> parameters, EvaluationContext context)
     {
@@ -52,8 +52,8 @@ namespace MiriTec.Shared.ExcelFunctions.Tiger
       var date = GetParameterValue(parameters[1]);
       var dateTime = GetParameterValue(parameters[2]);
       var value = GetParameterValue(parameters[3]);
-      var parameterValue1 = GetIntParameterValue(parameters[4]);
-      var parameter2 = GetIntParameterValue(parameters[5]);
+      var parameterValue1 = GetParameterValue(parameters[4]);
+      var parameter2 = GetParameterValue(parameters[5]);
 
       // Six values forwarded in worksheet order.
       var parameterValue = GetFormulaResult(company, date, dateTime, value, parameterValue1, parameter2);
