@@ -205,6 +205,21 @@ public class RefreshTests
     }
 
     [Fact]
+    public async Task ARowWithEmptyCellsIsStored()
+    {
+        var id = ExcelReport(null, TableTemplate);
+        IDictionary<string, object> row = new System.Dynamic.ExpandoObject();
+        row["Kod"] = "120.001";
+        row["SonIslem"] = null;
+        row["Miktar"] = null;
+
+        var saved = await Admin(new SaveReportDataCommand { ReportId = id, Columns = [new() { Name = "Kod", Type = "String" }, new() { Name = "SonIslem", Type = "DateTime" }, new() { Name = "Miktar", Type = "Int" }], Data = [(System.Dynamic.ExpandoObject)row] });
+
+        Assert.True(saved.Succeeded, saved.Message);
+        Assert.Equal("120.001", (await Rows(id)).Single()["Kod"]);
+    }
+
+    [Fact]
     public async Task AQueuedTigerReportWaitsInTheQueueUntilItsRunIsCompleted()
     {
         var id = (await Admin(new CreateWebReportCommand { FolderId = 1, Name = $"Rapor {Guid.NewGuid():N}", Template = TableTemplate, Type = "Table" })).Data;

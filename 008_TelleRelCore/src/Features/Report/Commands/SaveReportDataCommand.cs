@@ -67,11 +67,11 @@ namespace TelleRel.Core.Features.Report.Commands
 
                             if (datatable.Columns[key].DataType == typeof(DateTime))
                             {
-                                dataRow[row.Keys.ElementAt(i)] = DateTime.TryParseExact(value.ToString(), "MM.dd.yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime date) ? date : value;
+                                dataRow[row.Keys.ElementAt(i)] = DateTime.TryParseExact(value?.ToString(), "MM.dd.yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime date) ? date : (value ?? DBNull.Value);
                             }
                             else
                             {
-                                dataRow[key] = value;
+                                dataRow[key] = value ?? DBNull.Value;
                             }
                         }
 
