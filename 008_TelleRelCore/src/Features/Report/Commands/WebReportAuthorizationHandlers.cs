@@ -90,7 +90,7 @@ namespace TelleRel.Core.Features.Report.Commands
                     {
                         userGroupRights = new NSRight();
                         userGroupRights.GroupId = authority.Id;
-                        userGroupRights.LRTYP = Convert.ToInt32(authority.Type);
+                        userGroupRights.LRTYP = Convert.ToInt32(authority.Type.ToEnum(AuthorityType.Undefined));
                     }
                     userGroupRights.Details.Add(new NSRightDetail { ObjectRef = request.ReportId, RightType = 4 });
                     _uow.UserPermissions.Save(userGroupRights);
