@@ -103,12 +103,12 @@ public partial class WebReportQueryHandler :
                 SyncDate = lastSyncDate,
                 LastUpdDate = report.DataUpdateDate ?? report.CreatedDate,
                 FolderId = report.FolderId,
-                FolderParentId = folderTask.Result.ParentId,
-                FolderName = folderTask.Result.Name,
+                FolderParentId = folderTask.Result == null ? default : folderTask.Result.ParentId,
+                FolderName = folderTask.Result?.Name,
                 Favorite = favoriteInfoTask.Result is not null,
                 ReportType = GetReportTypeName(report.Type),
                 DataStatusType = GetDataStatusTypeName(report.DataStatus),
-                CreatedBy = userTask.Result.Username
+                CreatedBy = userTask.Result?.Username ?? string.Empty
             });
         }
 
@@ -154,8 +154,8 @@ public partial class WebReportQueryHandler :
             Id = webReport.Id,
             Name = webReport.Name,
             FolderId = webReport.FolderId,
-            FolderName = folderTask.Result.Name,
-            FolderParentId = folderTask.Result.ParentId,
+            FolderName = folderTask.Result?.Name,
+            FolderParentId = folderTask.Result == null ? default : folderTask.Result.ParentId,
             Template = webReport.Template,
             Type = (NavObjectType)webReport.Type,
             TypeName = GetReportTypeName(webReport.Type),
