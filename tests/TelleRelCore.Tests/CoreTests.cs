@@ -101,6 +101,18 @@ public class CoreTests
     }
 
     [Fact]
+    public async Task AReportWhoseFolderAndCreatorAreGoneIsStillListed()
+    {
+        var core = new Core().SignIn(1, true);
+        core.Uow.WebReports.GetAllAuthorizedAsync(1, 0).Returns([new QDMWebReport { Id = 5, FolderId = 9, CreatedBy = 4 }]);
+
+        var list = await core.Send(new GetWebReportListQuery { Page = 1, PageSize = 10 });
+
+        var report = Assert.Single(list.Data.Reports.Items);
+        Assert.Equal((5, null, ""), (report.Id, report.FolderName, report.CreatedBy));
+    }
+
+    [Fact]
     public async Task ANewRightIsSavedWithTheAuthorityTypeOfItsName()
     {
         var core = new Core().SignIn(1, true);

@@ -91,12 +91,12 @@ namespace TelleRel.Core.Features.Report.Queries
                     SyncDate = lastSyncDate,
                     LastUpdDate = report.DataUpdateDate ?? report.CreatedDate,
                     FolderId = report.FolderId,
-                    FolderParentId = folderTask.Result.ParentId,
-                    FolderName = folderTask.Result.Name,
+                    FolderParentId = folderTask.Result == null ? default : folderTask.Result.ParentId,
+                    FolderName = folderTask.Result?.Name,
                     Favorite = favoriteInfoTask.Result != null,
                     ReportType = GetReportTypeName(report.Type),
                     DataStatusType = GetDataStatusTypeName(report.DataStatus),
-                    CreatedBy = userTask.Result.Username
+                    CreatedBy = userTask.Result?.Username ?? string.Empty
                 });
             }
 
@@ -140,8 +140,8 @@ namespace TelleRel.Core.Features.Report.Queries
                 Id = webReport.Id,
                 Name = webReport.Name,
                 FolderId = webReport.FolderId,
-                FolderName = folderTask.Result.Name,
-                FolderParentId = folderTask.Result.ParentId,
+                FolderName = folderTask.Result?.Name,
+                FolderParentId = folderTask.Result == null ? default : folderTask.Result.ParentId,
                 Template = webReport.Template,
                 Type = (NavObjectType)webReport.Type,
                 TypeName = GetReportTypeName(webReport.Type),
