@@ -86,7 +86,7 @@ public class CoreTests
     }
 
     [Fact]
-    public async Task FolderDeeperThanThreeLevelsIsRefused()
+    public async Task FolderDeeperThanThreeLevelsOrUnderItselfIsRefused()
     {
         var core = new Core().SignIn(1, true);
         DORRANORWebReportsFolders[] folders = [new() { Id = 1, Name = "Root" }, new() { Id = 2, ParentId = 1, Name = "A" }, new() { Id = 3, ParentId = 2, Name = "B" }];
@@ -98,6 +98,9 @@ public class CoreTests
         Assert.Equal("WebFolder.Errors.MaxDepthExceeded", refused.Message);
         Assert.True((await core.Send(new CreateWebFolderCommand { Name = "C", ParentId = 2 })).Data);
         await core.Uow.WebReportsFolders.Received(1).InsertAsync(Arg.Is<QDMWebReportsFolders>(f => f.ParentId == 2 && f.Name == "C"));
+
+        await Assert.ThrowsAsync<AppException>(() => core.Send(new UpdateWebFolderCommand { FolderId = 2, ParentId = 2, Name = "A" }));
+        await core.Uow.WebReportsFolders.DidNotReceiveWithAnyArgs().UpdateAsync(default);
     }
 
     [Fact]

@@ -84,6 +84,10 @@ public class WebFolderCommandHandlers(IUnitOfWork uow, INavLocalizer localizer) 
         if (parentFolderTask.Result is null)
             throw new AppException(localizer["WebFolder.Errors.NoParentFolderFound"]);
 
+        // The new parent may be neither the folder itself nor one of its subfolders.
+        if (GetParentFolders(foldersTask.Result.ToList(), request.ParentId).Any(f => f.Id == folder.Id))
+            throw new AppException(localizer["WebFolder.Errors.NoParentFolderFound"]);
+
         // Same depth rule as create, applied to the new parent. The check counts only the target
         // parent's ancestors, not the depth of any subfolders the moved folder already has.
         int parentCount = GetParentFolders(foldersTask.Result.ToList(), parentFolderTask.Result.ParentId).Count();
