@@ -301,13 +301,14 @@ namespace TelleRel.Core.Scheduler.Jobs
       // create the columns
       foreach (var column in template.Columns)
       {
-        // The warning is only logged; Type.GetType then returns null, which gives the column an
-        // untyped definition.
+        // The warning is only logged; the column is then given the string type, so its values are
+        // stored as text.
         if (string.IsNullOrWhiteSpace(column.FieldType))
         {
           _logger.LogWarning($"Column field type is null. WorksheetName: {template.WorksheetName} ReportName: {template.ReportName} Column: {column.FieldName}");
         }
-        dataTable.Columns.Add(new DataColumn(column.FieldName, Type.GetType(column.FieldType)));
+        var columnType = string.IsNullOrWhiteSpace(column.FieldType) ? null : Type.GetType(column.FieldType);
+        dataTable.Columns.Add(new DataColumn(column.FieldName, columnType ?? typeof(string)));
       }
       // fill the rows
       foreach (var row in template.Rows)
