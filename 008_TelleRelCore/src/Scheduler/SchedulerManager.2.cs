@@ -7,6 +7,7 @@ using NavSmartLib.Shared.DataAccess.Contracts;
 using NavSmartLib.Shared.Enums;
 using NavSmartLib.Shared.Models.WrapperModels;
 using TelleRel.Core.Scheduler.Contracts;
+using TelleRel.Core.Scheduler.Jobs;
 using TelleRel.Core.Scheduler.Models;
 using Quartz;
 
@@ -23,6 +24,13 @@ namespace TelleRel.Core.Scheduler
         private const string CronGroupName = "CronGroup";
         private const string TriggerKeyPattern = "{0}.trigger";
         private const string OneTimeGroupName = "SimpleGroup";
+
+        /// <summary>The job class of each TaskJobType.</summary>
+        private static readonly Dictionary<TaskJobType, Type> JobClasses = new()
+        {
+            { TaskJobType.ExcelDataRefresh, typeof(ExcelReportDataRefreshJob) },
+            { TaskJobType.TigerDataRefresh, typeof(TigerReportDataRefreshJob) }
+        };
 
         public SchedulerManager(ILogger<SchedulerManager> logger, IScheduler scheduler)
         {
@@ -47,12 +55,9 @@ namespace TelleRel.Core.Scheduler
         {
             return await ResultWrapper(async () =>
             {
-                // The TaskJobType member name must resolve through Type.GetType, so it has to be a
-                // type name the runtime can find; otherwise this throws and an error result is
-                // returned.
-                var jobClassName = ((TaskJobType)cronTask.JobClassType).ToString();
-
-                var jobType = Type.GetType(jobClassName, throwOnError: true);
+                // Throws for a number that is no TaskJobType; the wrapper turns that into an error
+                // result.
+                var jobType = JobClasses[(TaskJobType)cronTask.JobClassType];
 
                 var job = JobBuilder.Create(jobType!)
                     .WithIdentity(cronTask.JobKey, CronGroupName)
@@ -89,9 +94,7 @@ namespace TelleRel.Core.Scheduler
         {
             return await ResultWrapper(async () =>
             {
-                string jobClassName = ((TaskJobType)oneTimeTask.JobClassType).ToString();
-
-                var jobType = Type.GetType(jobClassName, throwOnError: true);
+                var jobType = JobClasses[(TaskJobType)oneTimeTask.JobClassType];
 
                 var job = JobBuilder.Create(jobType!)
                     .WithIdentity(oneTimeTask.JobKey)
