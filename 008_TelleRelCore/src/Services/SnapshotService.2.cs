@@ -520,11 +520,13 @@ namespace TelleRel.Core.Services
         /// </summary>
         private static string GetSqlType(System.Data.DataColumn column)
         {
-            // Strings and byte arrays are capped at 255 and decimals at 4 places, so longer or
-            // more precise data can fail the bulk copy or lose precision.
+            // Byte arrays are capped at 255 and decimals at 4 places, so longer or more precise
+            // data can fail the bulk copy or lose precision.
             var typeMap = new Dictionary<Type, string>
             {
-                { typeof(string), "nvarchar(255)" },
+                { typeof(string), "nvarchar(max)" },
+                { typeof(char), "nchar(1)" },
+                { typeof(float), "real" },
                 { typeof(bool), "bit" },
                 { typeof(short), "smallint" },
                 { typeof(int), "int" },
@@ -559,7 +561,7 @@ namespace TelleRel.Core.Services
 
             await connection.OpenAsync(ct);
 
-            // Only the name and numeric xtype are read; FieldType stays unset here.
+            // Only the name and numeric xtype are read; FieldType follows from the xtype.
             await using var command = new SqlCommand("SELECT name, xtype FROM dbo.syscolumns WHERE (id = (SELECT id FROM dbo.sysobjects WHERE name=@TableName))", connection);
 
             command.Parameters.AddWithValue("@TableName", key);
