@@ -165,7 +165,7 @@ public partial class SnapshotService : ISnapshotService
         ct.ThrowIfCancellationRequested();
 
         var tableName = $"LMN_SNAPSHOT_{request.Id}";
-        var fieldName = request.FieldName;
+        var fieldName = request.FieldName?.Replace("]", "]]");
         var currentPage = request.CurrentPage;
         var pageSize = request.PageSize;
         var filters = request.FilterList;
@@ -330,8 +330,11 @@ public partial class SnapshotService : ISnapshotService
                 }
 
                 filter.FieldName = filter.FieldName.Replace("[", string.Empty).Replace("]", string.Empty).Trim();
+                if (withNullCondition) query.Append("(");
                 if (!string.IsNullOrEmpty(filterStatement))
                     query.Append(string.Format("([{0}] {1} {2})", filter.FieldName, GetFilterStr(filter.OperandName), filterStatement));
+                else if (filter.OperandName == FilterOperandType.IsNotNullOrEmpty.ToString())
+                    query.Append(string.Format("(([{0}] IS NOT NULL) AND ([{0}] <> ''))", filter.FieldName));
 
                 if (withNullCondition)
                 {
@@ -340,6 +343,7 @@ public partial class SnapshotService : ISnapshotService
                     query.Append(string.Format("([{0}] {1} {2})", filter.FieldName, " IS ", "NULL"));
                     query.Append(" OR ");
                     query.Append(string.Format("([{0}] {1} {2})", filter.FieldName, " = ", "''"));
+                    query.Append(")");
                     query.Append(")");
                 }
             }
@@ -487,7 +491,7 @@ public partial class SnapshotService : ISnapshotService
     {
         var typeMappings = new Dictionary<Type, string>
         {
-            { typeof(string), "nvarchar(255)" },
+            { typeof(string), "nvarchar(max)" },
             { typeof(bool), "bit" },
             { typeof(Int16), "smallint" },
             { typeof(Int32), "int" },
@@ -543,7 +547,7 @@ public partial class SnapshotService : ISnapshotService
         await using var connection = new SqlConnection(_navConfig.SnapshotDatabaseConnectionString);
         await connection.OpenAsync(ct);
 
-        var query = $"SELECT DISTINCT [{fieldName}] FROM [{key}]";
+        var query = $"SELECT DISTINCT [{fieldName?.Replace("]", "]]")}] FROM [{key?.Replace("]", "]]")}]";
 
         await using var command = new SqlCommand(query, connection);
 
