@@ -68,6 +68,15 @@ public class CashFlowTests
     }
 
     [Fact]
+    public void A_manager_keeps_its_session_when_another_caller_passes_one()
+    {
+        var manager = Manager();
+        CashFlowManager.Instance(new NetContextInfo { DbName = "OTHERCOMPANY", BranchId = 7, LanguageId = 1 });
+
+        Assert.Equal(9, manager.GetTestData().Count);
+    }
+
+    [Fact]
     public void A_short_link_is_stored_without_the_flag_and_found_by_its_guid()
     {
         var manager = Manager();

@@ -13,13 +13,14 @@ using Dorlevel.Utils;
 namespace Dorlevel.CashFlow.Manager
 {
     /// <summary>
-    /// One shared manager serves every caller of Instance. The session and the lock object
-    /// therefore belong to that single object.
+    /// One shared manager serves callers of Instance that pass no session. A caller that passes
+    /// a session gets its own manager; the lock object is shared by all managers.
     /// </summary>
     public class CashFlowManager
     {
         /// <summary>
-        /// Returns the unique instance of the class.
+        /// Returns the shared instance of the class, or a manager of its own for a caller that
+        /// passes a session.
         /// </summary>
         /// <param name="_DorlevelSession">The _ dorlevel session.</param>
         /// <returns>CashFlowManager.</returns>
@@ -29,15 +30,20 @@ namespace Dorlevel.CashFlow.Manager
             if (UtiliyExtentions.isNotAssigned(_Instance)) _Instance = new CashFlowManager();  // If _Instance has not yet been instantiated, initalize now.
 
             // A non-null session replaces the stored one for every later user of the shared
-            // instance. A null session keeps whatever session was stored before.
-            if (UtiliyExtentions.isAssigned(_DorlevelSession)) _Instance.DorlevelSession = _DorlevelSession;
+            // instance, and the caller gets its own manager bound to that session. A null
+            // session keeps whatever session was stored before.
+            if (UtiliyExtentions.isAssigned(_DorlevelSession))
+            {
+                _Instance.DorlevelSession = _DorlevelSession;
+                return new CashFlowManager { DorlevelSession = _DorlevelSession };
+            }
 
-            return _Instance;  // Either way, return the _Instance since it IS instantiated.
+            return _Instance;  // Without a session, return the shared _Instance.
         }
 
         #region Properties
 
-        private Object _LockObj = new object();
+        private static Object _LockObj = new object();
 
         #endregion
 
@@ -191,7 +197,7 @@ namespace Dorlevel.CashFlow.Manager
         {
             try
             {
-                // Writes are serialized on the shared instance's lock, so two callers cannot
+                // Writes are serialized on a lock shared by all managers, so two callers cannot
                 // interleave delete and create on the same file.
                 lock (_LockObj)
                 {
