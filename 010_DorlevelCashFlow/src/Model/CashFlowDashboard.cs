@@ -99,8 +99,10 @@ namespace Dorlevel.CashFlow.Model
                 case CashFlowPeriodType.Weekly:
                     int weekOfYear = GetIso8601WeekOfYear(pDateTime.Date);
                     // ISO weeks 52/53 seen in January belong to the previous year, so the label
-                    // uses that year: 01.01.2021 gives "53. ... '20".
-                    DateTime currentYearEndOfWeek = (weekOfYear == 52 || weekOfYear == 53) && pDateTime.Month == 1 ? pDateTime.AddYears(-1) : pDateTime;
+                    // uses that year: 01.01.2021 gives "53. ... '20"; ISO week 1 seen in December
+                    // belongs to the next year: 30.12.2019 gives "1. ... '20".
+                    DateTime currentYearEndOfWeek = (weekOfYear == 52 || weekOfYear == 53) && pDateTime.Month == 1 ? pDateTime.AddYears(-1) :
+                                                    (weekOfYear == 1 && pDateTime.Month == 12) ? pDateTime.AddYears(1) : pDateTime;
 
                     return $"{weekOfYear}. {CashFlowModel.Language.weekDesc} '{currentYearEndOfWeek.ToString("yy", this.ActiveCultureForFriendlyName)}";
 
