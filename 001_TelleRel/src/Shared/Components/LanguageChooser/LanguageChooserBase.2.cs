@@ -23,8 +23,9 @@ namespace TelleRel.Shared.Components.LanguageChooser
         protected override void OnInitialized()
         {
             Cultures = WebConstants.SupportedCultures;
-            // The selection follows every state change, including ones made elsewhere; until the
-            // first change, SelectedCulture is null and the combo box shows its null text.
+            // The selection starts from the current state and follows every state change,
+            // including ones made elsewhere.
+            SelectedCulture = AppState.Value.CurrentCulture;
             AppState.StateChanged += OnAppStateChanged;
             base.OnInitialized();
         }
