@@ -21,7 +21,7 @@ namespace TelleRel.Store.GroupBrowserUseCase
             _userService = userService;
         }
 
-        protected override async Task HandleAsync(FetchGroupBrowserAction action, IDispatcher dispatcher)
+        public override async Task HandleAsync(FetchGroupBrowserAction action, IDispatcher dispatcher)
         {
             try
             {
