@@ -20,7 +20,7 @@ namespace TelleRel.Store.AppUseCase.GetCurrentCulture
             _jsRuntime = jsRuntime;
         }
 
-        protected override async Task HandleAsync(GetCurrentCultureAction action, IDispatcher dispatcher)
+        public override async Task HandleAsync(GetCurrentCultureAction action, IDispatcher dispatcher)
         {
             try
             {
