@@ -23,7 +23,7 @@ namespace TelleRel.Store.AppUseCase.ChangeCurrentCulture
         /// Synchronous; the culture is applied on the server during a forced reload, not by a
         /// reducer.
         /// </summary>
-        protected override Task HandleAsync(ChangeCurrentCultureAction action, IDispatcher dispatcher)
+        public override Task HandleAsync(ChangeCurrentCultureAction action, IDispatcher dispatcher)
         {
             try
             {
