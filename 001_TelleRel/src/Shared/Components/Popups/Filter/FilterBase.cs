@@ -386,8 +386,12 @@ namespace TelleRel.Shared.Components.Popups.Filter
             else
             {
                 // Cancelling rebuilds the rows from Filters and copies the saved values into the
-                // edited item itself, so the grid keeps the same row object.
+                // edited item itself, so the grid keeps the same row object. The pivot choices
+                // not yet saved are kept.
+                var pivotItems = SelectedPivotItems;
+                SelectedPivotItems = new List<PivotFieldFilter>();
                 var dataList = await CreateGridDataAsync();
+                SelectedPivotItems = pivotItems;
                 var updatedItem = dataList.FirstOrDefault(x => x.FieldName == item.FieldName);
 
                 item.FieldName = updatedItem.FieldName;
@@ -547,7 +551,7 @@ namespace TelleRel.Shared.Components.Popups.Filter
                     foreach (var row in pivotTemplate.Rows)
                     {
                         dataList.FindAll(p => p.FieldName == row.Name).ForEach(c => c.Selected = true);
-                        foreach (var filter in Filters)
+                        foreach (var filter in Filters ?? new List<WebReportFilterDto>())
                         {
                             foreach (var filteredRow in dataList.FindAll(rowFilter => rowFilter.FieldName == filter.FieldName.Replace("[", string.Empty).Replace("]", string.Empty).Trim()))
                             {
