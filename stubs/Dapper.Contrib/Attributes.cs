@@ -1,5 +1,5 @@
 // Stand-in for the attributes of Dapper.Contrib (not served here) that the models of
-// 010_DorlevelCashFlow carry: [Table] names a model's table, [Key] marks its database-generated key.
+// Dorlevel.CashFlow carry: [Table] names a model's table, [Key] marks its database-generated key.
 using System;
 
 namespace Dapper.Contrib.Extensions

@@ -1,5 +1,5 @@
 // Stand-in for the Microsoft.Office.Core types the add-in names beside its own fragments in
-// 003_NavSmartXLAddIn/src/Microsoft/Office/Core: the command bar button of the old menu and the
+// NavSmartXLAddIn/src/Microsoft/Office/Core: the command bar button of the old menu and the
 // dispatch bases its command bar controls derive from. The in-memory Excel has no command bars.
 namespace Microsoft.Office.Core
 {

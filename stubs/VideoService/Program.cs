@@ -1,4 +1,4 @@
-// Stand-in for the video service that the video task executers (009_DorlevelNTaskExecuter) call.
+// Stand-in for the video service that the video task executers (Dorlevel.NTask.Executer) call.
 // GET /YouTube/GetToken?CustomerID= answers a token ({"TimeStamp": ...}) encrypted with LogoCrypt;
 // GET /YouTube/GetVideos and /YouTube/GetAllVideos list the videos of videos.json once the caller
 // sends that time stamp back encrypted (EncryptedTimeStamp, for the same CustomerID, within five

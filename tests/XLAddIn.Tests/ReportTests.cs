@@ -18,7 +18,7 @@ namespace XLAddIn.Tests
 {
     /// <summary>
     /// The report jobs through the ribbon, their windows answered as a user answers them
-    /// (003_NavSmartXLAddIn/Example/Windows.cs), on the models of the example's run data (models.sql).
+    /// (NavSmartXLAddIn/Example/Windows.cs), on the models of the example's run data (models.sql).
     /// </summary>
     public partial class AddInTests
     {

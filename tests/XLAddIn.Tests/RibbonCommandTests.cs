@@ -136,9 +136,9 @@ namespace XLAddIn.Tests
                 "INSERT INTO QDMXlSmartColumn (ReportId, Name) SELECT ID, N'[Firma]' FROM QDM_XLSMART WHERE WORKBOOKID = @id; " +
                 "INSERT INTO QDMXlSmartColumn (ReportId, Name) SELECT ID, N'[Unvan]' FROM QDM_XLSMART WHERE WORKBOOKID = @id",
                 new[] { new SqlParameter("@id", workbookId), new SqlParameter("@name", "Pivot " + workbookId), new SqlParameter("@type", (int)ResultTypeOptions.PIVOT) }, ref errStr);
-            var start = new ProcessStartInfo("dotnet", "\"" + Path.Combine(root, "001_TelleRel", "bin", "Debug", "net10.0", "TelleRel.dll") + "\"")
+            var start = new ProcessStartInfo("dotnet", "\"" + Path.Combine(root, "TelleRel", "bin", "Debug", "net10.0", "TelleRel.dll") + "\"")
             {
-                UseShellExecute = false, RedirectStandardOutput = true, WorkingDirectory = Path.Combine(root, "001_TelleRel")
+                UseShellExecute = false, RedirectStandardOutput = true, WorkingDirectory = Path.Combine(root, "TelleRel")
             };
             start.EnvironmentVariables["NAVSMART_CONFIG"] = settings;
             using (Process portal = Process.Start(start))

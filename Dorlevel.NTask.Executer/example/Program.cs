@@ -2,7 +2,7 @@
 // assembly, creates each ITaskExecuter the way the host does (they are internal), hands it the
 // task's settings, calls Run and prints what comes back. Before the badge check it puts back the
 // badge run data of sql/ on the SQL Server of the settings file.
-// Usage: dotnet run --project 009_DorlevelNTaskExecuter/example -- [--search-date "dd.MM.yyyy HH:mm:ss"] [executer ...]
+// Usage: dotnet run --project Dorlevel.NTask.Executer/example -- [--search-date "dd.MM.yyyy HH:mm:ss"] [executer ...]
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,4 +1,4 @@
--- Short links of cash-flow dashboards, in the DORLEVEL database (010_DorlevelCashFlow).
+-- Short links of cash-flow dashboards, in the DORLEVEL database (Dorlevel.CashFlow).
 IF NOT EXISTS (SELECT * FROM dbo.sysobjects WHERE name = 'CASHFLOWLINKMAP')
 CREATE TABLE CASHFLOWLINKMAP (
     ID INT IDENTITY(1,1) PRIMARY KEY,

@@ -2,7 +2,7 @@
 // WebRoot/CashFlow/language in the host's folder, hands CashFlowManager the user's session and asks
 // it for what the pages ask for, printing the answers. First it puts the run data (sql/rows.sql,
 // in the tables of 010's schema scripts) on the SQL Server of the settings file.
-// Usage: dotnet run --project 010_DorlevelCashFlow/example -- <company db> <start dd.MM.yyyy> <end dd.MM.yyyy> [Daily|Weekly|Monthly]
+// Usage: dotnet run --project Dorlevel.CashFlow/example -- <company db> <start dd.MM.yyyy> <end dd.MM.yyyy> [Daily|Weekly|Monthly]
 using System;
 using System.Globalization;
 using System.IO;

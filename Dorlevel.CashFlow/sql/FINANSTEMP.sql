@@ -1,4 +1,4 @@
--- Cash-flow rows of one company database, read by the dashboard (010_DorlevelCashFlow).
+-- Cash-flow rows of one company database, read by the dashboard (Dorlevel.CashFlow).
 -- The ERP fills it before a dashboard is asked for. TIP is the CashFlowItemType; POZITIF_TUTAR is
 -- money coming in and NEGATIF_TUTAR money going out, both not below zero.
 IF NOT EXISTS (SELECT * FROM dbo.sysobjects WHERE name = 'FINANSTEMP')
