@@ -160,7 +160,7 @@ namespace NavSmartLib.Helper
         public string Language { get; set; }
     }
 
-    /// <summary>Creates and deletes the standard models of ERP periods (the model management forms, issue 14).</summary>
+    /// <summary>Creates and deletes the standard models of ERP periods (the model management forms).</summary>
     public class IntegrationHelper
     {
         public bool CreateStandardModels(StandardModelDataBaseRec db, List<LogoDbNode> periods, object options, string language, out List<string> errorList)

@@ -17,7 +17,7 @@ namespace DataLayer.Tests;
 /// The core as AddNavigatorWebCore joins it, with the real UnitOfWork on the SQL Server stand-in
 /// that test.sh starts (NAVSMART_CONFIG) and on the database test.sh makes there as NavSmartConfig
 /// makes it (the schema script, batch by batch), filled with the run data. The bridge client talks
-/// to the bridge stand-in as the web host joins it; the scheduler (issue 10) is a double that
+/// to the bridge stand-in as the web host joins it; the scheduler is a double that
 /// accepts every job.
 /// </summary>
 public static class Portal
