@@ -68,13 +68,13 @@ namespace NavSmartXLAddIn
                 if (dataRow != null)
                 {
                     logUtil.Debug(MethodBase.GetCurrentMethod().DeclaringType, "EditForm_Load.6");
-                    int value = Convert.ToInt32(dataRow["WORKBOOKID"]);
+                    int workbookId = Convert.ToInt32(dataRow["WORKBOOKID"]);
                     logUtil.Debug(MethodBase.GetCurrentMethod().DeclaringType, "EditForm_Load.7");
-                    int item = Convert.ToInt32(dataRow["ID"]);
+                    int reportId = Convert.ToInt32(dataRow["ID"]);
                     logUtil.Debug(MethodBase.GetCurrentMethod().DeclaringType, "EditForm_Load.8");
                     // On first load, Erase is disabled when the initially focused row is one of
                     // this workbook's reports. This matches what FocusedRowChanged enforces later.
-                    if (value == _passVal.IntVal && _idList.Contains(item))
+                    if (workbookId == _passVal.IntVal && _idList.Contains(reportId))
                     {
                         logUtil.Debug(MethodBase.GetCurrentMethod().DeclaringType, "EditForm_Load.9");
                         btnErase.Enabled = false;
@@ -152,11 +152,11 @@ namespace NavSmartXLAddIn
                 DataRow dataRow = gridViewReports.GetDataRow(gridViewReports.FocusedRowHandle);
                 if (dataRow != null)
                 {
-                    int value = Convert.ToInt32(dataRow["WORKBOOKID"]);
-                    int item = Convert.ToInt32(dataRow["ID"]);
+                    int workbookId = Convert.ToInt32(dataRow["WORKBOOKID"]);
+                    int reportId = Convert.ToInt32(dataRow["ID"]);
                     // Reports of the open workbook cannot be deleted here. The warning is shown
                     // and the method returns, whatever button the user presses.
-                    if (value == _passVal.IntVal && _idList.Contains(item))
+                    if (workbookId == _passVal.IntVal && _idList.Contains(reportId))
                     {
                         XtraMessageBox.Show(gridViewReports.GetDataRow(gridViewReports.FocusedRowHandle)["REPORTNAME"]?.ToString() + LocalizationHelper.localize("EditForm_NoErase"), LocalizationHelper.localize("EditForm_Warning"), MessageBoxButtons.OKCancel);
                         return;
@@ -191,9 +191,9 @@ namespace NavSmartXLAddIn
                 btnHideInfo.Enabled = false;
                 if (dataRow != null)
                 {
-                    int value = Convert.ToInt32(dataRow["WORKBOOKID"]);
-                    int item = Convert.ToInt32(dataRow["ID"]);
-                    if (value == _passVal.IntVal && _idList.Contains(item))
+                    int workbookId = Convert.ToInt32(dataRow["WORKBOOKID"]);
+                    int reportId = Convert.ToInt32(dataRow["ID"]);
+                    if (workbookId == _passVal.IntVal && _idList.Contains(reportId))
                     {
                         btnRefresh.Enabled = true;
                         btnHideInfo.Enabled = true;
@@ -211,9 +211,9 @@ namespace NavSmartXLAddIn
                 gridControlReports.DataSource = new ModelExecHelper().listWorkbookReports(_passVal.IntVal);
                 if (dataRow != null)
                 {
-                    int value2 = Convert.ToInt32(dataRow["WORKBOOKID"]);
-                    int item2 = Convert.ToInt32(dataRow["ID"]);
-                    if (value2 == _passVal.IntVal && _idList.Contains(item2))
+                    int workbookId = Convert.ToInt32(dataRow["WORKBOOKID"]);
+                    int reportId = Convert.ToInt32(dataRow["ID"]);
+                    if (workbookId == _passVal.IntVal && _idList.Contains(reportId))
                     {
                         btnOk.Enabled = true;
                         btnRefresh.Enabled = true;
@@ -239,14 +239,14 @@ namespace NavSmartXLAddIn
                 {
                     // The IDs are parsed from display text. A blank or formatted value throws, and
                     // the exception is logged once for every row painted.
-                    int value = Convert.ToInt32(gridView.GetRowCellDisplayText(e.RowHandle, gridView.Columns["WORKBOOKID"]));
-                    int item = Convert.ToInt32(gridView.GetRowCellDisplayText(e.RowHandle, gridView.Columns["ID"]));
+                    int workbookId = Convert.ToInt32(gridView.GetRowCellDisplayText(e.RowHandle, gridView.Columns["WORKBOOKID"]));
+                    int reportId = Convert.ToInt32(gridView.GetRowCellDisplayText(e.RowHandle, gridView.Columns["ID"]));
                     // Rows of the open workbook whose ID is not in _idList are drawn grey italic.
                     // Rows whose ID is in the list are drawn red. Rows of other workbooks keep the
                     // default style.
-                    if (value == _passVal.IntVal)
+                    if (workbookId == _passVal.IntVal)
                     {
-                        if (!_idList.Contains(item))
+                        if (!_idList.Contains(reportId))
                         {
                             e.Appearance.ForeColor = Color.Gray;
                             e.Appearance.Font = new Font(e.Appearance.Font, FontStyle.Italic);
@@ -314,11 +314,11 @@ namespace NavSmartXLAddIn
                     DataRow dataRow = gridViewReports.GetDataRow(gridViewReports.FocusedRowHandle);
                     if (dataRow != null)
                     {
-                        int value = Convert.ToInt32(dataRow["WORKBOOKID"]);
-                        int item = Convert.ToInt32(dataRow["ID"]);
+                        int workbookId = Convert.ToInt32(dataRow["WORKBOOKID"]);
+                        int reportId = Convert.ToInt32(dataRow["ID"]);
                         // Edit, Refresh and Hide are only offered for this workbook's reports.
                         // Erase is only offered for reports of other workbooks.
-                        if (value == _passVal.IntVal && _idList.Contains(item))
+                        if (workbookId == _passVal.IntVal && _idList.Contains(reportId))
                         {
                             btnOk.Enabled = true;
                             btnRefresh.Enabled = true;
@@ -389,8 +389,8 @@ namespace NavSmartXLAddIn
             }
             else if (Convert.ToInt32(dynamicModelRec.RPG_REF) > 0)
             {
-                int num = Convert.ToInt32(dynamicModelRec.RPG_TYPE);
-                if (num == 2 || num == 6)
+                int modelType = Convert.ToInt32(dynamicModelRec.RPG_TYPE);
+                if (modelType == (int)DynaminModelType.EXCEL || modelType == 6)
                 {
                     gridViewReports.FocusedRowHandle = hitInfo.RowHandle;
                     popupEditFormMenu.ShowPopup(gridControlReports.PointToScreen(e.Point));

@@ -152,8 +152,8 @@ namespace NavSmartXLAddIn
                 qt.SavePassword = true;
                 // The "QT_LOGO_" + report id name is what getActivePivotAndTables later parses back
                 // into a report id, so the format must stay in step with it.
-                string pivotName = string.Format("{0}{1}", _tablePrefix, report.reportId);
-                qt.Name = pivotName;
+                string tableName = string.Format("{0}{1}", _tablePrefix, report.reportId);
+                qt.Name = tableName;
                 qt.RefreshStyle = XlCellInsertionMode.xlInsertEntireRows;
                 // Refresh(false) runs the query synchronously so the table is filled before the method
                 // returns.
@@ -244,7 +244,7 @@ namespace NavSmartXLAddIn
                 convertXMLToPivotDesign(report.modelName, pt);
             }
             // Result type 1 also adds a chart over the pivot's whole table range.
-            if (report.resultType == 1)
+            if (report.resultType == (int)ResultTypeOptions.CROSSTAB)
             {
                 createPivotChart(pt.TableRange1, report.reportName);
             }
@@ -275,8 +275,8 @@ namespace NavSmartXLAddIn
             // double quote inside the SQL is not escaped and would break the formula.
             string sql = report.reportSql.Replace(Environment.NewLine, " ");
             Range dest = getDestinationCell(xlApp.ActiveCell);
-            string fie = string.Format("=NORVINO_OKU(1,\"{0}\")", sql);
-            dest.set_Value(System.Type.Missing, fie);
+            string formula = string.Format("=NORVINO_OKU(1,\"{0}\")", sql);
+            dest.set_Value(System.Type.Missing, formula);
             return true;
         }
 
@@ -296,7 +296,7 @@ namespace NavSmartXLAddIn
                 // name matches the active sheet.
                 if (!thisPage || ws.Name.Equals(wsa.Name))
                 {
-                    PivotTables pivotTables = ((Worksheet)ws).PivotTables(System.Type.Missing);
+                    PivotTables pivotTables = ws.PivotTables(System.Type.Missing);
                     if (pivotTables.Count > 0)
                     {
                         foreach (PivotTable pivot in pivotTables)
@@ -363,7 +363,7 @@ namespace NavSmartXLAddIn
                     if (worksheet.SHEET == ws.Name)
                     {
 
-                        PivotTables pts = (ws as _Worksheet).PivotTables(System.Type.Missing);
+                        PivotTables pts = ws.PivotTables(System.Type.Missing);
 
                         if (pts.Count > 0)
                         {
@@ -464,7 +464,7 @@ namespace NavSmartXLAddIn
 
             foreach (Worksheet ws in worksheets)
             {
-                PivotTables pivotTables = ((Worksheet)ws).PivotTables(System.Type.Missing);
+                PivotTables pivotTables = ws.PivotTables(System.Type.Missing);
                 if (pivotTables.Count > 0)
                 {
                     foreach (PivotTable pivot in pivotTables)
@@ -515,21 +515,21 @@ namespace NavSmartXLAddIn
                 int workbookId = getWorkbookId(xlApp.ActiveWorkbook);
                 if (workbookId > 0)
                 {
-                    NavSmartLib.Helper.ModelExecHelper agent = new NavSmartLib.Helper.ModelExecHelper();
+                    NavSmartLib.Helper.ModelExecHelper modelExecHelper = new NavSmartLib.Helper.ModelExecHelper();
 
                     if (XtraMessageBox.Show(LocalizationHelper.localize("ExcelHelper_SureToContinue"), LocalizationHelper.localize("ExcelHelper_Warning"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                     {
-                        result = agent.refreshViews(workbookId, hide, 0);
+                        result = modelExecHelper.refreshViews(workbookId, hide, 0);
                     }
                 }
             }
             else
             {
-                NavSmartLib.Helper.ModelExecHelper agent = new NavSmartLib.Helper.ModelExecHelper();
+                NavSmartLib.Helper.ModelExecHelper modelExecHelper = new NavSmartLib.Helper.ModelExecHelper();
 
                 if (XtraMessageBox.Show(LocalizationHelper.localize("ExcelHelper_SureToContinue"), LocalizationHelper.localize("ExcelHelper_Warning"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
-                    result = agent.refreshViews(0, hide, id);
+                    result = modelExecHelper.refreshViews(0, hide, id);
                 }
             }
             return result;
@@ -608,7 +608,7 @@ namespace NavSmartXLAddIn
             PivotTable pt = null;
             foreach (Worksheet ws in worksheets)
             {
-                PivotTables pts = (ws as _Worksheet).PivotTables(System.Type.Missing);
+                PivotTables pts = ws.PivotTables(System.Type.Missing);
 
                 if (pts.Count > 0)
                 {
@@ -819,10 +819,10 @@ namespace NavSmartXLAddIn
             Microsoft.Office.Interop.Excel.Application tempApp = null;
             try
             {
-                NavSmartLib.Helper.ModelExecHelper agent = new NavSmartLib.Helper.ModelExecHelper();
+                NavSmartLib.Helper.ModelExecHelper modelExecHelper = new NavSmartLib.Helper.ModelExecHelper();
                 // Every workbook report is loaded once; each chosen file is then matched by its
                 // stored workbook id.
-                foreach (DataRow dataRow in agent.listWorkbookReports(0).Rows)
+                foreach (DataRow dataRow in modelExecHelper.listWorkbookReports(0).Rows)
                 {
                     XlsmartViewModel xlsmartViewModel = new XlsmartViewModel(dataRow);
                     result.Add(xlsmartViewModel);

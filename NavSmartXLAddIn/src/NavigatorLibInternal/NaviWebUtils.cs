@@ -91,8 +91,6 @@ namespace NavigatorLibInternal
 
         public static object GetSessionInfo()
         {
-            NaviSessionInfo session = new NaviSessionInfo();
-
             if (ms_SessionInfo != null)
             {
                 return ms_SessionInfo;
@@ -501,17 +499,17 @@ namespace NavigatorLibInternal
             bool bRes = false;
             if ( arr != null && arr.Length > 0 && startArr != null && startArr.Length > 0 && arr.Length >= startArr.Length )
             {
-                bool b = true;
+                bool matches = true;
                 for ( int i = 0; i < startArr.Length; i++ )
                 {
                     if ( arr[i] != startArr[i] )
                     {
-                        b = false;
+                        matches = false;
                         break;
                     }
                 }
 
-                bRes = b;
+                bRes = matches;
             }
 
             return bRes;
@@ -1207,10 +1205,10 @@ namespace NavigatorLibInternal
                 bool isSimpleTypeResult = false;
                 if ( simpleTypeResultNode != null )
                 {
-                    string v = XmlHelper.GetAttributeValue(simpleTypeResultNode, "simple-type");
-                    if ( v != null )
+                    string simpleType = XmlHelper.GetAttributeValue(simpleTypeResultNode, "simple-type");
+                    if ( simpleType != null )
                     {
-                        isSimpleTypeResult = ( v.ToLower().CompareTo( "true" ) == 0 );
+                        isSimpleTypeResult = ( simpleType.ToLower().CompareTo( "true" ) == 0 );
                     }
 
                     if ( isSimpleTypeResult )
@@ -1219,8 +1217,7 @@ namespace NavigatorLibInternal
                     }
                 }
 
-                string xpath = "/result-set/row";
-                XmlNodeList nodeList = resultSet.SelectNodes( xpath );
+                XmlNodeList nodeList = resultSet.SelectNodes( "/result-set/row" );
 
                 object[] itemArr = null;
                 ArrayList childColl = null;
@@ -1323,7 +1320,7 @@ namespace NavigatorLibInternal
                         AppGlobal.ShowError( errStr, null );
                     }
 
-                    if ( errId == 1001 ) // Login veya Password problemi varsa login formu yeniden gosterilir
+                    if ( errId == TorvezaNavigatorConstants.ERR_SESSION_EXPIRED ) // Login veya Password problemi varsa login formu yeniden gosterilir
                     {
                         ms_SessionInfo.clear();
                         using ( NavigatorLogin frm = new NavigatorLogin() )

@@ -3,6 +3,7 @@ using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;
 using NavSmartLib;
 using NavSmartLib.Helper;
+using NavSmartLib.LinkedTables;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
@@ -43,8 +44,8 @@ namespace NavSmartXLAddIn.TermTransition
 
                     standardModelsResult = new StandartModelHelper().getStandardModels(seciliDb.DBType,
                                                                                         Convert.ToInt32(seciliDb.DbID),
-                                                                                        Convert.ToInt32(seciliFirma.Nr),
-                                                                                        Convert.ToInt32(seciliDonem.Nr),
+                                                                                        seciliFirma.Nr,
+                                                                                        seciliDonem.Nr,
                                                                                         AppGlobal.ErpInfo.isAdminUser);
 
                 }
@@ -133,14 +134,14 @@ namespace NavSmartXLAddIn.TermTransition
 
             // Any ERP type other than LOGO and DORLEVEL keeps the database type 12, the same as
             // LOGO.
-            int stdModelDbType = 12;
+            int stdModelDbType = (int)ErpTypeOptions.ErpType_Logo;
             switch (AppGlobal.parentErpType)
             {
                 case ParentErpTypeEnum.LOGO:
-                    stdModelDbType = 12;
+                    stdModelDbType = (int)ErpTypeOptions.ErpType_Logo;
                     break;
                 case ParentErpTypeEnum.DORLEVEL:
-                    stdModelDbType = 32;
+                    stdModelDbType = (int)ErpTypeOptions.ErpType_Dorlevel;
                     break;
             }
 
@@ -166,8 +167,8 @@ namespace NavSmartXLAddIn.TermTransition
 
                     standardModelsResult = new StandartModelHelper().getStandardModels(seciliDb.DBType,
                                                                                         Convert.ToInt32(seciliDb.DbID),
-                                                                                        Convert.ToInt32(seciliFirma.Nr),
-                                                                                        Convert.ToInt32(seciliDonem.Nr),
+                                                                                        seciliFirma.Nr,
+                                                                                        seciliDonem.Nr,
                                                                                         AppGlobal.ErpInfo.isAdminUser);
                 }
                 catch (Exception ex)
@@ -291,18 +292,18 @@ namespace NavSmartXLAddIn.TermTransition
 
         private void treeListUserModels_Click(object sender, EventArgs e)
         {
-            var tml = treeListUserModels.Selection;
+            var selection = treeListUserModels.Selection;
 
-            if (tml != null)
+            if (selection != null)
             {
                 // A click that leaves no node selected does nothing, and the dialog stays open.
-                if (tml.Count > 0)
+                if (selection.Count > 0)
                 {
                     // Column 3 holds the value returned as the model name, and column 0 holds its
                     // caption. These positions follow the column order produced from the
                     // DynamicModelRec binding.
-                    selectedModel = tml[0].GetValue(treeListUserModels.Columns[3]).ToString();
-                    selectedModelCaption = tml[0].GetValue(treeListUserModels.Columns[0]).ToString();
+                    selectedModel = selection[0].GetValue(treeListUserModels.Columns[3]).ToString();
+                    selectedModelCaption = selection[0].GetValue(treeListUserModels.Columns[0]).ToString();
                     this.Close();
                 }
             }
@@ -310,15 +311,15 @@ namespace NavSmartXLAddIn.TermTransition
 
         private void treeListStdModels_Click(object sender, EventArgs e)
         {
-            var tml = this.treeListStdModels.Selection;
+            var selection = this.treeListStdModels.Selection;
             // Column 3 is read as the model name and column 0 as its caption. A click that leaves
             // no node selected does nothing.
-            if (tml == null || tml.Count == 0)
+            if (selection == null || selection.Count == 0)
             {
                 return;
             }
-            selectedModel = tml[0].GetValue(treeListStdModels.Columns[3]).ToString();
-            selectedModelCaption = tml[0].GetValue(treeListStdModels.Columns[0]).ToString();
+            selectedModel = selection[0].GetValue(treeListStdModels.Columns[3]).ToString();
+            selectedModelCaption = selection[0].GetValue(treeListStdModels.Columns[0]).ToString();
             this.Close();
         }
 
