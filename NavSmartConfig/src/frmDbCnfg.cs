@@ -342,11 +342,11 @@ namespace NavSmartConfig
 
         private void chkSaveReportsOnDatabase_CheckedChanged(object sender, EventArgs e)
         {
-            CheckEdit e1 = (CheckEdit)sender;
-            this.chkAutoSyncBackupProcess.Enabled = e1.Checked;
+            CheckEdit checkEdit = (CheckEdit)sender;
+            this.chkAutoSyncBackupProcess.Enabled = checkEdit.Checked;
             // Auto-sync only makes sense while reports are backed up to the database, so turning
             // backup off also clears it.
-            if (chkAutoSyncBackupProcess.Checked && !e1.Checked)
+            if (chkAutoSyncBackupProcess.Checked && !checkEdit.Checked)
                 chkAutoSyncBackupProcess.Checked = false; 
         }
 

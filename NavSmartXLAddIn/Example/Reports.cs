@@ -75,7 +75,7 @@ internal static partial class Program
         ShowSheet(sheet);
 
         Console.WriteLine("Automatic refresh every 5 minutes; hidden again, the timed AutoRefresh run brings the rows back:");
-        Expect("AutoRefreshSettings", f => { ((ComboBox)f.Controls.OfType<ComboBox>().Single()).SelectedIndex = 1; Press(f, "Tamam"); });
+        Expect("AutoRefreshSettings", f => { f.Controls.OfType<ComboBox>().Single().SelectedIndex = 1; Press(f, "Tamam"); });
         Call(ribbon, "showAutoRefreshSettings", control);
         Expect("MessageBox", f => Press(f, "Yes"));
         Call(ribbon, "hideTables", control);

@@ -45,8 +45,8 @@ namespace NavSmartXLAddIn
                                 // The active pivot and table ids are collected before the backup
                                 // call and passed with the workbook, so the backup knows which
                                 // reports the file holds.
-                                List<int> names = excelHelper.getActivePivotAndTables();
-                                new DatabaseBackupHelper().AutoBackupFile(workBook, names);
+                                List<int> reportIds = excelHelper.getActivePivotAndTables();
+                                new DatabaseBackupHelper().AutoBackupFile(workBook, reportIds);
                             }
                         }
                     }
@@ -162,9 +162,7 @@ namespace NavSmartXLAddIn
                     break;
             }
 
-            string result = id.ToString() ?? "";
-
-            return result;
+            return id.ToString() ?? "";
 
         }
 
@@ -430,10 +428,10 @@ namespace NavSmartXLAddIn
         {
             // The flag is passed by reference so modifyTables can set it; the value is not read
             // again here.
-            bool selectedReportVisible = false;
+            bool cancelDefault = false;
             ExcelMenuHelper excelMenuHelper = new ExcelMenuHelper();
             // A null first argument leaves modifyTables to choose the report it edits.
-            excelMenuHelper.modifyTables(null, ref selectedReportVisible);
+            excelMenuHelper.modifyTables(null, ref cancelDefault);
         }
 
         /// <summary>

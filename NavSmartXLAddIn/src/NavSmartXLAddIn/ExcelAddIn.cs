@@ -27,9 +27,9 @@ namespace NavSmartXLAddIn
                     }
                     else if (success && workBook != null && AppGlobal.appDBInfo.SaveReportsOnDatabase)
                     {
-                        ExcelHelper ExcelHelper = new ExcelHelper();
-                        var tables = ExcelHelper.getActivePivotAndTables();
-						new DatabaseBackupHelper().AutoBackupFile(workBook, tables);
+                        ExcelHelper excelHelper = new ExcelHelper();
+                        var reportIds = excelHelper.getActivePivotAndTables();
+						new DatabaseBackupHelper().AutoBackupFile(workBook, reportIds);
 					}
                 }
             }

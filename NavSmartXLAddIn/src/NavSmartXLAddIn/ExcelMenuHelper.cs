@@ -125,9 +125,9 @@ namespace NavSmartXLAddIn
 
         public void showLogin()
         {
-            using (NavigatorLogin logJobs = new NavigatorLogin())
+            using (NavigatorLogin loginForm = new NavigatorLogin())
             {
-                logJobs.ShowDialog();
+                loginForm.ShowDialog();
                 // The ribbon is invalidated whatever the dialog returned, so its state is read
                 // again after both a successful and a cancelled login.
                 if (ExcelRibbonHelper.ribbon != null) ExcelRibbonHelper.ribbon.Invalidate();
@@ -137,15 +137,10 @@ namespace NavSmartXLAddIn
 
         public void showLogout()
         {
-            string message = string.Empty;
-            NaviSessionInfo sessionInfo = new NaviSessionInfo();
-            // The session info is read before the two logout calls below.
-            sessionInfo = (NaviSessionInfo)NaviWebUtils.GetSessionInfo();
-
             NaviWebUtils.logoutUserDorlevel();
             NaviWebUtils.logoutCurrentUser();
 
-            using (NavigatorLogin logJobs = new NavigatorLogin())
+            using (NavigatorLogin loginForm = new NavigatorLogin())
             {
                 // Invalidating the ribbon makes it re-query its state after the logout.
                 if (ExcelRibbonHelper.ribbon != null) ExcelRibbonHelper.ribbon.Invalidate();
@@ -165,12 +160,12 @@ namespace NavSmartXLAddIn
         {
             if (isWorkbookOpenAndConnected(true))
             {
-                ExcelHelper tempHelper = new ExcelHelper();
+                ExcelHelper excelHelper = new ExcelHelper();
 
                 Report rpt = new Report();
-                rpt.workbookName = tempHelper.getActiveWorkbook().Name;
-                rpt.sheetName = tempHelper.getActiveSheetName();
-                rpt.workbookId = tempHelper.getWorkbookId(tempHelper.getActiveWorkbook());
+                rpt.workbookName = excelHelper.getActiveWorkbook().Name;
+                rpt.sheetName = excelHelper.getActiveSheetName();
+                rpt.workbookId = excelHelper.getWorkbookId(excelHelper.getActiveWorkbook());
 
                 using (MainForm createTable = new MainForm(rpt))
                 {
@@ -184,14 +179,14 @@ namespace NavSmartXLAddIn
                             switch (rpt.resultType)
                             {
                                 case (int)ResultTypeOptions.BRING_TOTAL_ROWS:
-                                    tempHelper.createTotal(rpt);
+                                    excelHelper.createTotal(rpt);
                                     break;
                                 case (int)ResultTypeOptions.BRING_ALL_ROWS:
-                                    tempHelper.createTable(rpt);
+                                    excelHelper.createTable(rpt);
                                     break;
                                 case (int)ResultTypeOptions.PIVOT:
                                 case (int)ResultTypeOptions.CROSSTAB:
-                                    tempHelper.createPivot(rpt);
+                                    excelHelper.createPivot(rpt);
                                     break;
                             }
                         }
@@ -226,9 +221,9 @@ namespace NavSmartXLAddIn
         {
             if (isWorkbookOpenAndConnected(true))
             {
-                ExcelHelper tempHelper = new ExcelHelper();
+                ExcelHelper excelHelper = new ExcelHelper();
                 // The refresh only goes ahead when the data could first be shown again.
-                if (tempHelper.showHideData(false, 0))
+                if (excelHelper.showHideData(false, 0))
                 {
                     if (id == 0)
                     {
@@ -240,12 +235,12 @@ namespace NavSmartXLAddIn
                         {
                             // An answer of 0 from the dialog is passed on as true, any other
                             // answer as false.
-                            tempHelper.refreshPivotAndTables(processType.IntVal == 0, 0);
+                            excelHelper.refreshPivotAndTables(processType.IntVal == 0, 0);
                         }
                     }
                     else
                     {
-                        tempHelper.refreshPivotAndTables(true, id);
+                        excelHelper.refreshPivotAndTables(true, id);
                     }
                 }
             }
@@ -268,24 +263,24 @@ namespace NavSmartXLAddIn
         {
             if (isWorkbookOpenAndConnected(true))
             {
-                ExcelHelper tempHelper = new ExcelHelper();
+                ExcelHelper excelHelper = new ExcelHelper();
                 if (id == 0)
                 {
                     if (hideAll)
                     {
-                        if (tempHelper.showHideData(true, id))
+                        if (excelHelper.showHideData(true, id))
                         {
                             // The refresh that follows a hide is called with false as its first
                             // argument.
-                            tempHelper.refreshPivotAndTables(false, 0);
+                            excelHelper.refreshPivotAndTables(false, 0);
                         }
                     }
                 }
                 else
                 {
-                    if (tempHelper.showHideData(true, id))
+                    if (excelHelper.showHideData(true, id))
                     {
-                        tempHelper.refreshPivotAndTables(false, id);
+                        excelHelper.refreshPivotAndTables(false, id);
                     }
                 }
             }
@@ -317,17 +312,17 @@ namespace NavSmartXLAddIn
                 {
                     logUtil.Debug(MethodInfo.GetCurrentMethod().DeclaringType, "modifyTables.2");
 
-                    ExcelHelper tempHelper = new ExcelHelper();
+                    ExcelHelper excelHelper = new ExcelHelper();
                     logUtil.Debug(MethodInfo.GetCurrentMethod().DeclaringType, "modifyTables.3");
 
                     IntPassClass processType = new IntPassClass();
                     // The same holder carries the workbook id into EditForm and the chosen report
                     // id back out of it.
-                    processType.IntVal = tempHelper.getWorkbookId(null);
+                    processType.IntVal = excelHelper.getWorkbookId(null);
 
                     logUtil.Debug(MethodInfo.GetCurrentMethod().DeclaringType, "modifyTables.4");
 
-                    List<int> activeIdList = tempHelper.getActivePivotAndTables();
+                    List<int> activeIdList = excelHelper.getActivePivotAndTables();
                     logUtil.Debug(MethodInfo.GetCurrentMethod().DeclaringType, "modifyTables.5");
 
                     using (EditForm editForm = new EditForm(processType, activeIdList))
@@ -352,7 +347,7 @@ namespace NavSmartXLAddIn
                                 {
                                     // Every table and pivot is refreshed after an edit, not only
                                     // the one that was edited.
-                                    tempHelper.refreshPivotAndTables(false, 0);
+                                    excelHelper.refreshPivotAndTables(false, 0);
                                 }
                             }
                         }
@@ -615,14 +610,14 @@ namespace NavSmartXLAddIn
         /// </summary>
         public CommandBarButton createMenuItem(CommandBarPopup commandBar, string Caption)
         {
-            CommandBarControl bck = null;
+            CommandBarControl control = null;
             try
             {
                 // The last argument makes the button temporary, so Excel drops it when it closes
                 // and it is built again on the next start.
-                bck = commandBar.Controls.Add(MsoControlType.msoControlButton, Type.Missing, Type.Missing, Type.Missing, true);
-                bck.Caption = Caption;
-                bck.Visible = true;
+                control = commandBar.Controls.Add(MsoControlType.msoControlButton, Type.Missing, Type.Missing, Type.Missing, true);
+                control.Caption = Caption;
+                control.Visible = true;
 
             }
             catch (Exception ex)
@@ -630,7 +625,7 @@ namespace NavSmartXLAddIn
                 AppGlobal.ShowError(ex.Message);
             }
 
-            return ((CommandBarButton)bck);
+            return ((CommandBarButton)control);
         }
 
         /// <summary>

@@ -263,11 +263,11 @@ namespace NavSmartXLAddIn
 
         public void modifyTables(IRibbonControl control)
         {
-            bool isRibbonClicked = false;
+            bool cancelDefault = false;
             ExcelMenuHelper excelMenuHelper = new ExcelMenuHelper();
-            // Passes no argument and a false flag to mark this call as coming from the ribbon
-            // path; the flag's value after the call is not read.
-            excelMenuHelper.modifyTables(null, ref isRibbonClicked);
+            // Passes no menu button and a false CancelDefault, which the ribbon has neither of;
+            // the flag's value after the call is not read.
+            excelMenuHelper.modifyTables(null, ref cancelDefault);
         }
 
         public void linkedTables(IRibbonControl control)

@@ -97,11 +97,11 @@ namespace NavSmartXLAddIn
         [ExcelFunction(Description = "NORVINO_OKU", Category = _DorlevelFuncCat, IsVolatile = false)]
         public static double NORVINO_OKU([ExcelArgument(Description = "")] int typ, string sql)
         {
-            string str = "";
-            object obj2 = AppGlobal.GetExecuteScalarResultFromBaseConnection(sql, null, ref str);
-            if (obj2 != null)
+            string errStr = "";
+            object result = AppGlobal.GetExecuteScalarResultFromBaseConnection(sql, null, ref errStr);
+            if (result != null)
             {
-                return Convert.ToDouble(obj2);
+                return Convert.ToDouble(result);
             }
             return 0;
         }
@@ -805,9 +805,9 @@ namespace NavSmartXLAddIn
         [ExcelFunction(Description = "MUH_SAHA", Category = _DorlevelFuncCat, IsVolatile = false)]
         public static object MUH_SAHA(string heskod, short sira, string sirket)
         {
-            var strings = new short[] { 1, 2, 13, 20, 21, 24, 25, 26, 32, 39, 40, 41, 42, 43, 44, 45, 46, 57, 58, 61, 62, 63 };
+            var numericFields = new short[] { 1, 2, 13, 20, 21, 24, 25, 26, 32, 39, 40, 41, 42, 43, 44, 45, 46, 57, 58, 61, 62, 63 };
 
-            if (strings.Contains(sira))
+            if (numericFields.Contains(sira))
                 return NaviWebUtils.ExecuteFunction("NmuhbilgiNum", heskod, sira, sirket);
 
             return NaviWebUtils.ExecuteFunction("NmuhbilgiStr", heskod, sira, sirket);
@@ -829,9 +829,9 @@ namespace NavSmartXLAddIn
         [ExcelFunction(Description = "STOK_SAHA", Category = _DorlevelFuncCat, IsVolatile = false)]
         public static object STOK_SAHA(string stkod, short sira, string sirket)
         {
-            var strings = new short[] { 1, 2, 15, 16, 18, 19, 21, 22, 23, 24, 25, 27, 28, 29, 30, 31, 32, 33, 34, 35, 36, 37, 38, 39, 40, 41, 42, 45, 47, 48, 49, 50, 51, 58, 59, 60, 61, 62, 63, 64, 65, 67, 68, 69, 70, 71, 72, 73, 74, 75, 76, 77, 78, 79, 80, 81, 89, 90, 93, 94, 95, 105, 107, 108, 116, 117, 118, 122, 128, 130, 131, 132, 135, 136, 137, 138, 139, 140, 141, 142, 143, 144, 145, 146, 149, 150, 151, 152, 155, 156, 157, 159, 169, 170, 171, 172, 173, 174, 175, 176, 177, 186, 190, 191, 194, 195, 196, 199 };
+            var numericFields = new short[] { 1, 2, 15, 16, 18, 19, 21, 22, 23, 24, 25, 27, 28, 29, 30, 31, 32, 33, 34, 35, 36, 37, 38, 39, 40, 41, 42, 45, 47, 48, 49, 50, 51, 58, 59, 60, 61, 62, 63, 64, 65, 67, 68, 69, 70, 71, 72, 73, 74, 75, 76, 77, 78, 79, 80, 81, 89, 90, 93, 94, 95, 105, 107, 108, 116, 117, 118, 122, 128, 130, 131, 132, 135, 136, 137, 138, 139, 140, 141, 142, 143, 144, 145, 146, 149, 150, 151, 152, 155, 156, 157, 159, 169, 170, 171, 172, 173, 174, 175, 176, 177, 186, 190, 191, 194, 195, 196, 199 };
 
-            if (strings.Contains(sira))
+            if (numericFields.Contains(sira))
                 return NaviWebUtils.ExecuteFunction("NstokbilgiNum", stkod, sira, sirket);
 
             return NaviWebUtils.ExecuteFunction("NstokbilgiStr", stkod, sira, sirket);
@@ -840,10 +840,10 @@ namespace NavSmartXLAddIn
         [ExcelFunction(Description = "MALIYET_SAHA", Category = _DorlevelFuncCat, IsVolatile = false)]
         public static object MALIYET_SAHA(string malkod, short sira, string Tarih, string sirket)
         {
-            var strings = new short[] { 1, 3, 4, 5, 6, 8, 9, 10, 11, 12, 13, 14, 15, 16, 17, 18, 19, 20, 21, 22, 23, 24, 25, 26, 27, 28, 29, 30, 31, 32, 33, 34, 35, 36, 37, 38, 39, 40, 41, 45, 46, 47, 48, 49, 50, 53, 54, 55, 56, 57, 58, 59, 60, 61, 62, 63, 64, 65, 66, 67, 68, 69, 70, 71, 72, 73, 74, 75, 76, 77 };
+            var numericFields = new short[] { 1, 3, 4, 5, 6, 8, 9, 10, 11, 12, 13, 14, 15, 16, 17, 18, 19, 20, 21, 22, 23, 24, 25, 26, 27, 28, 29, 30, 31, 32, 33, 34, 35, 36, 37, 38, 39, 40, 41, 45, 46, 47, 48, 49, 50, 53, 54, 55, 56, 57, 58, 59, 60, 61, 62, 63, 64, 65, 66, 67, 68, 69, 70, 71, 72, 73, 74, 75, 76, 77 };
 
 
-            if (strings.Contains(sira))
+            if (numericFields.Contains(sira))
                 return NaviWebUtils.ExecuteFunction("NmaliyetbilgiNum", malkod, sira, Tarih, sirket);
 
             return NaviWebUtils.ExecuteFunction("NmaliyetbilgiStr", malkod, sira, Tarih, sirket);
@@ -857,10 +857,10 @@ namespace NavSmartXLAddIn
         {
             if (!string.IsNullOrWhiteSpace(sc))
             {
-                var strings = new short[] { 1, 16, 17, 23, 24, 25, 26, 27, 36, 37, 40, 41, 42, 50, 51 };
+                var numericFields = new short[] { 1, 16, 17, 23, 24, 25, 26, 27, 36, 37, 40, 41, 42, 50, 51 };
 
 
-                if (strings.Contains(sira))
+                if (numericFields.Contains(sira))
                 {
                     if (sc.Equals("s", StringComparison.CurrentCultureIgnoreCase))
                         return NaviWebUtils.ExecuteFunction("NsenetbilgiNum", "MS", sencek_no, sira, sirket);
@@ -892,8 +892,8 @@ namespace NavSmartXLAddIn
         {
             if (!string.IsNullOrWhiteSpace(sc))
             {
-                var strings = new short[] { 1, 16, 17, 23, 24, 25, 26, 27, 36, 37, 40, 41, 42, 50, 51 };
-                if (strings.Contains(sira))
+                var numericFields = new short[] { 1, 16, 17, 23, 24, 25, 26, 27, 36, 37, 40, 41, 42, 50, 51 };
+                if (numericFields.Contains(sira))
                 {
                     if (sc.Equals("s", StringComparison.CurrentCultureIgnoreCase))
                         return NaviWebUtils.ExecuteFunction("NsenetbilgiNum", "BS", sencek_no, sira, sirket);
@@ -920,8 +920,8 @@ namespace NavSmartXLAddIn
         [ExcelFunction(Description = "BELGE_SAHA", Category = _DorlevelFuncCat, IsVolatile = false)]
         public static object BELGE_SAHA(string belgetip, string belgeno, string carikod, short sira, string sirket)
         {
-            var arry = new short[] { 1, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14, 15, 16, 17, 18, 22, 25, 26, 27, 28, 33, 34, 35, 36, 37, 38, 41, 42, 44, 51, 52, 53, 55, 56, 57, 64, 65, 66, 67, 76, 77, 79, 80, 82, 83 };
-            if (arry.Contains(sira))
+            var numericFields = new short[] { 1, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14, 15, 16, 17, 18, 22, 25, 26, 27, 28, 33, 34, 35, 36, 37, 38, 41, 42, 44, 51, 52, 53, 55, 56, 57, 64, 65, 66, 67, 76, 77, 79, 80, 82, 83 };
+            if (numericFields.Contains(sira))
                 return NaviWebUtils.ExecuteFunction("NfaturabilgiNum", belgetip, belgeno, carikod, sira, sirket);
             else
                 return NaviWebUtils.ExecuteFunction("NfaturabilgiStr", belgetip, belgeno, carikod, sira, sirket);

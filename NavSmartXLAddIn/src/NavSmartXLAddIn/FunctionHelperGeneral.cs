@@ -86,7 +86,7 @@ namespace NavSmartXLAddIn
               
                 // Errors inside the refresh are logged and swallowed there, so the file is saved
                 // and "TRUE" returned even when a refresh step failed.
-                refreshXX(workbook);
+                refreshAgentWorkbook(workbook);
                 workbook.Save();
                 workbook.Close();
                 Marshal.ReleaseComObject(workbook);
@@ -211,7 +211,7 @@ namespace NavSmartXLAddIn
                                      ((Excel.Application)ExcelDnaUtil.Application).CalculateFull();
         }
 
-        private static void refreshXX(Excel.Workbook workbook)
+        private static void refreshAgentWorkbook(Excel.Workbook workbook)
         {
             try
             {

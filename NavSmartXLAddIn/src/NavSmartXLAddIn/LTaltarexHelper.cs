@@ -118,11 +118,11 @@ namespace NavSmartXLAddIn
             m_MethodInfos.Clear();
 
             // All types are in this Assembly. Get it.
-            System.Reflection.Assembly ass = System.Reflection.Assembly.GetExecutingAssembly();
+            System.Reflection.Assembly assembly = System.Reflection.Assembly.GetExecutingAssembly();
 
             // Each type is handled inside its own try, so a failing type is logged and skipped
             // without stopping the scan.
-            foreach (Type type in ass.GetTypes())
+            foreach (Type type in assembly.GetTypes())
             {
                 try
                 {

@@ -219,7 +219,7 @@ namespace NavSmartXLAddIn.TermTransition
                                     new SqlParameter("@WORKBOOKID", report.workbookId),
                                     new SqlParameter("@ID", lastInsertedId)
                                 };
-                                var r = AppGlobal.ExecuteNonQueryFromBaseConnection(query, parameters, ref info);
+                                AppGlobal.ExecuteNonQueryFromBaseConnection(query, parameters, ref info);
                             }
                             excelHelper.StartFirmTransition(destinationPath, item, report);
                         }
