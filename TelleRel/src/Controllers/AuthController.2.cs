@@ -27,8 +27,7 @@ namespace TelleRel.Controllers
         [HttpPost("Token")]
         public async Task<IActionResult> GenerateToken([FromBody] GenerateTokenCommand command)
         {
-            var result = await _mediator.Send(command);
-            return Ok(result);
+            return Ok(await _mediator.Send(command));
         }
 
         /// <summary>
@@ -40,8 +39,7 @@ namespace TelleRel.Controllers
         [HttpPost("Token/Revoke")]
         public async Task<IActionResult> RevokeToken()
         {
-            var result = await _mediator.Send(new RevokeTokenCommand());
-            return Ok(result);
+            return Ok(await _mediator.Send(new RevokeTokenCommand()));
         }
     }
 }

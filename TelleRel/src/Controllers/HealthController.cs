@@ -14,8 +14,7 @@ namespace TelleRel.Controllers
         [ProducesResponseType(200)]
         public IActionResult Get()
         {
-            var response = new SuccessResult<bool>(true);
-            return Ok(response);
+            return Ok(new SuccessResult<bool>(true));
         }
     }
 }

@@ -43,9 +43,9 @@ namespace TelleRel.Middlewares
 
             // TryParse also fails when the header is missing, which falls through to the else
             // branch.
-            var authorizationHeader = AuthenticationHeaderValue.TryParse(context.Request.Headers[HeaderNames.Authorization], out AuthenticationHeaderValue headerValue);
+            var headerParsed = AuthenticationHeaderValue.TryParse(context.Request.Headers[HeaderNames.Authorization], out AuthenticationHeaderValue headerValue);
             // The scheme comparison is case-insensitive, so "bearer" is checked like "Bearer".
-            if (authorizationHeader && string.Equals(headerValue.Scheme, "Bearer", System.StringComparison.OrdinalIgnoreCase))
+            if (headerParsed && string.Equals(headerValue.Scheme, "Bearer", System.StringComparison.OrdinalIgnoreCase))
             {
                 var accessToken = headerValue.Parameter;
                 // A token must be in the cache under "tokens:" plus the token text; unknown or

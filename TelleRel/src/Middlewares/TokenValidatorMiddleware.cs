@@ -45,12 +45,12 @@ namespace TelleRel.Middlewares
                 return;
             }
 
-            var authorizationHeader =
+            var headerParsed =
                 AuthenticationHeaderValue.TryParse(context.Request.Headers[HeaderNames.Authorization], out var headerValue);
             
             // Only the scheme "Bearer", in any letter case, triggers the checks. Any other header
             // goes on unchecked.
-            if (authorizationHeader && string.Equals(headerValue.Scheme, "Bearer", StringComparison.OrdinalIgnoreCase))
+            if (headerParsed && string.Equals(headerValue.Scheme, "Bearer", StringComparison.OrdinalIgnoreCase))
             {
                 var accessToken = headerValue.Parameter;
 

@@ -68,13 +68,13 @@ namespace TelleRel.Provider
                 // The culture cookie is read first, so the language header is set even for
                 // anonymous visitors.
                 _navClient.AcceptLanguage = await _jsRuntime.GetCultureCookie();
-                var tokenJson = await GetAccessTokenAsync();
+                var token = await GetAccessTokenAsync();
 
-                if (tokenJson == null)
+                if (token == null)
                     return Anonymous;
 
                 // A null result means the token did not pass validation.
-                var claims = _jwtManager.Validate(tokenJson.AccessToken);
+                var claims = _jwtManager.Validate(token.AccessToken);
 
                 // Something went wrong login user will not pass
                 if (claims == null)
@@ -82,7 +82,7 @@ namespace TelleRel.Provider
                 
                 // The client's bearer token is set only after validation succeeds.
                 _navClient.AuthenticationScheme = "Bearer";
-                _navClient.AuthenticationToken = tokenJson.AccessToken;
+                _navClient.AuthenticationToken = token.AccessToken;
 
                 return new AuthenticationState(claims);
             }

@@ -42,63 +42,63 @@ namespace TelleRel.Common.Extensions
                 // read as a condition.
                 if (options.Filter[i].GetType() != typeof(List<System.Object>)) continue;
                 WebReportFilterDto item = new WebReportFilterDto();
-                List<object> tmpItem = (List<object>)options.Filter[i];
-                item.FieldName = tmpItem[0].ToString();
-                string operand = tmpItem[1]?.ToString();
+                List<object> condition = (List<object>)options.Filter[i];
+                item.FieldName = condition[0].ToString();
+                string operand = condition[1]?.ToString();
                 if (operand == "=")
                 {
                     item.OperandName = FilterOperandType.EqualsTo.ToString();
-                    item.FirstValue = tmpItem[2]?.ToString();
+                    item.FirstValue = condition[2]?.ToString();
                 }
                 else if (operand == "<")
                 {
                     item.OperandName = FilterOperandType.LessThan.ToString();
-                    item.FirstValue = tmpItem[2].ToString();
+                    item.FirstValue = condition[2].ToString();
                 }
                 else if (operand == "<=")
                 {
                     item.OperandName = FilterOperandType.LessOrEqualthan.ToString();
-                    item.FirstValue = tmpItem[2].ToString();
+                    item.FirstValue = condition[2].ToString();
                 }
                 else if (operand == ">")
                 {
                     item.OperandName = FilterOperandType.GreaterThan.ToString();
-                    item.FirstValue = tmpItem[2].ToString();
+                    item.FirstValue = condition[2].ToString();
                 }
                 else if (operand == ">=")
                 {
                     item.OperandName = FilterOperandType.GreaterOrEqualthan.ToString();
-                    item.FirstValue = tmpItem[2].ToString();
+                    item.FirstValue = condition[2].ToString();
                 }
                 else if (operand == "between")
                 {
                     // A "between" condition carries the two bounds at positions 2 and 4, e.g.
                     // ["Qty","between",1,"and",10] gives FirstValue "1" and SecondValue "10".
                     item.OperandName = FilterOperandType.Between.ToString();
-                    item.FirstValue = tmpItem[2].ToString();
-                    item.SecondValue = tmpItem[4].ToString();
+                    item.FirstValue = condition[2].ToString();
+                    item.SecondValue = condition[4].ToString();
                 }
                 else if (operand == "contains")
                 {
                     item.OperandName = FilterOperandType.Like.ToString();
                     // Wrapped in % so the Like operator matches anywhere, e.g. "abc" becomes
                     // "%abc%".
-                    item.FirstValue = "%" + tmpItem[2]?.ToString() + "%";
+                    item.FirstValue = "%" + condition[2]?.ToString() + "%";
                 }
                 else if (operand == "notcontains")
                 {
                     item.OperandName = FilterOperandType.NotLike.ToString();
-                    item.FirstValue = "%" + tmpItem[2]?.ToString() + "%";
+                    item.FirstValue = "%" + condition[2]?.ToString() + "%";
                 }
                 else if (operand == "startswith")
                 {
                     item.OperandName = FilterOperandType.Like.ToString();
-                    item.FirstValue = tmpItem[2]?.ToString() + "%";
+                    item.FirstValue = condition[2]?.ToString() + "%";
                 }
                 else if (operand == "endswith")
                 {
                     item.OperandName = FilterOperandType.Like.ToString();
-                    item.FirstValue = "%" + tmpItem[2]?.ToString();
+                    item.FirstValue = "%" + condition[2]?.ToString();
                 }
 
                 // An operator not listed above leaves OperandName empty, and that condition is
@@ -111,13 +111,13 @@ namespace TelleRel.Common.Extensions
             {
                 // First throws if a filtered field has no matching column, so every grid field
                 // must appear in the columns list.
-                var type = columns.First(x => x.FieldName == item.FieldName).FieldType;
-                Type column = Type.GetType(type);
+                var fieldTypeName = columns.First(x => x.FieldName == item.FieldName).FieldType;
+                Type columnType = Type.GetType(fieldTypeName);
                 // Text operators make no sense on numeric columns: a value that parses as a number
                 // becomes an equality match with the % signs removed, and one that does not parse
                 // drops the filter; so does an equality value that does not parse. Range operators
                 // keep their bounds.
-                if (column.IsNumeric() && (item.OperandName == FilterOperandType.Like.ToString() || item.OperandName == FilterOperandType.NotLike.ToString() || item.OperandName == FilterOperandType.EqualsTo.ToString()))
+                if (columnType.IsNumeric() && (item.OperandName == FilterOperandType.Like.ToString() || item.OperandName == FilterOperandType.NotLike.ToString() || item.OperandName == FilterOperandType.EqualsTo.ToString()))
                 {
                     string value = item.FirstValue?.Replace("%", "");
                     if (!double.TryParse(value, out double parsed))

@@ -101,27 +101,25 @@ namespace TelleRel.Common.Extensions
             services.AddHttpClient(WebConstants.NavHttpClient)
                 .ConfigurePrimaryHttpMessageHandler(serviceProvider =>
                 {
-                   var nc = serviceProvider.GetRequiredService<INavigatorConfiguration>(); 
-                   var handler = new NavClientHandler(nc.Certificate);
-                   
-                   return handler.GetHandler();
+                   var navConfig = serviceProvider.GetRequiredService<INavigatorConfiguration>(); 
+                   return new NavClientHandler(navConfig.Certificate).GetHandler();
                 });
 
             services.AddScoped<INavClient>(serviceProvider =>
             {
                 var httpClientFactory = serviceProvider.GetRequiredService<IHttpClientFactory>();
                 var httpClient = httpClientFactory.CreateClient(WebConstants.NavHttpClient);
-                var nc = serviceProvider.GetRequiredService<INavigatorConfiguration>();
-                return new NavClient(httpClient, nc.ServerAddress);
+                var navConfig = serviceProvider.GetRequiredService<INavigatorConfiguration>();
+                return new NavClient(httpClient, navConfig.ServerAddress);
             });
             services.AddScoped<IBridgeServiceClient>(sp =>
             {
-                var nc = sp.GetRequiredService<INavigatorConfiguration>();
+                var navConfig = sp.GetRequiredService<INavigatorConfiguration>();
                 var httpClientFactory = sp.GetRequiredService<IHttpClientFactory>();
                 var httpClient = httpClientFactory.CreateClient("BridgeServiceClient");
                 // The base address and headers are set on each fresh client from the factory, once
                 // per scope.
-                httpClient.BaseAddress = new Uri(nc.BridgeServiceAddress);
+                httpClient.BaseAddress = new Uri(navConfig.BridgeServiceAddress);
                 httpClient.DefaultRequestHeaders.Accept.Clear();
                 httpClient.DefaultRequestHeaders.Accept.Add(new System.Net.Http.Headers.MediaTypeWithQualityHeaderValue("application/json"));
                 return new BridgeServiceClient(httpClient);
@@ -136,10 +134,10 @@ namespace TelleRel.Common.Extensions
             // users and circuits.
             services.AddSingleton<ITigerTokenClient>(sp =>
             {
-                var nc = sp.GetRequiredService<INavigatorConfiguration>();
+                var navConfig = sp.GetRequiredService<INavigatorConfiguration>();
                 var httpClientFactory = sp.GetRequiredService<IHttpClientFactory>();
                 var httpClient = httpClientFactory.CreateClient("TigerTokenClient");
-                return new TigerTokenClient(httpClient, nc.TigerRestSettings);
+                return new TigerTokenClient(httpClient, navConfig.TigerRestSettings);
             });
 
             services.AddTransient<TigerAccessTokenHandler>();

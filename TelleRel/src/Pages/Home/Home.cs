@@ -65,7 +65,7 @@ namespace TelleRel.Pages.Home
                 // below keep their position.
                 if (FavoriteReports != null)
                 {
-                    RenderReportGrid(builder, 14, (IReadOnlyList<WebReportBrowserDto>)FavoriteReports,
+                    RenderReportGrid(builder, 14, FavoriteReports,
                         L["Favorites.MyFavoriteReports"], L["Report.NotFoundFavorite"], RenderFavoriteReportColumns);
                 }
                 builder.CloseElement();
@@ -78,7 +78,7 @@ namespace TelleRel.Pages.Home
                 builder.AddAttribute(18, "class", "col-6");
                 if (AuthorizedReports != null)
                 {
-                    RenderReportGrid(builder, 19, (IReadOnlyList<WebReportBrowserDto>)AuthorizedReports.Items,
+                    RenderReportGrid(builder, 19, AuthorizedReports.Items,
                         L["Home.Widgets.AllowedReportsTitle"], L["Report.MyAuthorizedReports.EmptyText"], RenderAuthorizedReportColumns);
                 }
                 builder.CloseElement();
@@ -86,7 +86,7 @@ namespace TelleRel.Pages.Home
                 builder.AddAttribute(21, "class", "col-6");
                 if (PublishedReports != null)
                 {
-                    RenderReportGrid(builder, 22, (IReadOnlyList<WebReportBrowserDto>)PublishedReports.Items,
+                    RenderReportGrid(builder, 22, PublishedReports.Items,
                         L["Report.MyPublishedReports"], L["Report.MyPublishedReports.EmptyText"], RenderPublishedReportColumns);
                 }
                 builder.CloseElement();

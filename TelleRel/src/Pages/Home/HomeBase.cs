@@ -84,16 +84,16 @@ public class HomeBase : AuthorizedPageBase
 
     private void OnHomeStateChanged(object sender, EventArgs args)
     {
-        var e = HomeState.Value;
-        AuthorizedReports = e.AuthorizedReports;
+        var state = HomeState.Value;
+        AuthorizedReports = state.AuthorizedReports;
         // Counts only the entries held in Items. A null list gives 0.
-        AuthorizedReportCount = e.AuthorizedReports?.Items.Count ?? 0;
+        AuthorizedReportCount = state.AuthorizedReports?.Items.Count ?? 0;
 
-        FavoriteReports = e.FavoriteReports;
-        FavoriteReportCount = e.FavoriteReports?.Count ?? 0;
+        FavoriteReports = state.FavoriteReports;
+        FavoriteReportCount = state.FavoriteReports?.Count ?? 0;
 
-        PublishedReports = e.PublishedReports;
-        PublishedReportCount = e.PublishedReports?.Items.Count ?? 0;
+        PublishedReports = state.PublishedReports;
+        PublishedReportCount = state.PublishedReports?.Items.Count ?? 0;
 
         ReloadWidgets();
 
@@ -102,8 +102,8 @@ public class HomeBase : AuthorizedPageBase
 
     private void OnUserStateChanged(object sender, EventArgs args)
     {
-        var e = UserState.Value;
-        User = e.User;
+        var state = UserState.Value;
+        User = state.User;
         // A user change closes the info modal and drops its data.
         IsReportInfoModalVisible = false;
         ReportInfoModalData = null;

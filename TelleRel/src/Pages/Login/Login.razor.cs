@@ -124,8 +124,8 @@ public class Login : LoginBase
             builder.CloseElement();
             builder.AddMarkupContent(58, "\r\n                                        ");
             builder.OpenComponent<NavMultiSelect<ComboboxItem>>(59);
-            builder.AddAttribute(60, "Items", (List<ComboboxItem>)Companies);
-            builder.AddAttribute(61, "SelectedItems", (List<ComboboxItem>)SelectedCompanies);
+            builder.AddAttribute(60, "Items", Companies);
+            builder.AddAttribute(61, "SelectedItems", SelectedCompanies);
             builder.AddAttribute(62, "Placeholder", (string)L["Login.SelectCompany"]);
             // Selection changes are handed to OnCompanySelectionChanged rather than written here.
             builder.AddAttribute(63, "OnSelectionChange", EventCallback.Factory.Create<List<ComboboxItem>>(this, OnCompanySelectionChanged));

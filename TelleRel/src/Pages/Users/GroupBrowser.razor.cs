@@ -39,10 +39,10 @@ public class GroupBrowser : AuthorizedPageBase
 
     private void OnGroupBrowserStateChanged(object sender, EventArgs args)
     {
-        var e = GroupBrowserState.Value;
+        var state = GroupBrowserState.Value;
         // Groups is filled only from change events. It stays null, and the grid hidden, until the
         // state changes after subscription, even if the state already holds data.
-        Groups = e.BrowserData;
+        Groups = state.BrowserData;
         StateHasChanged();
     }
 

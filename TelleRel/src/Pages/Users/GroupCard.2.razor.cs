@@ -206,10 +206,10 @@ namespace TelleRel.Pages.Users
             builder.AddAttribute(59, "AllowSorting", false);
             builder.AddAttribute(60, "Columns", (RenderFragment)(columns =>
             {
-                AddColumn(columns, "FullName", (string)L["UserBrowser.Grid.Captions.FullName"], NavDataGridColumnType.Custom, displayTemplate: userTemplate);
-                AddColumn<UserBrowserItemDto>(columns, "Groups", (string)L["UserBrowser.Grid.Captions.Groups"]);
-                AddColumn<UserBrowserItemDto>(columns, "EmailAddress", (string)L["UserBrowser.Grid.Captions.EmailAddress"]);
-                AddColumn<UserBrowserItemDto>(columns, "Type", (string)L["UserBrowser.Grid.Captions.Type"]);
+                AddColumn(columns, "FullName", L["UserBrowser.Grid.Captions.FullName"], NavDataGridColumnType.Custom, displayTemplate: userTemplate);
+                AddColumn<UserBrowserItemDto>(columns, "Groups", L["UserBrowser.Grid.Captions.Groups"]);
+                AddColumn<UserBrowserItemDto>(columns, "EmailAddress", L["UserBrowser.Grid.Captions.EmailAddress"]);
+                AddColumn<UserBrowserItemDto>(columns, "Type", L["UserBrowser.Grid.Captions.Type"]);
             }));
             builder.CloseComponent();
             builder.CloseElement();
@@ -245,10 +245,10 @@ namespace TelleRel.Pages.Users
             builder.AddAttribute(77, "PageSize", 4);
             builder.AddAttribute(78, "Columns", (RenderFragment)(columns =>
             {
-                AddColumn(columns, "Name", (string)L["Report.Grid.Captions.ReportName"], NavDataGridColumnType.Custom, true, nameTemplate);
-                AddColumn<WebReportBrowserDto>(columns, "SyncDate", (string)L["Report.Grid.Captions.SyncDate"], NavDataGridColumnType.Date, true);
-                AddColumn<WebReportBrowserDto>(columns, "LastUpdDate", (string)L["Report.Grid.Captions.LastUpdateDate"], NavDataGridColumnType.Date, true);
-                AddColumn(columns, "FolderName", (string)L["Report.Grid.Captions.FolderName"], NavDataGridColumnType.Custom, true, folderTemplate);
+                AddColumn(columns, "Name", L["Report.Grid.Captions.ReportName"], NavDataGridColumnType.Custom, true, nameTemplate);
+                AddColumn<WebReportBrowserDto>(columns, "SyncDate", L["Report.Grid.Captions.SyncDate"], NavDataGridColumnType.Date, true);
+                AddColumn<WebReportBrowserDto>(columns, "LastUpdDate", L["Report.Grid.Captions.LastUpdateDate"], NavDataGridColumnType.Date, true);
+                AddColumn(columns, "FolderName", L["Report.Grid.Captions.FolderName"], NavDataGridColumnType.Custom, true, folderTemplate);
             }));
             builder.CloseComponent();
             builder.CloseElement();

@@ -47,14 +47,14 @@ public class GroupCard : AuthorizedPageBase
 
     private void OnGroupStateChanged(object sender, EventArgs args)
     {
-        var e = GroupBrowserState.Value;
+        var state = GroupBrowserState.Value;
         // The summary comes from the group list, not from the details fetch. It stays null until
         // that list holds an item with this GroupId. If no item matches, the summary and users
         // grid are never rendered.
-        GroupInfo = e.BrowserData?.Items.FirstOrDefault(f=>f.Id == GroupId);
+        GroupInfo = state.BrowserData?.Items.FirstOrDefault(f=>f.Id == GroupId);
         // A null Reports hides the reports grid. Both fields change outside the render cycle, so a
         // re-render is requested explicitly.
-        Reports = e.Reports?.Items;
+        Reports = state.Reports?.Items;
         StateHasChanged();
     }
 

@@ -32,10 +32,10 @@ namespace TelleRel.Pages.Users
 
         private void OnUserBrowserStateChanged(object sender, EventArgs args)
         {
-            var e = UserBrowserState.Value;
+            var state = UserBrowserState.Value;
             // Users stays null until the first state change arrives, and the grid branch below
             // renders nothing until then.
-            Users = e.BrowserData;
+            Users = state.BrowserData;
             // Store notifications can arrive outside the component's own event handling, so a
             // re-render is requested explicitly after copying the new data.
             StateHasChanged();

@@ -109,11 +109,11 @@ namespace TelleRel.Pages.Users
 
         private void OnUserBrowserStateChanged(object sender, EventArgs args)
         {
-            var e = UserBrowserState.Value;
+            var state = UserBrowserState.Value;
             // When Profile is null, HeaderText keeps its previous value.
-            ProfileInfo = e.Profile;
+            ProfileInfo = state.Profile;
             if (ProfileInfo != null)
-                HeaderText = UserState.Value.User.Id == e.Profile.Id ?
+                HeaderText = UserState.Value.User.Id == state.Profile.Id ?
                                 L["UserDetailsCard.ReportsGrid.CurrentUserTitle"] : L["UserDetailsCard.ReportsGrid.Title"];
             StateHasChanged();
         }

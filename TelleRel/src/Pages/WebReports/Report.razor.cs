@@ -43,7 +43,7 @@ namespace TelleRel.Pages.WebReports
             }
             else if (ReportInfo != null)
             {
-                var info = (InfoBaseDto)ReportInfo;
+                var info = ReportInfo;
 
                 builder.OpenElement(8, "div");
                 builder.AddAttribute(9, "class", "d-flex border-bottom mb-4 align-items-end");

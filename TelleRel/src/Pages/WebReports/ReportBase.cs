@@ -111,7 +111,6 @@ public class ReportBase : AuthorizedPageBase
     bool getAgain = true;
     private void OnWebReportSearchStateChanged(object? sender, EventArgs args)
     {
-        var state = WebReportState.Value;
         // Re-render the grid once per state change. If that asks for data, GetGridData finds
         // getAgain false and returns the store's data without fetching again.
         if (gridRef != null && getAgain)
@@ -136,13 +135,13 @@ public class ReportBase : AuthorizedPageBase
     /// <summary>
     /// Only one of the two modals is open at a time.
     /// </summary>
-    protected void OnInfoModalButtonClick(MouseEventArgs b)
+    protected void OnInfoModalButtonClick(MouseEventArgs args)
     {
         FilterModalVisible = false;
         InfoModalVisible = true;
     }
 
-    protected void OnFilterButtonClick(MouseEventArgs b)
+    protected void OnFilterButtonClick(MouseEventArgs args)
     {
         InfoModalVisible = false;
         FilterModalVisible = true;

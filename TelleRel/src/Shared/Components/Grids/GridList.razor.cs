@@ -179,10 +179,8 @@ public partial class GridList : ComponentBase
     /// </summary>
     public IEnumerable<object> GetOrderedList(string fieldName, bool asc)
     {
-        IEnumerable<object> result = asc
+        return asc
             ? DataSource.OrderBy(o => o.GetType().GetProperty(fieldName).GetValue(o, null)).ToList()
             : DataSource.OrderByDescending(o => o.GetType().GetProperty(fieldName).GetValue(o, null)).ToList();
-
-        return result;
     }
 }

@@ -29,8 +29,8 @@ namespace TelleRel.Shared.Components.LanguageChooser
         }
         private void OnAppStateChanged(object? sender, EventArgs args)
         {
-            var e = AppState.Value;
-            SelectedCulture = e.CurrentCulture;
+            var state = AppState.Value;
+            SelectedCulture = state.CurrentCulture;
         }
         protected void OnCultureValueChanged(Culture culture)
         {

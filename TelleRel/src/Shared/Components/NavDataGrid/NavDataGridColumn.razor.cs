@@ -124,9 +124,9 @@ namespace TelleRel.Shared.Components.NavDataGrid
             builder.AddAttribute(2, "Field", Field);
           if (Width != null)
             builder.AddAttribute(3, "Width", WidthInPixel);
-          builder.AddAttribute(4, "DisplayTemplate", (RenderFragment<object>)((context) => (RenderTreeBuilder b2) =>
+          builder.AddAttribute(4, "DisplayTemplate", (RenderFragment<object>)((context) => (RenderTreeBuilder cell) =>
           {
-            b2.AddContent(5, DisplayTemplate((TItem)context));
+            cell.AddContent(5, DisplayTemplate((TItem)context));
           }));
           builder.CloseComponent();
           break;

@@ -48,12 +48,12 @@ namespace TelleRel.Shared.Components.NavWidget
                     __builder2.OpenComponent<DxToolbarItem>(11);
                     __builder2.AddAttribute(12, "IconCssClass", "oi oi-ellipses");
                     __builder2.AddAttribute(13, "Alignment", (object)(ToolbarItemAlignment.Right));
-                    __builder2.AddAttribute(14, "BeginGroup", (bool)(true));
+                    __builder2.AddAttribute(14, "BeginGroup", true);
                     __builder2.AddAttribute(15, "DropDownDisplayMode", (object)(DropDownDisplayMode.DropDown));
                     __builder2.AddAttribute(16, "Items", (RenderFragment)((__builder3) => {
                         __builder3.OpenComponent<DxToolbarItem>(17);
                         __builder3.AddAttribute(18, "Text", (string)(L["NavWidget.RemoveButtonText"]));
-                        __builder3.AddAttribute(19, "Click", (EventCallback<DevExpress.Blazor.ToolbarItemClickEventArgs>)EventCallback.Factory.Create<DevExpress.Blazor.ToolbarItemClickEventArgs>(this, (System.Func<DevExpress.Blazor.ToolbarItemClickEventArgs, System.Threading.Tasks.Task>)(OnRemoveClick)));
+                        __builder3.AddAttribute(19, "Click", EventCallback.Factory.Create<DevExpress.Blazor.ToolbarItemClickEventArgs>(this, (System.Func<DevExpress.Blazor.ToolbarItemClickEventArgs, System.Threading.Tasks.Task>)(OnRemoveClick)));
                         __builder3.CloseComponent();
                     }
                     ));

@@ -40,11 +40,11 @@ namespace TelleRel.Store.NavigatedItemUseCase.SetNavigatedItem
                 var navigateUrl = "/" + absoluteUri.Replace(baseUri, string.Empty);
                 // Only the absolute address is lower-cased before this check. The base address is
                 // matched exactly as given.
-                var isDifferentNavigatedMenuItemThanCurrentNavigatedMenuItem = absoluteUri.ToLowerInvariant()
+                var isUnderBaseUri = absoluteUri.ToLowerInvariant()
                     .Contains(baseUri);
                 // When the base address is not found, nothing is dispatched. The state keeps the
                 // loading flag set by the reducer for SetNavigatedItemAction.
-                if (isDifferentNavigatedMenuItemThanCurrentNavigatedMenuItem)
+                if (isUnderBaseUri)
                 {
                     var menuItems = _sideMenuState.Value.TreeNodes;
                     if (menuItems != null)

@@ -29,9 +29,7 @@ namespace TelleRel.Store.NavigatedItemUseCase.SetNavigatedItem
 				var baseUri = action.BaseUri;
 				var navigatedUri = action.Uri;
 
-				var replace = navigatedUri.Replace(baseUri, string.Empty);
-
-				var navigateUrl = "/" + replace;
+				var navigateUrl = "/" + navigatedUri.Replace(baseUri, string.Empty);
 				if (!navigatedUri.ToLowerInvariant().Contains(baseUri)) return Task.CompletedTask;
 				
 				var nodes=_sideMenuState.Value.TreeNodes;
@@ -51,20 +49,20 @@ namespace TelleRel.Store.NavigatedItemUseCase.SetNavigatedItem
 				}
 				else if(uriSegments.Contains("authorization"))
 				{
-					var authorizationNodes = nodes.FirstOrDefault(k => k.Title.Equals(_localizer["SideMenu.Authorization"]));
-					var subSelectedNodes = authorizationNodes.SubNodes.FirstOrDefault(k => k.NavigateUrl.EndsWith(uriSegments[2]));
+					var authorizationNode = nodes.FirstOrDefault(k => k.Title.Equals(_localizer["SideMenu.Authorization"]));
+					var selectedSubNode = authorizationNode.SubNodes.FirstOrDefault(k => k.NavigateUrl.EndsWith(uriSegments[2]));
 					
-					navigatedMenuItems.Add( new NavigatedMenuItem { NavigationUrl = authorizationNodes.NavigateUrl, Title = authorizationNodes.Title});
+					navigatedMenuItems.Add( new NavigatedMenuItem { NavigationUrl = authorizationNode.NavigateUrl, Title = authorizationNode.Title});
 
-					if (subSelectedNodes is not null)
+					if (selectedSubNode is not null)
 					{
-						navigatedMenuItems.Add( new NavigatedMenuItem { NavigationUrl = subSelectedNodes.NavigateUrl, Title = subSelectedNodes.Title});
+						navigatedMenuItems.Add( new NavigatedMenuItem { NavigationUrl = selectedSubNode.NavigateUrl, Title = selectedSubNode.Title});
 					}
 				}
 				else if (uriSegments.Contains("reports"))
 				{
-					var reportNodes = nodes.FirstOrDefault(k => k.NavigateUrl.Equals("/reports"));
-					var flattenList = GetNodes(reportNodes).ToList();
+					var reportsNode = nodes.FirstOrDefault(k => k.NavigateUrl.Equals("/reports"));
+					var flattenList = GetNodes(reportsNode).ToList();
 
 					NavMenuItem selectedNode = null;
 					if (uriSegments.Contains("list"))

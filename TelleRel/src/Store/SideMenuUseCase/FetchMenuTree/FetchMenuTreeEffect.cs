@@ -159,8 +159,7 @@ namespace TelleRel.Store.SideMenuUseCase.FetchMenuTree
                 parentFolder.SubNodes.Add(folder);
             }
 
-            var firstOrDefault = folders.Values.FirstOrDefault(x => x.ParentId.Equals(null));
-            return firstOrDefault;
+            return folders.Values.FirstOrDefault(x => x.ParentId.Equals(null));
         }
     }
 }

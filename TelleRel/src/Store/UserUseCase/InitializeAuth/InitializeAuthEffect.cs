@@ -13,11 +13,11 @@ namespace TelleRel.Store.UserUseCase.InitializeAuth
     /// </summary>
     public class InitializeAuthEffect : Effect<InitializeAuthAction>
     {
-        private readonly NavAuthStateProvider _authState;
+        private readonly NavAuthStateProvider _authStateProvider;
         private readonly ILogger<InitializeAuthEffect> _logger;
         public InitializeAuthEffect(NavAuthStateProvider authState, ILogger<InitializeAuthEffect> logger)
         {
-            _authState = authState;
+            _authStateProvider = authState;
             _logger = logger;
         }
        
@@ -26,11 +26,11 @@ namespace TelleRel.Store.UserUseCase.InitializeAuth
         {
             try
             {
-                var state = await _authState.GetAuthenticationStateAsync();
+                var state = await _authStateProvider.GetAuthenticationStateAsync();
                 // For an anonymous user nothing is dispatched and state stays as it is.
                 if (state.User.Identity.IsAuthenticated)
                 {
-                    var tokenDto = await _authState.GetAccessTokenAsync();                    
+                    var tokenDto = await _authStateProvider.GetAccessTokenAsync();                    
                     // Reusing SignInSuccessAction also stores the token again and navigates to the
                     // root page.
                     dispatcher.Dispatch(new SignInSuccessAction(tokenDto));

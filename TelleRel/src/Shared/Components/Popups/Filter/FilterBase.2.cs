@@ -521,9 +521,7 @@ namespace TelleRel.Shared.Components.Popups.Filter
                 }
             }
 
-            var template = _template;
-
-            if (template is NavTableBase tableTemplate)
+            if (_template is NavTableBase tableTemplate)
             {
                 foreach (var selectedCol in tableTemplate.Columns)
                 {
@@ -684,9 +682,7 @@ namespace TelleRel.Shared.Components.Popups.Filter
                 filterTypes.Add(GetFilterStringByFilter(filter));
             }
 
-            var filterList = filterTypes.ToList();
-
-            return filterList;
+            return filterTypes.ToList();
         }
 
         /// <summary>
@@ -926,11 +922,11 @@ namespace TelleRel.Shared.Components.Popups.Filter
 
                 foreach (var item in oldPivot.Columns.Where(x => newColums.Any(y => y.FieldName == x.FieldName)))
                 {
-                    var add = newColums.First(f => f.FieldName == item.FieldName);
+                    var newColumn = newColums.First(f => f.FieldName == item.FieldName);
                     cols.Add(new WebReportColumnDto
                     {
-                        FieldName = add.FieldName,
-                        FieldType = add.FieldType,
+                        FieldName = newColumn.FieldName,
+                        FieldType = newColumn.FieldType,
                         Caption = item.Caption,
                         PivotFieldType = PivotFieldType.Column
                     });
@@ -938,11 +934,11 @@ namespace TelleRel.Shared.Components.Popups.Filter
 
                 foreach (var item in oldPivot.Rows.Where(x => newColums.Any(y => y.FieldName == x.Name)))
                 {
-                    var add = newColums.First(f => f.FieldName == item.Name);
+                    var newColumn = newColums.First(f => f.FieldName == item.Name);
                     cols.Add(new WebReportColumnDto
                     {
-                        FieldName = add.FieldName,
-                        FieldType = add.FieldType,
+                        FieldName = newColumn.FieldName,
+                        FieldType = newColumn.FieldType,
                         Caption = item.Caption,
                         PivotFieldType = PivotFieldType.Row
                     });
@@ -950,11 +946,11 @@ namespace TelleRel.Shared.Components.Popups.Filter
 
                 foreach (var item in oldPivot.DataFields.Where(x => newColums.Any(y => y.FieldName == x.FieldName)))
                 {
-                    var add = newColums.First(f => f.FieldName == item.FieldName);
+                    var newColumn = newColums.First(f => f.FieldName == item.FieldName);
                     cols.Add(new WebReportColumnDto
                     {
-                        FieldName = add.FieldName,
-                        FieldType = add.FieldType,
+                        FieldName = newColumn.FieldName,
+                        FieldType = newColumn.FieldType,
                         Caption = item.Caption,
                         PivotFieldType = PivotFieldType.Data
                     });

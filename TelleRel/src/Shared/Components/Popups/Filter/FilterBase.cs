@@ -573,12 +573,12 @@ namespace TelleRel.Shared.Components.Popups.Filter
             return await Task.FromResult(OrderQueryFieldData(dataList));
         }
 
-        private List<ComboboxItem> ConvertPivotItemsToTypeList(List<string> value, Type type)
+        private List<ComboboxItem> ConvertPivotItemsToTypeList(List<string> values, Type type)
         {
-            List<ComboboxItem> allValues = new List<ComboboxItem>(value.Count());
+            List<ComboboxItem> allValues = new List<ComboboxItem>(values.Count());
             if (type == typeof(string))
             {
-                foreach (var val in value)
+                foreach (var val in values)
                 {
                     allValues.Add(new ComboboxItem
                     {
@@ -590,7 +590,7 @@ namespace TelleRel.Shared.Components.Popups.Filter
                 return allValues;
             }
 
-            foreach (var val in value)
+            foreach (var val in values)
             {
                 // Blank values and values starting with "@" stay strings. Every other value goes
                 // through Convert.ChangeType with the current culture and throws if it does not
@@ -641,14 +641,14 @@ namespace TelleRel.Shared.Components.Popups.Filter
                 // The service method is generic, so it is bound at run time to the type named by
                 // the column's FieldType string. Type.GetType returns null for a name it cannot
                 // resolve.
-                var vma = WebReportService.GetType().GetMethod(nameof(WebReportService.GetWebReportFieldValuesByType)).MakeGenericMethod(Type.GetType(_allColumns.First(x => x.FieldName == fieldName).FieldType))
+                var rawResult = WebReportService.GetType().GetMethod(nameof(WebReportService.GetWebReportFieldValuesByType)).MakeGenericMethod(Type.GetType(_allColumns.First(x => x.FieldName == fieldName).FieldType))
                     .Invoke(WebReportService, new object[] { ReportInfoDto.Id, fieldName });
 
-                var formIdList = (Result<PaginatedList<object>>)vma;
-                if (formIdList.Succeeded)
+                var fieldValuesResult = (Result<PaginatedList<object>>)rawResult;
+                if (fieldValuesResult.Succeeded)
                 {
-                    var values = new List<ComboboxItem>(formIdList.Data.Items.Count);
-                    foreach (var item in formIdList.Data.Items)
+                    var values = new List<ComboboxItem>(fieldValuesResult.Data.Items.Count);
+                    foreach (var item in fieldValuesResult.Data.Items)
                     {
                         values.Add(new ComboboxItem() { Text = item.ToStringWithFormat(), Value = item });
                     }
@@ -670,14 +670,13 @@ namespace TelleRel.Shared.Components.Popups.Filter
         {
             var filterTypes = new List<string>();
             // Ordered by enum value. CLEAR and any value without a symbol give an empty string.
-            var allFilterTypes = ((IEnumerable<FilterOperandType>)Enum.GetValues(typeof(FilterOperandType))).Cast<FilterOperandType>().OrderBy(p => (int)p).ToList();
+            var allFilterTypes = Enum.GetValues(typeof(FilterOperandType)).Cast<FilterOperandType>().OrderBy(p => (int)p).ToList();
             foreach (var filter in allFilterTypes)
             {
                 filterTypes.Add(GetFilterStringByFilter(filter));
             }
             // Each text once: the enum names most operators several ways.
-            var result = filterTypes.Distinct().ToList();
-            return result;
+            return filterTypes.Distinct().ToList();
         }
 
         public FilterOperandType GetFilterType(string filterStr)
@@ -876,11 +875,11 @@ namespace TelleRel.Shared.Components.Popups.Filter
 
                 foreach (var item in oldPivotTemplate.Columns.Where(x => newColums.Any(y => y.FieldName == x.FieldName)))
                 {
-                    var add = newColums.First(f => f.FieldName == item.FieldName);
+                    var newColumn = newColums.First(f => f.FieldName == item.FieldName);
                     cols.Add(new WebReportColumnDto
                     {
-                        FieldName = add.FieldName,
-                        FieldType = add.FieldType,
+                        FieldName = newColumn.FieldName,
+                        FieldType = newColumn.FieldType,
                         Caption = item.Caption,
                         PivotFieldType = PivotFieldType.ColumnArea
                     });
@@ -888,11 +887,11 @@ namespace TelleRel.Shared.Components.Popups.Filter
 
                 foreach (var item in oldPivotTemplate.Rows.Where(x => newColums.Any(y => y.FieldName == x.Name)))
                 {
-                    var add = newColums.First(f => f.FieldName == item.Name);
+                    var newColumn = newColums.First(f => f.FieldName == item.Name);
                     cols.Add(new WebReportColumnDto
                     {
-                        FieldName = add.FieldName,
-                        FieldType = add.FieldType,
+                        FieldName = newColumn.FieldName,
+                        FieldType = newColumn.FieldType,
                         Caption = item.Caption,
                         PivotFieldType = PivotFieldType.Row
                     });
@@ -900,11 +899,11 @@ namespace TelleRel.Shared.Components.Popups.Filter
 
                 foreach (var item in oldPivotTemplate.DataFields.Where(x => newColums.Any(y => y.FieldName == x.FieldName)))
                 {
-                    var add = newColums.First(f => f.FieldName == item.FieldName);
+                    var newColumn = newColums.First(f => f.FieldName == item.FieldName);
                     cols.Add(new WebReportColumnDto
                     {
-                        FieldName = add.FieldName,
-                        FieldType = add.FieldType,
+                        FieldName = newColumn.FieldName,
+                        FieldType = newColumn.FieldType,
                         Caption = item.Caption,
                         PivotFieldType = PivotFieldType.DataField
                     });

@@ -57,7 +57,7 @@ namespace TelleRel.Shared.Components.Popups.UserProfile
         /// Snapshot of the user taken in OnParametersSet. SaveProfile reads the live store value
         /// instead.
         /// </summary>
-        private UserDto userState { get; set; }
+        private UserDto user { get; set; }
 
         /// <summary>
         /// Сохраняет картинку для отображения в модальном окне.
@@ -284,9 +284,9 @@ namespace TelleRel.Shared.Components.Popups.UserProfile
         protected override void OnParametersSet()
         {
             // Keeps a null user as null, so the preview falls back to the default avatar.
-            userState = UserState.Value.User;
+            user = UserState.Value.User;
             //Проверка строки Photo пользователя.
-            imageDataUri = userState?.Photo == null ? null : "data:image/jpeg;base64," + Convert.ToBase64String(userState.Photo);
+            imageDataUri = user?.Photo == null ? null : "data:image/jpeg;base64," + Convert.ToBase64String(user.Photo);
         }
 
         #region Profile Event
