@@ -170,9 +170,7 @@ namespace TelleRel.Core.Scheduler
 
                 // Times are converted from UTC to the server's local time; next and previous fire
                 // times are null when there is none.
-                var triggerInfo = new TriggerInfo { StartTime = trigger.StartTimeUtc.LocalDateTime, NextFireTime = trigger.GetNextFireTimeUtc()?.LocalDateTime, PreviousFireTime = trigger.GetPreviousFireTimeUtc()?.LocalDateTime, TriggerState = (await _scheduler.GetTriggerState(triggerKey, ct)).ToString() };
-
-                return triggerInfo;
+                return new TriggerInfo { StartTime = trigger.StartTimeUtc.LocalDateTime, NextFireTime = trigger.GetNextFireTimeUtc()?.LocalDateTime, PreviousFireTime = trigger.GetPreviousFireTimeUtc()?.LocalDateTime, TriggerState = (await _scheduler.GetTriggerState(triggerKey, ct)).ToString() };
 
             });
         }

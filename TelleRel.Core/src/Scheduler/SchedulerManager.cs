@@ -176,15 +176,13 @@ public class SchedulerManager : ISchedulerManager
             }
 
             // All times are converted from UTC to server local time.
-            var triggerInfo = new TriggerInfo
+            return new TriggerInfo
             {
                 StartTime = trigger.StartTimeUtc.LocalDateTime,
                 NextFireTime = trigger.GetNextFireTimeUtc()?.LocalDateTime,
                 PreviousFireTime = trigger.GetPreviousFireTimeUtc()?.LocalDateTime,
                 TriggerState = (await _scheduler.GetTriggerState(triggerKey, ct)).ToString()
             };
-
-            return triggerInfo;
         });
     }
 

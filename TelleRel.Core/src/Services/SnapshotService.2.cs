@@ -251,13 +251,12 @@ namespace TelleRel.Core.Services
             List<WebReportFieldsDto> fields)
         {
             var builder = new StringBuilder();
-            var condition = string.Empty;
 
             if (filters.Any())
             {
                 foreach (var filter in filters)
                 {
-                    var equals = string.Empty;
+                    var filterStatement = string.Empty;
 
                     // As in the other copy of this service: a filter with no value (a filter field
                     // the report offers, not yet used) narrows nothing.
@@ -292,11 +291,11 @@ namespace TelleRel.Core.Services
                                 var firstValue = GetFormattedFilterValue(filter.FieldType, filter.FirstValue);
                                 var secondValue = GetFormattedFilterValue(filter.FieldType, filter.SecondValue);
 
-                                equals = string.Format("{0} AND {1}", firstValue, secondValue);
+                                filterStatement = string.Format("{0} AND {1}", firstValue, secondValue);
                                 break;
                             case FilterOperandType.In:
                             case FilterOperandType.NotIn:
-                                equals = string.Empty;
+                                filterStatement = string.Empty;
 
                                 // The comma list is split without trimming, so "a, b" keeps the
                                 // leading space on the second value.
@@ -305,23 +304,23 @@ namespace TelleRel.Core.Services
 
                                 for (var i = 0; i < filterValues.Length; i++)
                                 {
-                                    if (!string.IsNullOrEmpty(equals))
+                                    if (!string.IsNullOrEmpty(filterStatement))
                                     {
                                         stringValueBuilder.Append(',');
                                     }
 
                                     stringValueBuilder.Append(GetFormattedFilterValue(filter.FieldType, filterValues[i]));
-                                    equals = stringValueBuilder.ToString();
+                                    filterStatement = stringValueBuilder.ToString();
                                 }
 
-                                equals = string.Format("({0})", equals);
+                                filterStatement = string.Format("({0})", filterStatement);
                                 break;
                             case FilterOperandType.GreaterThan:
                             case FilterOperandType.LessThan:
-                                equals = GetFormattedFilterValue(filter.FieldType, filter.FirstValue);
+                                filterStatement = GetFormattedFilterValue(filter.FieldType, filter.FirstValue);
                                 break;
                             default:
-                                equals = GetFormattedFilterValue(filter.FieldType, filter.FirstValue);
+                                filterStatement = GetFormattedFilterValue(filter.FieldType, filter.FirstValue);
                                 break;
                         }
                     }
@@ -329,23 +328,21 @@ namespace TelleRel.Core.Services
                     // Brackets are stripped before the name is re-wrapped, so a name sent as [Qty]
                     // and one sent as Qty produce the same column reference.
                     filter.FieldName = filter.FieldName.Replace("[", string.Empty).Replace("]", string.Empty).Trim();
-                    builder.Append(string.Format("([{0}] {1} {2})", filter.FieldName, GetFilterStr(filter.OperandName), equals));
+                    builder.Append(string.Format("([{0}] {1} {2})", filter.FieldName, GetFilterStr(filter.OperandName), filterStatement));
                 }
             }
 
-            condition = builder.ToString();
-
-            return condition;
+            return builder.ToString();
         }
 
         /// <summary>
         /// Throws for an operand name that is not a FilterOperandType member; the operator text is
         /// the member's description.
         /// </summary>
-        private static string GetFilterStr(string filterType)
+        private static string GetFilterStr(string operandName)
         {
-            var tryParse = (FilterOperandType)Enum.Parse(typeof(FilterOperandType), filterType);
-            return tryParse.ToDescription();
+            var operand = (FilterOperandType)Enum.Parse(typeof(FilterOperandType), operandName);
+            return operand.ToDescription();
         }
 
         /// <summary>
@@ -502,12 +499,12 @@ namespace TelleRel.Core.Services
             var builder = new StringBuilder();
 
             builder.AppendLine("CREATE TABLE " + QuoteIdentifier(tableName) + " (");
-            var q = string.Empty;
+            var separator = string.Empty;
 
             foreach (System.Data.DataColumn c in table.Columns)
             {
-                builder.AppendLine(q + QuoteIdentifier(c.ColumnName) + " " + GetSqlType(c));
-                q = " ,";
+                builder.AppendLine(separator + QuoteIdentifier(c.ColumnName) + " " + GetSqlType(c));
+                separator = " ,";
             }
 
             builder.AppendLine(")");
@@ -548,9 +545,9 @@ namespace TelleRel.Core.Services
                 return string.Empty;
             }
 
-            var Nullable = column.AllowDBNull ? "NULL" : "NOT NULL";
+            var nullable = column.AllowDBNull ? "NULL" : "NOT NULL";
 
-            return type + " " + Nullable;
+            return type + " " + nullable;
         }
 
         public async Task<List<WebReportFieldsDto>> GetFieldsAsync(

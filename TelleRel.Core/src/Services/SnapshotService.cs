@@ -259,7 +259,6 @@ public partial class SnapshotService : ISnapshotService
     private string GetWhereCondition(List<WebReportFilterDto> filters, List<WebReportFieldsDto> fields)
     {
         var query = new StringBuilder();
-        var queryStr = string.Empty;
 
         if (filters.Any())
         {
@@ -276,9 +275,9 @@ public partial class SnapshotService : ISnapshotService
                 if (!string.IsNullOrEmpty(query.ToString())) query.Append(" AND ");
                 if (string.IsNullOrWhiteSpace(filter.FieldType))
                 {
-                    var fieldType = fields
+                    var field = fields
                         .FirstOrDefault(f => f.FieldName == filter.FieldName.Replace("[", string.Empty).Replace("]", string.Empty).Trim());
-                    filter.FieldType = fieldType.FieldType;
+                    filter.FieldType = field.FieldType;
                 }
 
                 if (filter.OperandName != FilterOperandType.IsNotNullOrEmpty.ToString())
@@ -295,14 +294,14 @@ public partial class SnapshotService : ISnapshotService
                         case FilterOperandType.IsOneOf:
                         case FilterOperandType.IsNotOneOf:
                             filterStatement = string.Empty;
-                            var arr = filter.FirstValue.Split(',');
+                            var filterValues = filter.FirstValue.Split(',');
                             var plainTextSb = new StringBuilder();
 
-                           for(var i = 0; i< arr.Length; i++)
+                           for(var i = 0; i< filterValues.Length; i++)
                             {
 
-                                var ele = arr[i];
-                                if (string.IsNullOrEmpty(ele))
+                                var filterValue = filterValues[i];
+                                if (string.IsNullOrEmpty(filterValue))
                                 {
                                     withNullCondition = true;
                                     continue;
@@ -312,7 +311,7 @@ public partial class SnapshotService : ISnapshotService
                                     plainTextSb.Append(",");
                                 }
 
-                                plainTextSb.Append(this.GetFormattedFilterValue(filter.FieldType, ele));
+                                plainTextSb.Append(this.GetFormattedFilterValue(filter.FieldType, filterValue));
 
                                 filterStatement = plainTextSb.ToString();
                             }
@@ -361,14 +360,12 @@ public partial class SnapshotService : ISnapshotService
 
         }
 
-        queryStr = query.ToString();
-
-        return queryStr;
+        return query.ToString();
     }
 
-    private static string GetFilterStr(string filterType)
+    private static string GetFilterStr(string operandName)
     {
-        var operand = (FilterOperandType)Enum.Parse(typeof(FilterOperandType), filterType);
+        var operand = (FilterOperandType)Enum.Parse(typeof(FilterOperandType), operandName);
         return operand.ToDescription();
     }
 

@@ -38,59 +38,48 @@ namespace TelleRel.Core.ErpReports.Tiger
         {
             // parameters.ToString() supplies the path segments, and the returned queue id arrives
             // as a quoted string with its quotes trimmed.
-            var value = await GetRequestWithFirmId(parameters.FirmId, $"{ErpApplicationMethod}/AddToReportQueue/{parameters}", result => result.Trim('"'), cancellationToken);
-            return value;
+            return await GetRequestWithFirmId(parameters.FirmId, $"{ErpApplicationMethod}/AddToReportQueue/{parameters}", result => result.Trim('"'), cancellationToken);
         }
 
         public async Task<string> GetFirstReportFromQueueAsync(int firmId, CancellationToken cancellationToken = default)
         {
-            var value = await GetRequestWithFirmId(firmId, "api/v1/methods/ERPApplication/GetFirstReportFromQueue", result => result.Trim('"'), cancellationToken);
-            return value;
+            return await GetRequestWithFirmId(firmId, "api/v1/methods/ERPApplication/GetFirstReportFromQueue", result => result.Trim('"'), cancellationToken);
         }
         public async Task<List<TigerReportQueueResult>> GetQueueListAsync(int firmId, string queueIdFilter, string statusFilter, string resultFilter, CancellationToken cancellationToken = default)
         {
             // Filters are joined into the path as they are; a null filter leaves an empty segment.
-            var value = await GetRequestWithFirmId(firmId, "api/v1/methods/ERPApplication/GetQueueList/" + queueIdFilter + "/" + statusFilter + "/" + resultFilter + "/", result =>
+            return await GetRequestWithFirmId(firmId, "api/v1/methods/ERPApplication/GetQueueList/" + queueIdFilter + "/" + statusFilter + "/" + resultFilter + "/", result =>
              {
                  // The body is a JSON string holding escaped JSON, so it is unescaped and unquoted
                  // before parsing.
                  var unescapeResult = Regex.Unescape(result).Trim('"');
-                 var resultObject = unescapeResult.FromJson<List<TigerReportQueueResult>>();
-                 return resultObject;
+                 return unescapeResult.FromJson<List<TigerReportQueueResult>>();
              }, cancellationToken);
-
-            return value;
         }
 
         public async Task<TigerReportResult> RunReportAsync(TigerReportParameters parameters, CancellationToken cancellationToken = default)
         {
-            var value = await GetRequestWithFirmId(parameters.FirmId, $"{ErpApplicationMethod}/RunReport/{parameters}", result =>
+            return await GetRequestWithFirmId(parameters.FirmId, $"{ErpApplicationMethod}/RunReport/{parameters}", result =>
              {
                  var unescapeResult = Regex.Unescape(result).Trim('"');
-                 var resultObject = unescapeResult.FromJson<TigerReportResult>();
-                 return resultObject;
+                 return unescapeResult.FromJson<TigerReportResult>();
              }, cancellationToken);
-
-            return value;
         }
 
         public async Task<TigerReportResult> RunReportFromQueueAsync(int firmId, string queueId, bool forceRecreate = false, CancellationToken cancellationToken = default)
         {
-            var value = await GetRequestWithFirmId(firmId, $"{ErpApplicationMethod}/RunReportFromQueue/{queueId}/{forceRecreate}/", result =>
+            return await GetRequestWithFirmId(firmId, $"{ErpApplicationMethod}/RunReportFromQueue/{queueId}/{forceRecreate}/", result =>
             {
                 var unescapeResult = Regex.Unescape(result).Trim('"');
-                var resultObject = unescapeResult.FromJson<TigerReportResult>();
-                return resultObject;
+                return unescapeResult.FromJson<TigerReportResult>();
             }, cancellationToken);
-
-            return value;
         }
 
         /// <summary>
         /// Any failure, including a non-success status or cancellation, is logged and returns
         /// default(T), so callers get null instead of an exception.
         /// </summary>
-        private async Task<T> GetRequestWithFirmId<T>(int firmId, string requestUri, Func<string, T> result, CancellationToken ct)
+        private async Task<T> GetRequestWithFirmId<T>(int firmId, string requestUri, Func<string, T> parse, CancellationToken ct)
         {
             try
             {
@@ -103,7 +92,7 @@ namespace TelleRel.Core.ErpReports.Tiger
                 var content = await response.Content.ReadAsStringAsync();
                 response.EnsureSuccessStatusCode();
 
-                return result(content);
+                return parse(content);
             }
             catch (TaskCanceledException e)
             {

@@ -99,21 +99,19 @@ namespace TelleRel.Core.Scheduler.Jobs
             break;
           case NavObjectType.PivotTable:
           case NavObjectType.QueryTable:
-            var objectTemplate = report.Template;
-            switch (objectTemplate)
+            switch (report.Template)
             {
               case NavPivotTable pivotTemplate:
                 dataTable = await GetPivotObjectDataSourceAsync(report, pivotTemplate);
                 break;
               case NavQueryTable queryTableTemplate:
-                var template = queryTableTemplate;
                 // Columns are read before the query runs; a null ReportId skips both the lookup
                 // and the column rebuild, leaving dataTable null.
-                var reportColumns = (template.ReportId == null ? null : await _uow.ExcelReports.GetColumnsAsync(template.ReportId.Value));
+                var reportColumns = (queryTableTemplate.ReportId == null ? null : await _uow.ExcelReports.GetColumnsAsync(queryTableTemplate.ReportId.Value));
                 dataTable = await GetReportDataSourceAsync(queryTableTemplate.ReportId);
                 if (reportColumns != null)
                 {
-                  template.Columns = new System.Collections.Generic.List<NavTableColumn>();
+                  queryTableTemplate.Columns = new System.Collections.Generic.List<NavTableColumn>();
                   foreach (var reportColumn in reportColumns)
                   {
                     // Stored column names may be bracketed, e.g. "[Amount] " becomes "Amount", so
@@ -124,7 +122,7 @@ namespace TelleRel.Core.Scheduler.Jobs
                     // only columns present in the data.
                     if (dataColumn == null) continue;
 
-                    template.Columns.Add(new NavTableColumn()
+                    queryTableTemplate.Columns.Add(new NavTableColumn()
                     {
                       FieldType = dataColumn.DataType.FullName,
                       FieldName = dataColumn.ColumnName,
@@ -132,7 +130,7 @@ namespace TelleRel.Core.Scheduler.Jobs
                     });
                   }
 
-                  report.TemplateJson = template.ToJson();
+                  report.TemplateJson = queryTableTemplate.ToJson();
                 }
                 break;
             }
@@ -183,10 +181,9 @@ namespace TelleRel.Core.Scheduler.Jobs
     /// </summary>
     private async Task<DataTable> GetPivotObjectDataSourceAsync(DORRANORWebReport report, NavPivotTable pivotTemplate)
     {
-      var dataTable = (pivotTemplate.Source == null
+      return pivotTemplate.Source == null
         ? await GetReportDataSourceAsync(pivotTemplate.ReportId)
-        : await GetTableObjectDataSourceAsync(report, pivotTemplate.Source));
-      return dataTable;
+        : await GetTableObjectDataSourceAsync(report, pivotTemplate.Source);
     }
 
     /// <summary>

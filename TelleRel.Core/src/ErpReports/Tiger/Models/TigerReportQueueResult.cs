@@ -33,20 +33,20 @@ namespace TelleRel.Core.ErpReports.Tiger.Models
             get
             {
                 var date = QueueDate;
-                var year = (int)date / 0x10000;
+                var year = date / 0x10000;
                 date %= 0x10000;
-                var month = (int)date / 0x100;
+                var month = date / 0x100;
                 date %= 0x100;
-                var day = (int)date;
+                var day = date;
 
                 var time = QueueTime;
-                var hours = (int)time / 0x1000000;
+                var hours = time / 0x1000000;
                 time %= 0x1000000;
-                var minute = (int)time / 0x10000;
+                var minute = time / 0x10000;
                 time %= 0x10000;
-                var seconds = (int)time / 0x100;
+                var seconds = time / 0x100;
                 time %= 0x100;
-                var milisecond = (int)time;
+                var milisecond = time;
 
                 return new DateTime(year, month, day, hours, minute, seconds, milisecond);
             }

@@ -113,14 +113,13 @@ public class WebReportAuthorizationHandlers : WebReportAuthorityHandlerBase,
 					right.LRTYP = (int)authority.Type.ToEnum<AuthorityType>();
 				}
 
-				NavSmartLib.Shared.DataAccess.Entities.NSRight userGroupRights = right;
-				userGroupRights.Details.Add(new NavSmartLib.Shared.DataAccess.Entities.NSRightDetail()
+				right.Details.Add(new NavSmartLib.Shared.DataAccess.Entities.NSRightDetail()
 				{
 					ObjectRef = request.ReportId,
 					RightType = (int)RightType.WebReport
 				});
 
-				_uow.UserPermissions.Save(userGroupRights);
+				_uow.UserPermissions.Save(right);
 			}
 
 			_uow.Commit();

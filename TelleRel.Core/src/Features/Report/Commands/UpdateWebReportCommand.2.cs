@@ -55,8 +55,8 @@ namespace TelleRel.Core.Features.Report.Commands
                 {
                     throw new AppException(_localizer["WebFolder.Errors.NoFolderFound"]);
                 }
-                var reportName = await _uow.WebReports.IsReportNameExistsAsync(request.Name, report.Id);
-                if (reportName)
+                var isReportNameExists = await _uow.WebReports.IsReportNameExistsAsync(request.Name, report.Id);
+                if (isReportNameExists)
                 {
                     throw new AppException(_localizer["WebReport.ReportNameExists"]);
                 }
@@ -69,7 +69,7 @@ namespace TelleRel.Core.Features.Report.Commands
                 report.Type = (int)request.Type.ToEnum(NavObjectType.Undefined);
                 await _uow.WebReports.UpdateAsync(report);
                 _uow.Commit();
-                var jobType = report.Source == 0 ? (int)TaskJobType.ExcelDataRefresh : (int)TaskJobType.TigerDataRefresh;
+                var jobType = report.Source == (int)WebReportSource.Excel ? (int)TaskJobType.ExcelDataRefresh : (int)TaskJobType.TigerDataRefresh;
                 await _mediator.Publish(new WebReportCreated
                 {
                     ReportId = request.Id,

@@ -92,7 +92,7 @@ namespace TelleRel.Core.Features.Report.Commands
                         userGroupRights.GroupId = authority.Id;
                         userGroupRights.LRTYP = Convert.ToInt32(authority.Type.ToEnum(AuthorityType.Undefined));
                     }
-                    userGroupRights.Details.Add(new NSRightDetail { ObjectRef = request.ReportId, RightType = 4 });
+                    userGroupRights.Details.Add(new NSRightDetail { ObjectRef = request.ReportId, RightType = (int)RightType.WebReport });
                     _uow.UserPermissions.Save(userGroupRights);
                 }
                 _uow.Commit();

@@ -238,9 +238,9 @@ public partial class WebReportQueryHandler :
         };
     }
 
-    private string GetDataStatusTypeName(int objectType)
+    private string GetDataStatusTypeName(int dataStatus)
     {
-        return (DataStatusType)objectType switch
+        return (DataStatusType)dataStatus switch
         {
             DataStatusType.Creating => _localizer["Report.DataStatus.Creating"],
             DataStatusType.NotCreated => _localizer["Report.DataStatus.NotCreated"],

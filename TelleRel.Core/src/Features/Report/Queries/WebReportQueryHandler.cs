@@ -348,9 +348,9 @@ namespace TelleRel.Core.Features.Report.Queries
             };
         }
 
-        private string GetDataStatusTypeName(int objectType)
+        private string GetDataStatusTypeName(int dataStatus)
         {
-            return (DataStatusType)objectType switch
+            return (DataStatusType)dataStatus switch
             {
                 DataStatusType.Creating => _localizer["Report.DataStatus.Creating"],
                 DataStatusType.NotCreated => _localizer["Report.DataStatus.NotCreated"],

@@ -28,16 +28,16 @@ namespace TelleRel.Core.Features.User.Command
             public async Task<Result<bool>> Handle(SaveUserProfileCommand request, CancellationToken cancellationToken)
             {
                 var userProfile = await _uow.UserProfiles.FindByUserIdAsync(_currentUser.UserId);
-                QDMUserProfile req = new()
+                QDMUserProfile profile = new()
                 {
                     Photo = request.Photo,
                     UserId = _currentUser.UserId
                 };
 
                 if (userProfile == null)
-                    await _uow.UserProfiles.InsertAsync(req);
+                    await _uow.UserProfiles.InsertAsync(profile);
                 else
-                    await _uow.UserProfiles.UpdateUserProfileByUserIdAsync(req);
+                    await _uow.UserProfiles.UpdateUserProfileByUserIdAsync(profile);
 
                 _uow.Commit();
 
