@@ -238,8 +238,7 @@ public class DorlevelFormulaCalculator : IFormulaCalculator, System.IDisposable
         // every call, so calling this per worksheet recalculates the whole workbook each time.
         _spreadsheetHelper.Workbook.CalculateFull();
         // includeRowData is passed through unchanged; what it controls is decided by the helper.
-        var val = _spreadsheetHelper.GetTableTemplate(worksheetName, reportName, includeRowData);
-        return val;
+        return _spreadsheetHelper.GetTableTemplate(worksheetName, reportName, includeRowData);
     }
 
     public void Dispose()

@@ -37,14 +37,14 @@ namespace MiriTec.Shared.ExcelFunctions.Dorlevel
 
             // Values 1 to 14 of the third argument select the numeric query; any other value
             // selects the text query.
-            var args = new int[]
+            var numFieldList = new int[]
             {
                 1,2,3,4,5,6,7,8,9,10,11,12,13,14
             };
 
             // The numeric branch returns 0 and the text branch an empty string when the first
             // argument is neither "s" nor "c", so the cell type stays consistent with the branch.
-            if (args.Contains(param3))
+            if (numFieldList.Contains(param3))
             {
                 // Compared case-insensitively with the current culture, so "S" and "s" both select
                 // "MS".
@@ -61,12 +61,10 @@ namespace MiriTec.Shared.ExcelFunctions.Dorlevel
 
                 // Fallback for an unrecognised first argument in the numeric branch: 0 rather than
                 // a bridge call.
-                DevExpress.Spreadsheet.Functions.ParameterValue emptyValue = new DevExpress.Spreadsheet.Functions.ParameterValue()
+                return new DevExpress.Spreadsheet.Functions.ParameterValue()
                 {
                     NumericValue = 0
                 };
-
-                return emptyValue;
             }
             else
             {
@@ -81,12 +79,10 @@ namespace MiriTec.Shared.ExcelFunctions.Dorlevel
 
                 // Fallback for an unrecognised first argument in the text branch: an empty string
                 // rather than a bridge call.
-                DevExpress.Spreadsheet.Functions.ParameterValue emptyValue = new DevExpress.Spreadsheet.Functions.ParameterValue()
+                return new DevExpress.Spreadsheet.Functions.ParameterValue()
                 {
                     TextValue = string.Empty
                 };
-
-                return emptyValue;
             }            
         }
     }

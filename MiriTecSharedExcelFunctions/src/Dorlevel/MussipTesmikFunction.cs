@@ -79,16 +79,15 @@ namespace MiriTec.Shared.ExcelFunctions.Dorlevel
             // The remote call expects 24 user values, but the spreadsheet supplies only 23. Slot
             // 22 is filled with the constant 0, so every sheet argument from the 22nd onward is
             // shifted one position to the right in the outgoing array.
-            var prm22 = 0;
-            var prm23 = GetParameterValue(parameters[21]);
-            var prm24 = GetParameterValue(parameters[22]);
+            var prm22 = GetParameterValue(parameters[21]);
+            var prm23 = GetParameterValue(parameters[22]);
 
             // The leading "6" is sent ahead of the user values, so the remote method receives 25
             // entries. Reordering or dropping the fixed values changes how every later position is
             // read on the other side.
             var result = GetFormulaResult("Nsiptesmik", new object[]
             {
-                "6",prm1, prm2, prm3, prm4, prm5, prm6, prm7, prm8, prm9, prm10, prm11, prm12, prm13, prm14, prm15, prm16, prm17, prm18, prm19, prm20, prm21, prm22, prm23, prm24
+                "6",prm1, prm2, prm3, prm4, prm5, prm6, prm7, prm8, prm9, prm10, prm11, prm12, prm13, prm14, prm15, prm16, prm17, prm18, prm19, prm20, prm21, 0, prm22, prm23
             });
 
             return result;

@@ -24,7 +24,7 @@ namespace MiriTec.Shared.ExcelFunctions.Dorlevel
             {
                 // There is one entry per argument read in EvaluateFunction. The length must stay
                 // 23, because parameters[0] through parameters[22] are indexed directly.
-                var parameters = new ParameterInfo[]
+                return new ParameterInfo[]
                 {
                     new ParameterInfo(ParameterType.Any),
                     new ParameterInfo(ParameterType.Any),
@@ -50,7 +50,6 @@ namespace MiriTec.Shared.ExcelFunctions.Dorlevel
                     new ParameterInfo(ParameterType.Any),
                     new ParameterInfo(ParameterType.Any)
                 };
-                return parameters;
             }
         }
 

@@ -22,7 +22,7 @@ namespace MiriTec.Shared.ExcelFunctions.Dorlevel
             {
                 // The length must stay 25 to match parameters[0]..parameters[24], which
                 // EvaluateFunction indexes without any count check.
-                var parameters = new ParameterInfo[]
+                return new ParameterInfo[]
                 {
                     new ParameterInfo(ParameterType.Any),
                     new ParameterInfo(ParameterType.Any),
@@ -50,7 +50,6 @@ namespace MiriTec.Shared.ExcelFunctions.Dorlevel
                     new ParameterInfo(ParameterType.Any),
                     new ParameterInfo(ParameterType.Any)
                 };
-                return parameters;
             }
         }
 

@@ -22,7 +22,7 @@ namespace MiriTec.Shared.ExcelFunctions.Dorlevel
             get {
                 // 23 entries, one for each parameters[i] read below. Shrinking this list would
                 // leave those direct indexes pointing past the arguments described.
-                var parameters = new ParameterInfo[]
+                return new ParameterInfo[]
                 {
                     new ParameterInfo(ParameterType.Any),
                     new ParameterInfo(ParameterType.Any),
@@ -48,7 +48,6 @@ namespace MiriTec.Shared.ExcelFunctions.Dorlevel
                     new ParameterInfo(ParameterType.Any),
                     new ParameterInfo(ParameterType.Any)
                 };
-                return parameters;
             }
         }
 

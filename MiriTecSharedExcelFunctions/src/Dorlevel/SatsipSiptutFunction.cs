@@ -22,7 +22,7 @@ namespace MiriTec.Shared.ExcelFunctions.Dorlevel
             {
                 // The count must stay 25, because parameters[0] through parameters[24] are read
                 // directly in EvaluateFunction.
-                var parameters = new ParameterInfo[]
+                return new ParameterInfo[]
                 {
                     new ParameterInfo(ParameterType.Any),
                     new ParameterInfo(ParameterType.Any),
@@ -50,7 +50,6 @@ namespace MiriTec.Shared.ExcelFunctions.Dorlevel
                     new ParameterInfo(ParameterType.Any),
                     new ParameterInfo(ParameterType.Any)
                 };
-                return parameters;
             }
         }
 

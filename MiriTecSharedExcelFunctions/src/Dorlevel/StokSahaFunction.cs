@@ -29,11 +29,11 @@ namespace MiriTec.Shared.ExcelFunctions.Dorlevel
 
         public override ParameterValue EvaluateFunction(IList<ParameterValue> parameters, EvaluationContext context)
         {
-            var firmaKodu = GetParameterValue(parameters[0]);
+            var stkod = GetParameterValue(parameters[0]);
             // The second argument is read as an integer because it is matched against the list of
             // field numbers below.
-            var stokKodu = GetIntParameterValue(parameters[1]);
-            var depo = GetParameterValue(parameters[2]);
+            var sira = GetIntParameterValue(parameters[1]);
+            var sirket = GetParameterValue(parameters[2]);
 
             // These are the field numbers sent to "NstokbilgiNum". Any other number, including one
             // not listed, goes to "NstokbilgiStr". For example, 2 goes to the numeric call and 3
@@ -43,9 +43,9 @@ namespace MiriTec.Shared.ExcelFunctions.Dorlevel
                 70, 71, 72, 73, 74, 75, 76, 77, 78, 79, 80, 81, 89, 90, 93, 94, 95, 105, 107, 108, 116, 117, 118, 122, 128, 130,
             131, 132, 135, 136, 137, 138, 139, 140, 141, 142, 143, 144, 145, 146, 149, 150, 151, 152, 155, 156, 157, 159, 169,
             170, 171, 172, 173, 174, 175, 176, 177, 186, 190, 191, 194, 195, 196, 199};
-            var isNumber = iAlanlar.Contains(stokKodu);
+            var isNumber = iAlanlar.Contains(sira);
             var type = isNumber? "NstokbilgiNum" : "NstokbilgiStr";
-            var result = GetFormulaResult(type, firmaKodu, stokKodu, depo);
+            var result = GetFormulaResult(type, stkod, sira, sirket);
             return result;
         }
 

@@ -48,12 +48,12 @@ namespace MiriTec.Shared.ExcelFunctions.Tiger
     {
       var company = GetIntParameterValue(parameters[0]);
       var date = GetParameterValue(parameters[1]);
-      var dateTime = GetParameterValue(parameters[2]);
-      var value = GetIntParameterValue(parameters[3]);
+      var stateCode = GetParameterValue(parameters[2]);
+      var optionNo = GetIntParameterValue(parameters[3]);
       var parameterValue1 = GetParameterValue(parameters[4]);
 
       // Five values sent to the bridge in worksheet order.
-      var parameterValue = GetFormulaResult(company, date, dateTime, value, parameterValue1);
+      var parameterValue = GetFormulaResult(company, date, stateCode, optionNo, parameterValue1);
       return parameterValue;
     }
   }

@@ -46,11 +46,11 @@ namespace MiriTec.Shared.ExcelFunctions.Tiger
     {
       var company = GetIntParameterValue(parameters[0]);
       var date = GetParameterValue(parameters[1]);
-      var dateTime = GetIntParameterValue(parameters[2]);
-      var value = GetIntParameterValue(parameters[3]);
+      var stateCode = GetIntParameterValue(parameters[2]);
+      var articleCode = GetIntParameterValue(parameters[3]);
 
       // Four values sent to the bridge in worksheet order.
-      var parameterValue = GetFormulaResult(company, date, dateTime, value);
+      var parameterValue = GetFormulaResult(company, date, stateCode, articleCode);
       return parameterValue;
     }
   }

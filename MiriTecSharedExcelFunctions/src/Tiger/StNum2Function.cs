@@ -43,11 +43,11 @@ namespace MiriTec.Shared.ExcelFunctions.Tiger
     {
       var company = GetIntParameterValue(parameters[0]);
       var date = GetParameterValue(parameters[1]);
-      var dateTime = GetParameterValue(parameters[2]);
-      var value = GetIntParameterValue(parameters[3]);
+      var stateCode = GetParameterValue(parameters[2]);
+      var optionNo = GetIntParameterValue(parameters[3]);
 
       // Four values forwarded by position.
-      var parameterValue = GetFormulaResult(company, date, dateTime, value);
+      var parameterValue = GetFormulaResult(company, date, stateCode, optionNo);
       return parameterValue;
     }
   }

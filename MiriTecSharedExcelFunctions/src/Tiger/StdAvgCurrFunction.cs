@@ -43,10 +43,10 @@ namespace MiriTec.Shared.ExcelFunctions.Tiger
     {
       var company = GetIntParameterValue(parameters[0]);
       var date = GetParameterValue(parameters[1]);
-      var dateTime = GetParameterValue(parameters[2]);
+      var stateCode = GetParameterValue(parameters[2]);
 
       // Three values forwarded by position.
-      var parameterValue = GetFormulaResult(company, date, dateTime);
+      var parameterValue = GetFormulaResult(company, date, stateCode);
       return parameterValue;
     }
   }

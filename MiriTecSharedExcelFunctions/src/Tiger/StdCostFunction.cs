@@ -50,13 +50,13 @@ namespace MiriTec.Shared.ExcelFunctions.Tiger
     {
       var company = GetIntParameterValue(parameters[0]);
       var date = GetParameterValue(parameters[1]);
-      var dateTime = GetParameterValue(parameters[2]);
-      var value = GetParameterValue(parameters[3]);
-      var parameterValue1 = GetParameterValue(parameters[4]);
-      var parameter2 = GetParameterValue(parameters[5]);
+      var stateCode = GetParameterValue(parameters[2]);
+      var articleCode = GetParameterValue(parameters[3]);
+      var talla = GetParameterValue(parameters[4]);
+      var color = GetParameterValue(parameters[5]);
 
       // Six values forwarded in worksheet order.
-      var parameterValue = GetFormulaResult(company, date, dateTime, value, parameterValue1, parameter2);
+      var parameterValue = GetFormulaResult(company, date, stateCode, articleCode, talla, color);
       return parameterValue;
     }
   }

@@ -82,8 +82,8 @@ public class NavigatorCache : INavigatorCache
 
         // An existing entry is read and removed before the write; the get and set are separate
         // calls, so another writer can still slip in between them.
-        var cachedKey = await _distributedCache.GetAsync(key, ct);
-        if (cachedKey != null)
+        var cachedValue = await _distributedCache.GetAsync(key, ct);
+        if (cachedValue != null)
         {
             await _distributedCache.RemoveAsync(key, ct);
         }
@@ -140,7 +140,7 @@ public class NavigatorCache : INavigatorCache
     /// Rows are read straight from the table, so expired rows not yet purged can still be returned,
     /// and sliding expiry is not refreshed by this read.
     /// </summary>
-    private async Task<IReadOnlyList<(string id, T value)>> GetListInternalAsync<T>(string key, CancellationToken ct = default)
+    private async Task<IReadOnlyList<(string id, T value)>> GetListInternalAsync<T>(string startsWith, CancellationToken ct = default)
     {
         ct.ThrowIfCancellationRequested();
         await using var connection = new SqlConnection(_options.ConnectionString);
@@ -151,7 +151,7 @@ public class NavigatorCache : INavigatorCache
         await using var command = new SqlCommand(query, connection);
         // The prefix is a LIKE pattern, so any % or _ inside it acts as a wildcard rather than a
         // literal character.
-        command.Parameters.AddWithValue("@startsWith", $"{key}%");
+        command.Parameters.AddWithValue("@startsWith", $"{startsWith}%");
 
         await connection.OpenAsync(ct).ConfigureAwait(continueOnCapturedContext: false);
 
