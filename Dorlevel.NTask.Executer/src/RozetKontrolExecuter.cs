@@ -64,11 +64,11 @@ namespace Dorlevel.NTask.Executer
                 foreach (DataRow dr in dT.Rows)
                 {
                     sirketName = dr["SIRKET"].ToString();
-                    DataTable dT2 = repo.ExecuteCustomSQL("SELECT name, state_desc FROM sys.databases where name='" + SqlMetin(sirketName) + "'");
-                    if (dT2.Columns.IndexOf("AfRowCo") == 0) return;
+                    DataTable dbState = repo.ExecuteCustomSQL("SELECT name, state_desc FROM sys.databases where name='" + SqlMetin(sirketName) + "'");
+                    if (dbState.Columns.IndexOf("AfRowCo") == 0) return;
                     // Only databases in the ONLINE state are called. Missing databases and
                     // databases in any other state are skipped.
-                    if (dT2.Rows.Count > 0 && dT2.Rows[0]["state_desc"].ToString() == "ONLINE")
+                    if (dbState.Rows.Count > 0 && dbState.Rows[0]["state_desc"].ToString() == "ONLINE")
                     {
                         repo.ExecuteCustomSQL("EXEC " + SqlAd(sirketName) + "..NSP_SIRKETBUL_ROZET");
                         // Follows the predecessor chain up to two years back. Because sirketName
@@ -86,8 +86,8 @@ namespace Dorlevel.NTask.Executer
                             // If several companies name the same DEVSIRKET, only the first
                             // returned row is followed.
                             sirketName = devSirket.Rows[0]["SIRKET"].ToString();
-                            dT2 = repo.ExecuteCustomSQL("SELECT name, state_desc FROM sys.databases where name='" + SqlMetin(sirketName) + "'");
-                            if (dT2.Columns.IndexOf("AfRowCo") == -1 && dT2.Rows.Count > 0 && dT2.Rows[0]["state_desc"].ToString() == "ONLINE")
+                            dbState = repo.ExecuteCustomSQL("SELECT name, state_desc FROM sys.databases where name='" + SqlMetin(sirketName) + "'");
+                            if (dbState.Columns.IndexOf("AfRowCo") == -1 && dbState.Rows.Count > 0 && dbState.Rows[0]["state_desc"].ToString() == "ONLINE")
                             {
                                 repo.ExecuteCustomSQL("EXEC " + SqlAd(sirketName) + "..NSP_SIRKETBUL_ROZET");
                             }
@@ -165,7 +165,7 @@ namespace Dorlevel.NTask.Executer
         /// once per user, while others can be queued again on every run. ModulNo/ProgNo default to
         /// -1 for badges not tied to a module.
         /// </summary>
-        private static void RozetEkle(List<RozetInfo> l, int RozetID, int UserID, GenericCustomRepo repo, int ModulNo = -1, int ProgNo = -1)
+        private static void RozetEkle(List<RozetInfo> rozetler, int RozetID, int UserID, GenericCustomRepo repo, int ModulNo = -1, int ProgNo = -1)
         {
             List<int> nottuplemeliRozetler = new List<int>() { 10, 11, 12, 13, 19, 20, 21, 22 };
 
@@ -173,8 +173,8 @@ namespace Dorlevel.NTask.Executer
             //daha önceden atama yapılmışsa gec
             if (nottuplemeliRozetler.Contains(RozetID))
             {
-                // Checks only rows already saved. The same badge queued earlier in l is not seen
-                // by this check.
+                // Checks only rows already saved. The same badge queued earlier in rozetler is not
+                // seen by this check.
                 DataTable dT = repo.ExecuteCustomSQL("SELECT * FROM TBLKULLANICIROZET WHERE USERID=" + UserID.ToString() + " AND ROZETID=" + RozetID.ToString());
                 // An existing row means the user already holds this badge.
                 if (dT.Columns.IndexOf("AfRowCo") != 0)
@@ -187,13 +187,13 @@ namespace Dorlevel.NTask.Executer
             ri.UserID = UserID;
             ri.ModulNo = ModulNo;
             ri.ProgNo = ProgNo;
-            l.Add(ri);
+            rozetler.Add(ri);
         }
-        private static void RozetKaydet(List<RozetInfo> l, GenericCustomRepo repo)
+        private static void RozetKaydet(List<RozetInfo> rozetler, GenericCustomRepo repo)
         {
             // The repository belongs to the caller, which goes on using it for the next company.
             {
-                foreach (RozetInfo ri in l)
+                foreach (RozetInfo ri in rozetler)
                 {
                     // The columns are positional: 0, user, badge, module, program, and today's
                     // date.
@@ -238,7 +238,7 @@ namespace Dorlevel.NTask.Executer
                             continue;
                         }
                         // A fresh list is built per company and saved after that company's rows.
-                        List<RozetInfo> l = new List<RozetInfo>();
+                        List<RozetInfo> rozetler = new List<RozetInfo>();
                         foreach (DataRow dr2 in dT2.Rows)
                         { 
                             // The badge id always equals TIP. Types outside 1–22 award nothing.
@@ -248,15 +248,15 @@ namespace Dorlevel.NTask.Executer
                                 // kind h, a and y respectively.
                                 case 1:
                                     if (Convert.ToInt32(dr2["DEGER"]) >= OrtalamaDegerGetir(Convert.ToInt32(dr2["MNO"]), Convert.ToInt32(dr2["PNO"]), 'h'))
-                                        RozetEkle(l, 1, Convert.ToInt32(dr2["USERID"]), reposirketler, Convert.ToInt32(dr2["MNO"]), Convert.ToInt32(dr2["PNO"]));
+                                        RozetEkle(rozetler, 1, Convert.ToInt32(dr2["USERID"]), reposirketler, Convert.ToInt32(dr2["MNO"]), Convert.ToInt32(dr2["PNO"]));
                                     break;
                                 case 2:
                                     if (Convert.ToInt32(dr2["DEGER"]) >= OrtalamaDegerGetir(Convert.ToInt32(dr2["MNO"]), Convert.ToInt32(dr2["PNO"]), 'a'))
-                                        RozetEkle(l, 2, Convert.ToInt32(dr2["USERID"]), reposirketler, Convert.ToInt32(dr2["MNO"]), Convert.ToInt32(dr2["PNO"]));
+                                        RozetEkle(rozetler, 2, Convert.ToInt32(dr2["USERID"]), reposirketler, Convert.ToInt32(dr2["MNO"]), Convert.ToInt32(dr2["PNO"]));
                                     break;
                                 case 3:
                                     if (Convert.ToInt32(dr2["DEGER"]) >= OrtalamaDegerGetir(Convert.ToInt32(dr2["MNO"]), Convert.ToInt32(dr2["PNO"]), 'y'))
-                                        RozetEkle(l, 3, Convert.ToInt32(dr2["USERID"]), reposirketler, Convert.ToInt32(dr2["MNO"]), Convert.ToInt32(dr2["PNO"]));
+                                        RozetEkle(rozetler, 3, Convert.ToInt32(dr2["USERID"]), reposirketler, Convert.ToInt32(dr2["MNO"]), Convert.ToInt32(dr2["PNO"]));
                                     break;
                                 // Types 4–9 keep their module and program and use a fixed
                                 // threshold of 10.
@@ -267,33 +267,33 @@ namespace Dorlevel.NTask.Executer
                                 case 8:
                                 case 9:
                                     if (Convert.ToInt32(dr2["DEGER"]) >= 10)
-                                        RozetEkle(l, Convert.ToInt32(dr2["TIP"]), Convert.ToInt32(dr2["USERID"]), reposirketler, Convert.ToInt32(dr2["MNO"]), Convert.ToInt32(dr2["PNO"]));
+                                        RozetEkle(rozetler, Convert.ToInt32(dr2["TIP"]), Convert.ToInt32(dr2["USERID"]), reposirketler, Convert.ToInt32(dr2["MNO"]), Convert.ToInt32(dr2["PNO"]));
                                     break;
                                 // From here on, badges are per user only and are stored with
                                 // module and program -1.
                                 case 10:
                                     if (Convert.ToInt32(dr2["DEGER"]) >= 250)
-                                        RozetEkle(l, 10, Convert.ToInt32(dr2["USERID"]), reposirketler);
+                                        RozetEkle(rozetler, 10, Convert.ToInt32(dr2["USERID"]), reposirketler);
                                     break;
                                 case 11:
                                     if (Convert.ToInt32(dr2["DEGER"]) >= 500)
-                                        RozetEkle(l, 11, Convert.ToInt32(dr2["USERID"]), reposirketler);
+                                        RozetEkle(rozetler, 11, Convert.ToInt32(dr2["USERID"]), reposirketler);
                                     break;
                                 case 12:
                                     if (Convert.ToInt32(dr2["DEGER"]) >= 1000)
-                                        RozetEkle(l, 12, Convert.ToInt32(dr2["USERID"]), reposirketler);
+                                        RozetEkle(rozetler, 12, Convert.ToInt32(dr2["USERID"]), reposirketler);
                                     break;
                                 case 13:
                                     if (Convert.ToInt32(dr2["DEGER"]) >= 5000)
-                                        RozetEkle(l, 13, Convert.ToInt32(dr2["USERID"]), reposirketler);
+                                        RozetEkle(rozetler, 13, Convert.ToInt32(dr2["USERID"]), reposirketler);
                                     break;
                                 case 14:
                                     if (Convert.ToInt32(dr2["DEGER"]) >= 10)
-                                        RozetEkle(l, 14, Convert.ToInt32(dr2["USERID"]), reposirketler);
+                                        RozetEkle(rozetler, 14, Convert.ToInt32(dr2["USERID"]), reposirketler);
                                     break;
                                 case 15:
                                     if (Convert.ToInt32(dr2["DEGER"]) >= 100)
-                                        RozetEkle(l, 15, Convert.ToInt32(dr2["USERID"]), reposirketler);
+                                        RozetEkle(rozetler, 15, Convert.ToInt32(dr2["USERID"]), reposirketler);
                                     break;
                                 // Types 16–18 trigger on low values: DEGER of -10 or below. For
                                 // example, -12 qualifies but -9 does not.
@@ -301,28 +301,28 @@ namespace Dorlevel.NTask.Executer
                                 case 17:
                                 case 18:
                                     if (Convert.ToInt32(dr2["DEGER"]) <= -10)
-                                        RozetEkle(l, Convert.ToInt32(dr2["TIP"]), Convert.ToInt32(dr2["USERID"]), reposirketler);
+                                        RozetEkle(rozetler, Convert.ToInt32(dr2["TIP"]), Convert.ToInt32(dr2["USERID"]), reposirketler);
                                     break;
                                 case 19:
                                     if (Convert.ToInt32(dr2["DEGER"]) >= 50)
-                                        RozetEkle(l, 19, Convert.ToInt32(dr2["USERID"]), reposirketler);
+                                        RozetEkle(rozetler, 19, Convert.ToInt32(dr2["USERID"]), reposirketler);
                                     break;
                                 case 20:
                                     if (Convert.ToInt32(dr2["DEGER"]) >= 100)
-                                        RozetEkle(l, 20, Convert.ToInt32(dr2["USERID"]), reposirketler);
+                                        RozetEkle(rozetler, 20, Convert.ToInt32(dr2["USERID"]), reposirketler);
                                     break;
                                 case 21:
                                     if (Convert.ToInt32(dr2["DEGER"]) >= 500)
-                                        RozetEkle(l, 21, Convert.ToInt32(dr2["USERID"]), reposirketler);
+                                        RozetEkle(rozetler, 21, Convert.ToInt32(dr2["USERID"]), reposirketler);
                                     break;
                                 case 22:
                                     if (Convert.ToInt32(dr2["DEGER"]) >= 1000)
-                                        RozetEkle(l, 22, Convert.ToInt32(dr2["USERID"]), reposirketler);
+                                        RozetEkle(rozetler, 22, Convert.ToInt32(dr2["USERID"]), reposirketler);
                                     break;
                             }
                         }
 
-                        RozetKaydet(l, reposirketler);
+                        RozetKaydet(rozetler, reposirketler);
                     }
                 }
             }
@@ -341,9 +341,9 @@ namespace Dorlevel.NTask.Executer
                 foreach (DataRow dr in dT.Rows)
                 {
                     sirketName = dr["SIRKET"].ToString();
-                    DataTable dT2 = repo.ExecuteCustomSQL("SELECT name, state_desc FROM sys.databases where name='" + SqlMetin(sirketName) + "'");
-                    if (dT2.Columns.IndexOf("AfRowCo") == 0) return;
-                    if (dT2.Rows.Count > 0 && dT2.Rows[0]["state_desc"].ToString() == "ONLINE")
+                    DataTable dbState = repo.ExecuteCustomSQL("SELECT name, state_desc FROM sys.databases where name='" + SqlMetin(sirketName) + "'");
+                    if (dbState.Columns.IndexOf("AfRowCo") == 0) return;
+                    if (dbState.Rows.Count > 0 && dbState.Rows[0]["state_desc"].ToString() == "ONLINE")
                     {
                         repo.ExecuteCustomSQL("EXEC " + SqlAd(sirketName) + "..NSP_ISTATISTIKGUNCELLE");
                     }

@@ -195,8 +195,7 @@ namespace Dorlevel.NTask.Executer
             DateTime date = DateTime.ParseExact((dynamic)paramsDict["Youtube.SearchDate"], UtiliyExtentions.DateFormatString, null);
             // The quoted separators keep "-" and ":" literal under any culture. No time-zone
             // conversion is applied, so 14:30 on 5 March is sent as ...-03-05T14:30:00.
-            string testDate = date.ToString("yyyy'-'MM'-'dd'T'HH':'mm':'ss");
-            return "&LastUpdateDate=" + testDate;
+            return "&LastUpdateDate=" + date.ToString("yyyy'-'MM'-'dd'T'HH':'mm':'ss");
         }
 
         protected virtual string GetActionName()

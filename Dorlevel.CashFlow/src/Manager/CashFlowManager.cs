@@ -58,27 +58,27 @@ namespace Dorlevel.CashFlow.Manager
 
         public List<FinansTempModel> GetDataByDate(DateTime PStartDate, DateTime PEndDate)
         {
-            using (CashFlowRepo LinkMapRepository = new CashFlowRepo(DorlevelSession))
+            using (CashFlowRepo _CashFlowRepo = new CashFlowRepo(DorlevelSession))
             {
-                return LinkMapRepository.GetDataByDate(PStartDate, PEndDate);
+                return _CashFlowRepo.GetDataByDate(PStartDate, PEndDate);
             }
         }
 
         public List<FinansTempModel> GetTestData()
         {
-            using (CashFlowRepo LinkMapRepository = new CashFlowRepo(DorlevelSession))
+            using (CashFlowRepo _CashFlowRepo = new CashFlowRepo(DorlevelSession))
             {
-                return LinkMapRepository.GetAll();
+                return _CashFlowRepo.GetAll();
             }
         }
 
         public CashFlowLinkMap GetLinkMapByGuid(string pGuid)
         {
-            using (CashFlowLinkMapRepo _CashFlowRepo = new CashFlowLinkMapRepo())
+            using (CashFlowLinkMapRepo LinkMapRepository = new CashFlowLinkMapRepo())
             {
                 // This reads every link map and filters them in memory. GUID matching is exact and
                 // case-sensitive. Returns null when nothing matches.
-                return _CashFlowRepo.GetAll().Where(x => x.GUID == pGuid).FirstOrDefault();
+                return LinkMapRepository.GetAll().Where(x => x.GUID == pGuid).FirstOrDefault();
             }
         }
 
@@ -244,9 +244,7 @@ namespace Dorlevel.CashFlow.Manager
                     string json = r.ReadToEnd();
                     // JObject.Parse needs a JSON object at the top level. An array or invalid text
                     // ends in the catch block.
-                    dynamic array = JObject.Parse(json);
-
-                    return array;
+                    return JObject.Parse(json);
                 }
             }
             catch (Exception exp)

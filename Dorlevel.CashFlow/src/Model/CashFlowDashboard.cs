@@ -126,11 +126,11 @@ namespace Dorlevel.CashFlow.Model
 
                     // ISO week year: January dates in week 52/53 use the previous year, December
                     // dates in week 1 the next year (30.12.2019 is week 1 of 2020).
-                    int dtPlusDayOfWeek =
+                    int weekYear =
                                                     (weekOfYear == 52 || weekOfYear == 53) && pDateTime.Month == 1 ? pDateTime.Year - 1:
                                                     (weekOfYear == 1 && pDateTime.Month == 12) ? pDateTime.Year + 1 : pDateTime.Year;
 
-                    DateTime currentYearStartOfWeek = this.FirstDateOfWeek(dtPlusDayOfWeek, weekOfYear, this.TrCultureForCalculationPeriods);
+                    DateTime currentYearStartOfWeek = this.FirstDateOfWeek(weekYear, weekOfYear, this.TrCultureForCalculationPeriods);
 
                     // Last second of the seventh day: week 1 of 2020 ends 05.01.2020 23:59:59.
                     return currentYearStartOfWeek.AddDays(7).AddSeconds(-1);
@@ -163,12 +163,10 @@ namespace Dorlevel.CashFlow.Model
                 time = time.AddDays(3);
             }
 
-            int week = TrCultureForCalculationPeriods.Calendar.GetWeekOfYear(
+            return TrCultureForCalculationPeriods.Calendar.GetWeekOfYear(
                 time,
                 CalendarWeekRule.FirstFourDayWeek,
                 DayOfWeek.Monday);
-
-            return week;
         }
 
         //Verilen yil ve hafta numarasina gore haftanin ilk gunu

@@ -46,15 +46,12 @@ namespace Dorlevel.CashFlow.Model
         {
             // EndDate is one past the last day unless drilled down, so a day is taken off: 01.03
             // to 01.04 shows "(01.03.yyyy - 31.03.yyyy)".
-            string activePeriodInfo =           
-                    "(" +
+            return "(" +
                         this.StartDate.ToString("dd.MM.yyyy", this.ActiveCulture) +
                         " - " +
                         this.EndDate.AddDays(this.IsDrilledDown ? 0 : -1).ToString("dd.MM.yyyy", this.ActiveCulture) +
                         ")"
                 ;
-
-            return activePeriodInfo;
         }
     }
 }
