@@ -65,7 +65,7 @@ namespace Dorlevel.NTask.Executer
                 {
                     sirketName = dr["SIRKET"].ToString();
                     DataTable dbState = repo.ExecuteCustomSQL("SELECT name, state_desc FROM sys.databases where name='" + SqlMetin(sirketName) + "'");
-                    if (dbState.Columns.IndexOf("AfRowCo") == 0) return;
+                    if (dbState.Columns.IndexOf("AfRowCo") == 0) continue;
                     // Only databases in the ONLINE state are called. Missing databases and
                     // databases in any other state are skipped.
                     if (dbState.Rows.Count > 0 && dbState.Rows[0]["state_desc"].ToString() == "ONLINE")
@@ -342,7 +342,7 @@ namespace Dorlevel.NTask.Executer
                 {
                     sirketName = dr["SIRKET"].ToString();
                     DataTable dbState = repo.ExecuteCustomSQL("SELECT name, state_desc FROM sys.databases where name='" + SqlMetin(sirketName) + "'");
-                    if (dbState.Columns.IndexOf("AfRowCo") == 0) return;
+                    if (dbState.Columns.IndexOf("AfRowCo") == 0) continue;
                     if (dbState.Rows.Count > 0 && dbState.Rows[0]["state_desc"].ToString() == "ONLINE")
                     {
                         repo.ExecuteCustomSQL("EXEC " + SqlAd(sirketName) + "..NSP_ISTATISTIKGUNCELLE");

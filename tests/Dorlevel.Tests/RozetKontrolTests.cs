@@ -54,6 +54,21 @@ public class RozetKontrolTests
     }
 
     [Fact]
+    public void A_listed_company_without_a_database_is_skipped_and_the_others_still_counted()
+    {
+        SqlScripts.Execute("DORLEVEL", "DELETE FROM SIRKETLER30 WHERE SIRKET IN ('ROZA', 'ROZB', 'ROZC') "
+            + "INSERT INTO SIRKETLER30 VALUES ('ROZX', YEAR(GETDATE()), NULL, 'No database') "
+            + "INSERT INTO SIRKETLER30 VALUES ('ROZA', YEAR(GETDATE()), NULL, 'Badge company A') "
+            + "INSERT INTO SIRKETLER30 VALUES ('ROZB', YEAR(GETDATE()), NULL, 'Badge company B') "
+            + "INSERT INTO SIRKETLER30 VALUES ('ROZC', YEAR(GETDATE()), NULL, 'Badge company C')");
+
+        Run();
+
+        Assert.Equal(200, Count("DORLEVEL", "SELECT HDEGER FROM TBLROZETDEGER WHERE MODULNO = 1 AND PROGNO = 1"));
+        Assert.Equal(1, Count("ROZC", "SELECT COUNT(*) FROM ISTATISTIK"));
+    }
+
+    [Fact]
     public void A_second_run_gives_the_once_only_badges_once_and_the_others_again()
     {
         Run();
