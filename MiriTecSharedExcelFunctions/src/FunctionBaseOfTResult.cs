@@ -26,12 +26,9 @@ namespace MiriTec.Shared.ExcelFunctions
             _instanceName = instanceName;
         }
 
-        /// <summary>
-        /// Unlike the base version, this override does not check cancellation before calling the
-        /// bridge.
-        /// </summary>
         protected override ParameterValue GetFormulaResult(params object[] parameters)
         {
+            CheckCancelation();
             var bridgeMethodResponseResult = AsyncHelper.RunSync(() => _bridgeServiceClient.GetFormulaResultAsync(new BridgeFunctionRequest { MethodName = MethodName, Parameters = parameters, InstanceName = _instanceName, SessionId = _sessionId }));
             if (!bridgeMethodResponseResult.Succeeded)
                 return ParameterValue.ErrorValueNotAvailable;

@@ -48,6 +48,17 @@ public class EvaluateTests
     }
 
     [Fact]
+    public void ACancelledCalculationStopsBeforeTheBridge()
+    {
+        var bridge = new FakeBridge();
+        var function = new ClCalcFunction(new TigerFunctionsMap(), bridge, "S1", "I1") { cancellationToken = new System.Threading.CancellationToken(true) };
+        var arguments = new List<ParameterValue> { Number(1), Text("x"), Number(45000), Number(45100), Text("y"), Number(3), Text("z") };
+
+        Assert.Throws<OperationCanceledByUserException>(() => function.Evaluate(arguments, new EvaluationContext()));
+        Assert.Empty(bridge.Calls);
+    }
+
+    [Fact]
     public void ADateThatCannotBeReadStopsTheCalculation()
     {
         var function = new OrdCalcFunction(new TigerFunctionsMap(), new FakeBridge(), "S1", "I1");
