@@ -187,18 +187,15 @@ namespace NavSmartXLAddIn.TermTransition
                             };
 
                             // A workbookId of zero after this call is taken to mean a new row was
-                            // inserted and the id must be read back.
+                            // inserted and still needs its workbook id.
                             execHelper.updateReportTable(ref report, resultFields);
 
 
                             if (report.workbookId == 0)
                             {
-                                // IDENT_CURRENT returns the last identity issued for QDM_XLSMART
-                                // in any session, so this id is the row just written by
-                                // updateReportTable only if no other connection inserted in
-                                // between.
-                                lastInsertedId = Convert.ToInt32(AppGlobal.GetExecuteScalarResultFromBaseConnection("SELECT IDENT_CURRENT('QDM_XLSMART')", null, ref info));
-                                report.reportId = lastInsertedId;
+                                // updateReportTable gave the new row's own id (SCOPE_IDENTITY)
+                                // to the report.
+                                lastInsertedId = report.reportId;
 
                                 // Grid rows that share a WORKBOOKID are assumed to be adjacent;
                                 // the first row of each run makes its own new id the workbook id,

@@ -16,6 +16,7 @@ using TelleRel.Store.WebReportUseCase;
 using System;
 using System.Collections.Generic;
 using System.Dynamic;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Threading.Tasks;
@@ -593,12 +594,12 @@ namespace TelleRel.Shared.Components.Popups.Filter
             foreach (var val in values)
             {
                 // Blank values and values starting with "@" stay strings. Every other value goes
-                // through Convert.ChangeType with the current culture and throws if it does not
-                // parse as the field type. For an int field, "12" becomes 12.
+                // through Convert.ChangeType with the invariant culture it was stored in and throws
+                // if it does not parse as the field type. For an int field, "12" becomes 12.
                 allValues.Add(new ComboboxItem()
                 {
                     Text = val,
-                    Value = !(val == null || (!val.ToString().StartsWith("@") && !string.IsNullOrWhiteSpace(val.ToString()))) ? val.ToString() : Convert.ChangeType(val, type)
+                    Value = !(val == null || (!val.ToString().StartsWith("@") && !string.IsNullOrWhiteSpace(val.ToString()))) ? val.ToString() : Convert.ChangeType(val, type, CultureInfo.InvariantCulture)
                 });
             }
 
@@ -790,7 +791,8 @@ namespace TelleRel.Shared.Components.Popups.Filter
         private void AddPivotFilters(List<WebReportFilterDto> filters)
         {
             // A filter is built only for a field with at least one chosen value and a row in
-            // GridData. Its operand is always IN, with the raw values joined by ','.
+            // GridData. Its operand is always IN, with the values in their invariant form joined by
+            // ','.
             foreach (var pivotFilter in SelectedPivotItems.FindAll(p => p.Values.Count > 0))
             {
                 var colFilter = GridData.FirstOrDefault(f => f.FieldName == pivotFilter.FieldName);
@@ -800,7 +802,7 @@ namespace TelleRel.Shared.Components.Popups.Filter
                     {
                         FieldName = "[" + pivotFilter.FieldName + "]",
                         OperandName = FilterOperandType.IN.ToString(),
-                        FirstValue = string.Join(',', pivotFilter.Values.Select(x => x.Value)),
+                        FirstValue = string.Join(',', pivotFilter.Values.Select(x => x.Value.ToStringWithFormat())),
                         FieldType = colFilter.FieldType,
                         Type = WebReportFilterType.PivotFilter
                     };
