@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Net;
 using Bunit;
 using Fluxor;
@@ -5,6 +6,7 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Server.ProtectedBrowserStorage;
 using Microsoft.AspNetCore.DataProtection;
 using Microsoft.AspNetCore.Mvc.Testing;
+using Microsoft.Data.SqlClient;
 using Microsoft.Extensions.DependencyInjection;
 using MiriTec.Shared.Configuration;
 using NavSmartLib.Shared.Extensions;
@@ -175,6 +177,41 @@ public class ScreenTests
 
         report.WaitForAssertion(() => Assert.Equal(1, Rows(report)), TimeSpan.FromSeconds(20));
         Assert.Contains("Müşteri 5<", report.Markup);
+    }
+
+    [Fact]
+    public async Task A_pivot_filter_on_a_decimal_keeps_it_whole_in_a_comma_decimal_culture()
+    {
+        var snapshots = _factory.Services.GetRequiredService<INavigatorConfiguration>().SnapshotDatabaseConnectionString;
+        void Sql(string sql)
+        {
+            using var connection = new SqlConnection(snapshots);
+            connection.Open();
+            new SqlCommand(sql, connection).ExecuteNonQuery();
+        }
+        Sql("INSERT INTO [LMN_SNAPSHOT_4] VALUES (N'Karadeniz', N'Masa', '2024-07-01T00:00:00', 1234.5)");
+        var culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("tr-TR");
+        try
+        {
+            await using var screens = await Screens("admin");
+            var report = screens.Render<Report>(p => p.Add(c => c.ReportId, 4));
+            Shows(report, "Karadeniz");
+
+            await report.InvokeAsync(() => Button(report, null, "le-filter").Click());
+            Shows(report, "Filtreyi Uygula");
+            await report.InvokeAsync(() => Button(report, "Tutar").Click());
+            report.WaitForAssertion(() => Assert.Contains(report.FindAll("li"), li => li.TextContent.Trim() == "1234.5"), TimeSpan.FromSeconds(20));
+            await report.InvokeAsync(() => report.FindAll("li").First(li => li.TextContent.Trim() == "1234.5").Click());
+            await report.InvokeAsync(() => Button(report, "Filtreyi Uygula").Click());
+
+            report.WaitForAssertion(() => Assert.True(report.Markup.Contains("Karadeniz") && !report.Markup.Contains("Marmara")), TimeSpan.FromSeconds(20));
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+            Sql("DELETE FROM [LMN_SNAPSHOT_4] WHERE [Bolge] = N'Karadeniz'");
+        }
     }
 
     [Fact]
