@@ -200,6 +200,10 @@ public class ScreenTests
 
             await report.InvokeAsync(() => Button(report, null, "le-filter").Click());
             Shows(report, "Filtreyi Uygula");
+            // The popup is made on opening and takes the pivot choices from the store once it has
+            // read its report, which renders it again: a choice made before that would be lost.
+            var popup = report.FindComponent<TelleRel.Shared.Components.Popups.Filter.Filter>();
+            popup.WaitForState(() => popup.RenderCount >= 2, TimeSpan.FromSeconds(20));
             await report.InvokeAsync(() => Button(report, "Tutar").Click());
             report.WaitForAssertion(() => Assert.Contains(report.FindAll("li"), li => li.TextContent.Trim() == "1234.5"), TimeSpan.FromSeconds(20));
             await report.InvokeAsync(() => report.FindAll("li").First(li => li.TextContent.Trim() == "1234.5").Click());
